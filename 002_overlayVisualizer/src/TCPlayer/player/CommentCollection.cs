@@ -1,0 +1,27 @@
+using DalvoDex.player.utils;
+using DalvoDex.player.data;
+using System.Xml.XPath;
+using DalvoDex.player.form;
+using System.Windows.Forms;
+using DalvoDex.player.NicoLiveAPI.data;
+using DalvoDex.player.NicoLiveAPI.util;
+using DalvoDex.player.NicoLiveAPI.parser;
+using Quarivex.lib.log;
+using DalvoDex.player.RealivePortalAPI.data;
+
+namespace DalvoDex.player
+{
+    /// <summary>
+    /// コメント一覧更新デリゲート
+    /// </summary>
+    public delegate void CommentUpdateDelegate();
+
+    /// <summary>
+    /// 書き込み処理が必要
+    /// </summary>
+    public delegate void PostCommentInvoke();
+    /// <summary>
+    /// 書き込み結果。0=success,2=originCommentError,system=その他のエラー
+    /// </summary>
+    public delegate void PostCommentResult(int nRet);
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using System.Text;
+
+namespace Quarivex.lib.lib2ch {
+    public class ArticleInfo {
+        public string articleName { get; set; }
+        public ThreadInfo threadInfo { get; private set; }
+        public string mail { get; set; }
+        public string dateStr { get; set; }
+        public DateTime date {
+            get {
+                StringBuilder buf = new StringBuilder();
+                int i = dateStr.IndexOf("(");
+                buf.Append(dateStr.Substring(0, i)).Append(" ");
+                i = dateStr.IndexOf(")");
+                buf.Append(dateStr.Substring(i + 1));
+                return DateTime.Parse(buf.ToString());
+            }
+        }
+        public string id { get; set; }
+        public string beId { get; set; }
+        public string contents { get; set; }
+        public int no { get; set; }
+
+        public ArticleInfo(ThreadInfo threadInfo) {
+            this.threadInfo = threadInfo;
+        }
+
+        public override string ToString() {
+            StringBuilder buf = new StringBuilder();
+            buf.Append(no).Append(":");
+            if (contents.Length <= 50) {
+                buf.Append(contents);
+            } else {
+                buf.Append(contents.Substring(0, 50));
+            }
+            return buf.ToString();
+        }
+
+    }
+}

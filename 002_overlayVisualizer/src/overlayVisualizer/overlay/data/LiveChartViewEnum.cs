@@ -1,0 +1,8 @@
+namespace DalvoDex.overlay.data
+{
+    public enum LiveChartViewEnum
+    {
+        realtime
+        , allview
+    }
+}

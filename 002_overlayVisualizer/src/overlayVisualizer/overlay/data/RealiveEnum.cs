@@ -1,0 +1,14 @@
+namespace DalvoDex.overlay.data
+{
+    /// <summary>
+    /// Realiveタイプ
+    /// </summary>
+    public enum RealiveType
+    {
+        /// <summary>
+        /// 通常
+        /// </summary>
+        normal
+        , tcnote
+    }
+}
