@@ -1,13 +1,8 @@
 using DalvoDex.player.utils;
 using DalvoDex.player.data;
 using System.Xml.XPath;
-using DalvoDex.player.form;
 using System.Windows.Forms;
-using DalvoDex.player.NicoLiveAPI.data;
-using DalvoDex.player.NicoLiveAPI.util;
-using DalvoDex.player.NicoLiveAPI.parser;
 using Quarivex.lib.log;
-using DalvoDex.player.RealivePortalAPI.data;
 
 namespace DalvoDex.player
 {

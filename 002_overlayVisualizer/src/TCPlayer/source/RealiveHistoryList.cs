@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using Quarivex.lib.lib2ch;
 using DalvoDex.overlay;
 using DalvoDex.player.data;
-using ns_filter;
-using DalvoDex.com.quarivex.utils;
 using DalvoDex.overlay.NicoLiveAPI;
 using DalvoDex.player.utils;
 using DalvoDex.player;

@@ -263,7 +263,7 @@ namespace DalvoDex.player.core
             comment = comment.Replace("&amp;", "&" );
 
         this.comment = comment;
-            _date = DateTimeUtils.getUnixTime(articleInfo.date).ToString();
+            _date = IdUtils.getUnixTime(articleInfo.date).ToString();
             no = articleInfo.no;
             thread = null;
             user_id = articleInfo.id;
@@ -293,7 +293,7 @@ namespace DalvoDex.player.core
             comment = UrlUtils.htmlUnsanitise(comment);
 
         this.comment = comment;
-            _date = DateTimeUtils.getUnixTime(status.CreateDate).ToString();
+            _date = IdUtils.getUnixTime(status.CreateDate).ToString();
             this.no = no;
             thread = null;
             user_id = status.UserInfo.Id;
@@ -319,7 +319,7 @@ namespace DalvoDex.player.core
 			comment = comment.Replace('\n', ' ');
 
         this.comment = comment;
-            _date = DateTimeUtils.getUnixTime(liveComment.date).ToString();
+            _date = IdUtils.getUnixTime(liveComment.date).ToString();
             no = liveComment.no;
             thread = null;
             user_id = liveComment.userId;

@@ -7,11 +7,11 @@ namespace Quarivex.lib.twitter
     /**
      * Twitterアカウント情報の保持クラス.
      */
-    public class TwitterAccount
+    public class TwitterUserInfo
     {
         
         /* 投稿ユーザID数値（数値型にしているが、文字列でも可） */
-        public long Id { get; set; }
+        public string Id { get; set; }
 
         /* 投稿ユーザの名称 */
         public string UserName { get; set; }
@@ -103,22 +103,52 @@ namespace Quarivex.lib.twitter
         public bool ContributorsEnabled { get; set; }
 
         /* 初期化処理 */
-        public TwitterAccount()
+        public TwitterUserInfo()
         {
 
+        }
+        /**
+         * XMLのuser情報を取得したときに使用する初期化処理
+         * @param userNode user情報のXmlNode
+         */
+        public TwitterUserInfo(System.Xml.XmlNode userNode)
+        {
+            foreach (System.Xml.XmlNode node in userNode.ChildNodes)
+            {
+                if (node.LocalName == "id")
+                {
+                    Id = node.InnerText;
+                }
+                else if (node.LocalName == "name")
+                {
+                    UserName = node.InnerText;
+                }
+                else if (node.LocalName == "screen_name")
+                {
+                    ScreenName = node.InnerText;
+                }
+                else if (node.LocalName == "url")
+                {
+                    Url = node.InnerText;
+                }
+                else if (node.LocalName == "profile_image_url")
+                {
+                    ProfileImageUrl = node.InnerText;
+                }
+            }
         }
         /**
          * user情報を取得したときに使用する初期化処理
          * @param userJson JSONから変換したuser情報
          */
-        public TwitterAccount(Dictionary<string, object> userJson)
+        public TwitterUserInfo(Dictionary<string, object> userJson)
         {
             try {
-                Id = long.Parse((string)userJson["id_str"]);
+                Id = long.Parse((string)userJson["id_str"]).ToString();
             }
             catch
             {
-                Id = 0;
+                Id = "0";
             }
             UserName = (string)userJson["name"];
             ScreenName = (string)userJson["screen_name"];

@@ -1,7 +1,6 @@
 using Quarivex.lib.log;
 using System.Windows.Forms;
 using DalvoDex.overlay.NicoLiveAPI;
-using DalvoDex.overlay.RealivePortalAPI;
 
 namespace DalvoDex.overlay.data
 {

@@ -4,8 +4,6 @@ using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
 using Microsoft.Win32;
-using DalvoDex.overlay.RealivePortalAPI;
-using DalvoDex.overlay.util;
 
 namespace DalvoDex.overlay.data
 {

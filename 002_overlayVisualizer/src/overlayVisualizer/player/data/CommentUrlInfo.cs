@@ -2,7 +2,6 @@ using System.Web.Script.Serialization;
 
 using Microsoft.Win32;
 using DalvoDex.player.utils;
-using DalvoDex.player.RealivePortalAPI.data;
 
 namespace DalvoDex.player.data
 {

@@ -8,7 +8,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Drawing;
 
-using IM5.lib;
 
 using DalvoDex.player.data;
 using DalvoDex.player.utils;
@@ -416,7 +415,7 @@ namespace DalvoDex.player.core
                             try
                             {
                                 DateTime dt = DateTime.ParseExact(buf, "yyyy-MM-dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
-                                restime = DateTimeUtils.getUnixTime(dt).ToString();
+                                restime = IdUtils.getUnixTime(dt).ToString();
                             }
                             catch
                             {
