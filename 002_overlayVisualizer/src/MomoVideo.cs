@@ -248,7 +248,7 @@ namespace DalvoDex.player.core {
         public override void loadLocalComment(CommentUrlInfo commentUrlInfo, FavoriteInfo favoriteInfo, int nCnt) {
             this.commentUrlInfo = commentUrlInfo;
             bool needLoad = true;
-            if (optionInfo.commentMode == CommentMode.LocalFirst && getLocalCommentFile(commentUrlInfo, favoriteInfo, nCnt)) {
+            if (optionInfo.commentMode == LoadCommentMode.local && getLocalCommentFile(commentUrlInfo, favoriteInfo, nCnt)) {
                 needLoad = false;
                 beforeList.Sort(MoviePortal.comp_vpos);
                 commentGetCount = nCnt;
@@ -454,7 +454,7 @@ namespace DalvoDex.player.core {
             req.Headers.Add("Origin", "http://momovideo.net");
         }
 
-        public override int PostComment(string mail, string comment, int vpos, MainForm mForm) {
+        public override int PostComment(string mail, string comment, int vpos) {
             vpos = backShiftCommentVPos(vpos);
             int pos = vpos / 100;
             Hashtable param = new Hashtable(5);

@@ -83,13 +83,13 @@ namespace DalvoDex.player
 				ComplexPortal complexPortal = (ComplexPortal)portal;
 				foreach (CommentUrlInfo urlInfo in complexPortal.urlList) {
 					switch (urlInfo.commentMediaType) {
-						case CommentMediaType.COMMENT_URL:
+						case CommentMediaType.commentUrl:
 							cmbCommentMedia.Items.Add(urlInfo.commentUrl);
 							break;
-						case CommentMediaType.REALIVE_HISTORY:
+						case CommentMediaType.realiveHistory:
 							cmbCommentMedia.Items.Add(urlInfo.realiveHistory.realiveInfo.RealiveName);
 							break;
-						case CommentMediaType.LOCAL_FILE:
+						case CommentMediaType.localFile:
 							cmbCommentMedia.Items.Add(urlInfo.commentFilePath);
 							break;
 					}
@@ -97,13 +97,13 @@ namespace DalvoDex.player
 			}
 			else {
 				switch (portal.commentUrlInfo.commentMediaType) {
-					case CommentMediaType.COMMENT_URL:
+					case CommentMediaType.commentUrl:
 						cmbCommentMedia.Items.Add(portal.commentUrlInfo.commentUrl);
 						break;
-					case CommentMediaType.REALIVE_HISTORY:
+					case CommentMediaType.realiveHistory:
 						cmbCommentMedia.Items.Add(portal.commentUrlInfo.realiveHistory.realiveInfo.RealiveName);
 						break;
-					case CommentMediaType.LOCAL_FILE:
+					case CommentMediaType.localFile:
 						cmbCommentMedia.Items.Add(portal.commentUrlInfo.commentFilePath);
 						break;
 					default:
@@ -152,7 +152,7 @@ namespace DalvoDex.player
 				numShiftValue.Value = 0;
 				cmbVerb.SelectedIndex = -1;
 
-				if (commentUrlInfo.commentMediaType == CommentMediaType.COMMENT_URL) {
+				if (commentUrlInfo.commentMediaType == CommentMediaType.commentUrl) {
 					grpPostCommentRange.Enabled = true;
 					chkPostTimeRange.Checked    = commentUrlInfo.isPostCommentRange;
 					if (commentUrlInfo.isPostCommentRange) {
@@ -160,13 +160,13 @@ namespace DalvoDex.player
 						numEndPostTime.Value     = (decimal)commentUrlInfo.postCommentRange.endTime;
 					}
 				}
-				else if (commentUrlInfo.commentMediaType == CommentMediaType.REALIVE_HISTORY) {
+				else if (commentUrlInfo.commentMediaType == CommentMediaType.realiveHistory) {
 					grpPostCommentRange.Enabled = false;
 					chkPostTimeRange.Checked    = false;
 					numStartPostTime.Value      = 0;
 					numEndPostTime.Value        = 0;
 				}
-				else if (commentUrlInfo.commentMediaType == CommentMediaType.LOCAL_FILE) {
+				else if (commentUrlInfo.commentMediaType == CommentMediaType.localFile) {
 					grpPostCommentRange.Enabled = false;
 					chkPostTimeRange.Checked    = false;
 					numStartPostTime.Value      = 0;
@@ -195,18 +195,18 @@ namespace DalvoDex.player
 		private void addCommentShiftInfoList(CommentShiftInfo commentShiftInfo) {
 			ListViewItem item = lstCommentShift.Items.Add(commentShiftInfo.targetPosition + "");
 			switch (commentShiftInfo.mode) {
-				case CommentShiftMode.SHIFT_OFF :
+				case CommentShiftMode.noShift :
 					item.SubItems.Add(verb_noshift);
 					break;
-				case CommentShiftMode.SHIFT_ADVANCE :
+				case CommentShiftMode.prevShift :
 					item.SubItems.Add(verb_prevshift);
 					item.SubItems.Add(commentShiftInfo.shift + "");
 					break;
-				case CommentShiftMode.SHIFT_DELAY :
+				case CommentShiftMode.backShift :
 					item.SubItems.Add(verb_backshift);
 					item.SubItems.Add(commentShiftInfo.shift + "");
 					break;
-				case CommentShiftMode.SHIFT_POSHOW :
+				case CommentShiftMode.setTime :
 					item.SubItems.Add(verb_settime);
 					item.SubItems.Add(commentShiftInfo.viewPos + "");
 					break;
@@ -360,18 +360,18 @@ namespace DalvoDex.player
 			commentShiftInfo.targetPosition = (int)numViewPos.Value;
 			switch (cmbVerb.SelectedIndex) {
 				case 0 :
-					commentShiftInfo.mode = CommentShiftMode.SHIFT_OFF;
+					commentShiftInfo.mode = CommentShiftMode.noShift;
 					break;
 				case 1 :
-					commentShiftInfo.mode = CommentShiftMode.SHIFT_ADVANCE;
+					commentShiftInfo.mode = CommentShiftMode.prevShift;
 					commentShiftInfo.shift = (int)numShiftValue.Value;
 					break;
 				case 2 :
-					commentShiftInfo.mode = CommentShiftMode.SHIFT_DELAY;
+					commentShiftInfo.mode = CommentShiftMode.backShift;
 					commentShiftInfo.shift = (int)numShiftValue.Value;
 					break;
 				case 3 :
-					commentShiftInfo.mode = CommentShiftMode.SHIFT_POSHOW;
+					commentShiftInfo.mode = CommentShiftMode.setTime;
 					commentShiftInfo.viewPos = (int)numShiftValue.Value;
 					break;
 				default:
@@ -411,18 +411,18 @@ namespace DalvoDex.player
 			item.SubItems.Clear();
 			item.Text = commentShiftInfo.targetPosition + "";
 			switch (commentShiftInfo.mode) {
-				case CommentShiftMode.SHIFT_OFF :
+				case CommentShiftMode.noShift :
 					item.SubItems.Add(verb_noshift);
 					break;
-				case CommentShiftMode.SHIFT_ADVANCE :
+				case CommentShiftMode.prevShift :
 					item.SubItems.Add(verb_prevshift);
 					item.SubItems.Add(commentShiftInfo.shift + "");
 					break;
-				case CommentShiftMode.SHIFT_DELAY :
+				case CommentShiftMode.backShift :
 					item.SubItems.Add(verb_backshift);
 					item.SubItems.Add(commentShiftInfo.shift + "");
 					break;
-				case CommentShiftMode.SHIFT_POSHOW :
+				case CommentShiftMode.setTime :
 					item.SubItems.Add(verb_settime);
 					item.SubItems.Add(commentShiftInfo.viewPos + "");
 					break;
@@ -437,24 +437,24 @@ namespace DalvoDex.player
 		private void setCommentShiftView(CommentShiftInfo commentShiftInfo) {
 			numViewPos.Value = commentShiftInfo.targetPosition;
 			switch (commentShiftInfo.mode) {
-				case CommentShiftMode.SHIFT_OFF :
+				case CommentShiftMode.noShift :
 					cmbVerb.SelectedIndex = 0;
 					numShiftValue.Enabled = false;
 					numShiftValue.Value = 0;
 					break;
-				case CommentShiftMode.SHIFT_ADVANCE :
+				case CommentShiftMode.prevShift :
 					cmbVerb.SelectedIndex = 1;
 					numShiftValue.Enabled = true;
 					numShiftValue.Maximum = 9999;
 					numShiftValue.Value = commentShiftInfo.shift;
 					break;
-				case CommentShiftMode.SHIFT_DELAY :
+				case CommentShiftMode.backShift :
 					cmbVerb.SelectedIndex = 2;
 					numShiftValue.Enabled = true;
 					numShiftValue.Maximum = 9999;
 					numShiftValue.Value = commentShiftInfo.shift;
 					break;
-				case CommentShiftMode.SHIFT_POSHOW :
+				case CommentShiftMode.setTime :
 					cmbVerb.SelectedIndex = 3;
 					numShiftValue.Enabled = true;
 					numShiftValue.Maximum = 99999;
@@ -468,7 +468,7 @@ namespace DalvoDex.player
 		private void btnSaveFavorite_Click(object sender, System.EventArgs e)
 		{
 			if (mediaPlayer.currentFavorInfo != null) {
-				if (modifyUrlInfo.commentMediaType == CommentMediaType.COMMENT_URL) {
+				if (modifyUrlInfo.commentMediaType == CommentMediaType.commentUrl) {
 					string message = validate();
 					if (message != null) {
 						MessageDlgUtil.ShowErrorMessage(this,message,this.Text);
@@ -547,7 +547,7 @@ namespace DalvoDex.player
 
 		private void btnPostSet_Click(object sender, System.EventArgs e)
 		{
-			if (modifyUrlInfo.commentMediaType == CommentMediaType.COMMENT_URL) {
+			if (modifyUrlInfo.commentMediaType == CommentMediaType.commentUrl) {
 				string message = validate();
 				if (message != null) {
 					MessageDlgUtil.ShowErrorMessage(this,message,this.Text);

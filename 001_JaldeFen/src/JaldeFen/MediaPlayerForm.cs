@@ -536,11 +536,11 @@ namespace DalvoDex.player
 				
 				string ngType = null;
 				switch (ngInfo.ngType) {
-					case NGInfoType.NG_TYPE_COMMENT:
+					case NGInfoType.comment:
 						ngType = "comment";
 						break;
 						
-					case NGInfoType.NG_TYPE_ID:
+					case NGInfoType.id:
 						ngType = "id";
 						break;
 				}
@@ -817,10 +817,10 @@ namespace DalvoDex.player
 			
 			switch (cmbNGTarget.SelectedIndex) {
 				case 0:
-					ngInfo.ngType = NGInfoType.NG_TYPE_ID;
+					ngInfo.ngType = NGInfoType.id;
 					break;
 				case 1:
-					ngInfo.ngType = NGInfoType.NG_TYPE_COMMENT;
+					ngInfo.ngType = NGInfoType.comment;
 					break;
 			}
 			
@@ -850,11 +850,11 @@ namespace DalvoDex.player
 			
 			string ngType = null;
 			switch (ngInfo.ngType) {
-				case NGInfoType.NG_TYPE_COMMENT:
+				case NGInfoType.comment:
 					ngType = "comment";
 					break;
 					
-				case NGInfoType.NG_TYPE_ID:
+				case NGInfoType.id:
 					ngType = "id";
 					break;
 			}
@@ -1004,11 +1004,11 @@ namespace DalvoDex.player
 			}
 			
 			// 履歴の場合
-			if (portal.commentUrlInfo.commentMediaType == CommentMediaType.REALIVE_HISTORY) {
+			if (portal.commentUrlInfo.commentMediaType == CommentMediaType.realiveHistory) {
 				return false;
 			}
 			// コメントファイルの場合
-			if (portal.commentUrlInfo.commentMediaType == CommentMediaType.COMMENT_FILE) {
+			if (portal.commentUrlInfo.commentMediaType == CommentMediaType.localFile) {
 				return false;
 			}
 			
@@ -1034,11 +1034,11 @@ namespace DalvoDex.player
 			}
 			
 			// 履歴の場合
-			if (portal.commentUrlInfo.commentMediaType == CommentMediaType.REALIVE_HISTORY) {
+			if (portal.commentUrlInfo.commentMediaType == CommentMediaType.realiveHistory) {
 				return false;
 			}
 			// コメントファイルの場合
-			if (portal.commentUrlInfo.commentMediaType == CommentMediaType.COMMENT_FILE) {
+			if (portal.commentUrlInfo.commentMediaType == CommentMediaType.localFile) {
 				return false;
 			}
 			
@@ -1155,7 +1155,7 @@ namespace DalvoDex.player
 
 		void btnAmazon_Click(object sender, EventArgs e)
 		{
-			DalvoDexUtils.goToAmazon();
+			TenUtils.goToAmazon();
 		}
 		
 		void DropDownOpeningEvent(object sender, EventArgs e)
@@ -1381,6 +1381,127 @@ namespace DalvoDex.player
 			}
 		}
 		
+		// お気に入りを開く：コメントを取得して画面に設定し、メディアを再生する
+		public void OpenFile(OpenForm openForm, FavoriteInfo favorInfo)
+		{
+			CommentStop();
+			viewClear();
+			mediaInfoClear();
+			
+			openForm.setText("コメントを取得しています...");
+			Application.DoEvents();
+			
+			MoviePortal portal = null;
+			try {
+				if (nico != null && isChangePortal(nico, favorInfo)) {
+					portal = nico;
+					portal.commentclear();
+				} else if (favorInfo.portalList.Count == 1) {
+					CommentUrlInfo urlInfo = favorInfo.portalList[0];
+					switch (urlInfo.commentMediaType) {
+						case CommentMediaType.realiveHistory:
+							portal = new RealivePortal(optionInfo, new NGCommentList(), this);
+							break;
+						case CommentMediaType.localFile:
+							portal = new LocalFilePortal(optionInfo, new NGCommentList(), this);
+							break;
+						default:
+							portal = MoviePortal.createMoviePortalObject(urlInfo.commentUrl, optionInfo, new NGCommentList(), this);
+							break;
+					}
+					portal.commentColor = favorInfo.commentColor;
+					portal.login(urlInfo.commentUrl);
+				} else if (favorInfo.portalList.Count > 1) {
+					portal = new ComplexPortal(optionInfo, new NGCommentList(), this);
+					portal.commentColor = favorInfo.commentColor;
+					((ComplexPortal)portal).login(favorInfo.portalList);
+				}
+				
+				if (portal != null) {
+					portal.commentShadow = favorInfo.commentShadow;
+					portal.favoriteInfo = favorInfo;
+					if (portal is ComplexPortal) {
+						((ComplexPortal)portal).loadLocalComment(favorInfo.portalList, favorInfo, favorInfo.portalList[0].commentCount);
+						((ComplexPortal)portal).showErrorMessage();
+					} else {
+						portal.loadLocalComment(favorInfo.portalList[0], favorInfo, favorInfo.portalList[0].commentCount);
+					}
+				}
+				nico = portal;
+				isError = false;
+			} catch (Exception ex) {
+				nico = null;
+				MessageDlgUtil.ShowErrorMessage(openForm, "コメントの取得に失敗しました。（原因：" + ex.Message + "）");
+			}
+			
+			openForm.setText("メディアを開いています...");
+			this.Text = favorInfo.favoriteName;
+			tslblTitle.Text = favorInfo.favoriteName;
+			setNGList();
+			if (nico != null) {
+				setCommentList();
+				setTagList();
+				setSiteInfo();
+				setGraphView();
+				setAdsenseAmazonSearch(favorInfo);
+			}
+			
+			if (favorInfo.playMediaInfo.mediaType == PlayerMediaType.DVD) {
+				trackListCopy(favorInfo);
+				axWindowsMediaPlayer1.URL = favorInfo.playMediaInfo.DVDDrive;
+			} else {
+				axWindowsMediaPlayer1.URL = favorInfo.playMediaInfo.fileName;
+			}
+		}
+		
+		// グラフビューなどから再生位置（秒）を移動する
+		public void setPlayerPosition(int sec)
+		{
+			axWindowsMediaPlayer1.Ctlcontrols.currentPosition = sec;
+		}
+		
+		// お気に入りのメニュー項目を作成して親メニューに追加する
+		public void setFavoriteMenuItem(FavoriteInfo favorInfo, ToolStripMenuItem menuItem)
+		{
+			ToolStripMenuItem item = new ToolStripMenuItem(favorInfo.ToString());
+			item.ForeColor = Color.White;
+			item.Tag = favorInfo;
+			item.DropDownOpening += DropDownOpeningEvent;
+			item.DropDownClosed += DropDownClosedEvent;
+			favorInfo.menuItem = item;
+			menuItem.DropDownItems.Add(item);
+		}
+		
+		// 最小化中はコメント表示ウィンドウを隠す
+		void MainFormResize(object sender, EventArgs e)
+		{
+			if (WindowState == FormWindowState.Minimized) {
+				bMinimize = true;
+				tForm1.Visible = false;
+			} else if (bMinimize) {
+				bMinimize = false;
+				tForm1.Visible = true;
+				transFormResize();
+			}
+		}
+		
+		// DVDのトップメニュー：メニュー表示後はコメントを再描画する
+		void MnuRootMenuClick(object sender, EventArgs e)
+		{
+			bDVDMenu = true;
+		}
+		
+		// DVDのタイトルメニュー：メニュー表示後はコメントを再描画する
+		void MnuTitleMenuClick(object sender, EventArgs e)
+		{
+			bDVDMenu = true;
+		}
+		
+		void AxWindowsMediaPlayer1MediaChange(object sender, AxWMPLib._WMPOCXEvents_MediaChangeEvent e)
+		{
+			initSoundSelect();
+		}
+		
 		private void setPlayerForm(PlayerInfo playInfo)
 		{
 			Point point = new Point();
@@ -1588,10 +1709,10 @@ namespace DalvoDex.player
 				dInterval = 0;
 			}
 			
-			if (currentPos - upstarttime >= optionInfo.upDownViewTime || upPos >= backPosList.Bottom - backPosList.Top) {
+			if (currentPos - upstarttime >= (double)optionInfo.upDownViewTime || upPos >= backPosList.Bottom - backPosList.Top) {
 				upPos = 0;
 			}
-			if (currentPos - bottomstarttime >= optionInfo.upDownViewTime || bottomPos >= backPosList.Bottom - backPosList.Top) {
+			if (currentPos - bottomstarttime >= (double)optionInfo.upDownViewTime || bottomPos >= backPosList.Bottom - backPosList.Top) {
 				bottomPos = 0;
 			}
 			
@@ -1615,7 +1736,7 @@ namespace DalvoDex.player
 							interval = 0.125;
 						}
 						newWidth = standard_width + viewComment.width*2;
-						newX = (int)(newWidth * interval / view_time * optionInfo.commentSpeed / 100);
+						newX = (int)(newWidth * interval / view_time * (double)optionInfo.commentSpeed / 100);
 						newLeft = viewComment.left - newX;
 						viewComment.left = newLeft;
 						if (newLeft + viewComment.width < 0) {
@@ -1626,7 +1747,7 @@ namespace DalvoDex.player
 						break;
 					case 1:						
 						interval = currentPos - viewComment.viewstarttime;
-						if (interval > optionInfo.upDownViewTime) {
+						if (interval > (double)optionInfo.upDownViewTime) {
 							viewComment.viewtopshift = false;						
 							nico.addafter(viewComment);
 							nico.viewdelete(viewCount);
@@ -1635,7 +1756,7 @@ namespace DalvoDex.player
 						break;
 					case 2: 
 						interval = currentPos - viewComment.viewstarttime;
-						if (interval > optionInfo.upDownViewTime) {
+						if (interval > (double)optionInfo.upDownViewTime) {
 							viewComment.viewtopshift = false;						
 							nico.addafter(viewComment);
 							nico.viewdelete(viewCount);
@@ -1664,7 +1785,7 @@ namespace DalvoDex.player
 								backPosList.setCommentHeightPos(beforeComment, baseSpeed);
 								backPosList.addCommentPosition(beforeComment, baseSpeed);
 								if (backPosList.MaxCommentBottom == 0) {
-									dInterval -= ((beforeComment.left - screenWidth + beforeComment.width) * view_time / newWidth * 100 / optionInfo.commentSpeed);
+									dInterval -= ((beforeComment.left - screenWidth + beforeComment.width) * view_time / newWidth * 100 / (double)optionInfo.commentSpeed);
 								}
 								if (beforeComment.viewtopshift == false) {
 									beforeComment.viewtopshift = true;
@@ -1801,7 +1922,7 @@ namespace DalvoDex.player
 						switch (afterComment.viewmode) {
 							case 0:
 								newWidth = standard_width + afterComment.width * 2;
-								newX = (int)(newWidth * interval / view_time * optionInfo.commentSpeed / 100);
+								newX = (int)(newWidth * interval / view_time * (double)optionInfo.commentSpeed / 100);
 								newLeft = screenWidth - newX;
 								
 								if (interval >= min_range && newLeft + afterComment.width > 0) {									
@@ -1817,7 +1938,7 @@ namespace DalvoDex.player
 								}
 								break;
 							case 1:
-								if (interval >= min_range && interval <= optionInfo.upDownViewTime) {
+								if (interval >= min_range && interval <= (double)optionInfo.upDownViewTime) {
 									nico.addview(afterComment);
 									
 									nico.afterdelete(afterCount);
@@ -1830,7 +1951,7 @@ namespace DalvoDex.player
 								}
 								break;
 							case 2:
-								if (interval >= min_range && interval <= optionInfo.upDownViewTime) {
+								if (interval >= min_range && interval <= (double)optionInfo.upDownViewTime) {
 									nico.addview(afterComment);
 									
 									nico.afterdelete(afterCount);
@@ -1864,7 +1985,7 @@ namespace DalvoDex.player
 						switch (beforeComment.viewmode) {
 							case 0:
 								newWidth = standard_width + beforeComment.width * 2;
-								newX = (int)(newWidth * interval / view_time * optionInfo.commentSpeed / 100);
+								newX = (int)(newWidth * interval / view_time * (double)optionInfo.commentSpeed / 100);
 								newLeft = screenWidth - newX;
 								
 								if (interval >= min_range && newLeft + beforeComment.width > 0) {									
@@ -1880,12 +2001,12 @@ namespace DalvoDex.player
 								}
 								break;
 							case 1:
-								if (interval >= min_range && interval <= optionInfo.upDownViewTime) {
+								if (interval >= min_range && interval <= (double)optionInfo.upDownViewTime) {
 									nico.addview(beforeComment);
 									
 									nico.beforedelete(beforeCount);
 									beforeCount--;
-								} else if (interval > optionInfo.upDownViewTime) {
+								} else if (interval > (double)optionInfo.upDownViewTime) {
 									nico.addafter(beforeComment);
 									
 									nico.beforedelete(beforeCount);
@@ -1893,12 +2014,12 @@ namespace DalvoDex.player
 								}
 								break;
 							case 2:
-								if (interval >= min_range && interval <= optionInfo.upDownViewTime) {
+								if (interval >= min_range && interval <= (double)optionInfo.upDownViewTime) {
 									nico.addview(beforeComment);
 									
 									nico.beforedelete(beforeCount);
 									beforeCount--;
-								} else if (interval > optionInfo.upDownViewTime) {
+								} else if (interval > (double)optionInfo.upDownViewTime) {
 									nico.addafter(beforeComment);
 									
 									nico.beforedelete(beforeCount);
@@ -1947,7 +2068,7 @@ namespace DalvoDex.player
 						}
 						break;
 					case 1:
-						if (interval >= min_range && interval <= optionInfo.upDownViewTime) {
+						if (interval >= min_range && interval <= (double)optionInfo.upDownViewTime) {
 							newLeft = (screenWidth - viewComment.width) / 2;
 							newTop = backPosList.Top + upPos;
 							while (newTop > backPosList.Bottom - (viewComment.height+5)) {
@@ -1974,7 +2095,7 @@ namespace DalvoDex.player
 						}
 						break;
 					case 2:
-						if (interval >= min_range && interval <= optionInfo.upDownViewTime) {
+						if (interval >= min_range && interval <= (double)optionInfo.upDownViewTime) {
 							newLeft = (screenWidth - viewComment.width) / 2;
 							newTop = backPosList.Bottom - bottomPos - (viewComment.height+5);
 							while (newTop < backPosList.Top) {
@@ -2569,17 +2690,17 @@ namespace DalvoDex.player
 					foreach (CommentUrlInfo urlInfo2 in currentFavorInfo.portalList) {
 						if (urlInfo.commentMediaType == urlInfo2.commentMediaType) {
 							switch (urlInfo.commentMediaType) {
-								case CommentMediaType.NICO_LIVE:
+								case CommentMediaType.commentUrl:
 									if (urlInfo.commentUrl.Equals(urlInfo2.commentUrl)) {
 										targetUrlInfo = urlInfo2;
 									}
 									break;
-								case CommentMediaType.REALIVE_HISTORY:
+								case CommentMediaType.realiveHistory:
 									if (urlInfo.realiveHistory.historyId.Equals(urlInfo2.realiveHistory.historyId)) {
 										targetUrlInfo = urlInfo2;
 									}
 									break;
-								case CommentMediaType.COMMENT_FILE:
+								case CommentMediaType.localFile:
 									if (urlInfo.commentFilePath.Equals(urlInfo2.commentFilePath)) {
 										targetUrlInfo = urlInfo2;
 									}

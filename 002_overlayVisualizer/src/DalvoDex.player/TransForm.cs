@@ -7,10 +7,10 @@ namespace DalvoDex.player
 {
     public class TransForm : Form
     {
-        private MainForm _mainForm;
+        private MediaPlayerForm _mainForm;
         private IContainer components = null;
 
-        public MainForm mainForm
+        public MediaPlayerForm mainForm
         {
             get { return _mainForm; }
             set { _mainForm = value; }

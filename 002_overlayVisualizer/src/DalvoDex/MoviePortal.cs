@@ -127,6 +127,7 @@ namespace DalvoDex.player.core
         public virtual int commentCount { get; internal set; }
         public virtual int playCount { get; internal set; }
         public CommentUrlInfo commentUrlInfo { get; internal set; }
+        public FavoriteInfo favoriteInfo { get; internal set; }
         public virtual int myListCount { get; internal set; }
         public string commentColor { get; set; }
         public bool commentShadow { get; set; }
@@ -274,7 +275,7 @@ namespace DalvoDex.player.core
         /// コメント投稿
         /// </summary>
         /// <returns>投稿コードなど</returns>
-        public abstract int PostComment(string mail, string comment, int vpos, MainForm mForm);
+        public abstract int PostComment(string mail, string comment, int vpos);
 
         #endregion
 

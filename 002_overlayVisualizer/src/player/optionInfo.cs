@@ -66,6 +66,14 @@ namespace DalvoDex.player.data
 
         public DateTime trialDate { get; set; }
 
+        public string favoritePath { get; set; }
+
+        public string groupPath { get; set; }
+
+        public NGInfoList ngList { get; set; }
+
+        public PenaltyOutOption penaltyOutOption { get; set; }
+
         /// <summary>
         /// constractor
         /// </summary>
@@ -103,12 +111,39 @@ namespace DalvoDex.player.data
             this.trialCode = null;
             this.trialParam = -1;
             this.orderStartDate = DateTime.Now;
+
+            this.favoritePath = TenUtils.getDefaultFavoritePath();
+            this.groupPath = TenUtils.getDefaultGroupPath();
+            this.ngList = new NGInfoList();
+            this.penaltyOutOption = new PenaltyOutOption();
+        }
+
+        /// <summary>
+        /// 他のオプション設定の内容をコピーする。
+        /// </summary>
+        public void copy(OptionInfo optionInfo)
+        {
+            foreach (System.Reflection.PropertyInfo property in typeof(OptionInfo).GetProperties())
+            {
+                if (property.CanRead && property.GetSetMethod(true) != null)
+                {
+                    property.SetValue(this, property.GetValue(optionInfo, null), null);
+                }
+            }
         }
 
         /// <summary>
         /// オプションファイルからオプション設定を読み込む。
         /// </summary>
         public void loadFromFile()
+        {
+            loadFromFile(TenUtils.getStartupPath() + "\\" + option_file);
+        }
+
+        /// <summary>
+        /// 指定されたオプションファイルからオプション設定を読み込む。
+        /// </summary>
+        public void loadFromFile(String targetFile)
         {
             XmlTextReader reader = null;
             String str;
@@ -126,7 +161,6 @@ namespace DalvoDex.player.data
             this._isload = false;
             try
             {
-                String targetFile = TenUtils.getStartupPath() + "\\" + option_file;
                 reader = new XmlTextReader(targetFile);
                 reader.Read();
                 
@@ -192,6 +226,12 @@ namespace DalvoDex.player.data
                                 commentAutoDelete = false;
                             }
 
+                            continue;
+                        }
+                        else if (reader.LocalName.Equals("Folder"))
+                        {
+                            favoritePath = reader.GetAttribute("favorite") ?? favoritePath;
+                            groupPath = reader.GetAttribute("group") ?? groupPath;
                             continue;
                         }
                         else if (reader.LocalName.Equals("Download"))
@@ -771,6 +811,11 @@ namespace DalvoDex.player.data
 
                 writer.WriteEndElement(); // viewOption
 
+                writer.WriteStartElement("Folder");
+                writer.WriteAttributeString("favorite", this.favoritePath);
+                writer.WriteAttributeString("group", this.groupPath);
+                writer.WriteEndElement();
+
                 // CommentOption
                 writer.WriteStartElement("CommentOption");
 
@@ -980,6 +1025,11 @@ namespace DalvoDex.player.data
 
         public bool isSumGraph { get; set; }
         public string sumGraphColor { get; set; }
+
+        public GraphViewOption clone()
+        {
+            return (GraphViewOption)MemberwiseClone();
+        }
 
         public GraphViewOption()
         {

@@ -24,6 +24,21 @@ namespace DalvoDex.player.utils
             MessageBox.Show(owner, message, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
+        public static DialogResult ShowConfirmMessage(Control owner, string message)
+        {
+            return ShowConfirmMessage(owner, message, owner.Text);
+        }
+
+        public static void ShowErrorMessage(Control owner, string message)
+        {
+            ShowErrorMessage(owner, message, owner.Text);
+        }
+
+        public static void ShowInfoMessage(Control owner, string message)
+        {
+            MessageBox.Show(owner, message, owner.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
         public static void ShowInfoMessage(string message, string caption)
         {
             MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -63,6 +63,26 @@ namespace DalvoDex.player.utils
             return false;
         }
 
+        public static bool isShareLevel5(OptionInfo optionInfo, DateTime startDate)
+        {
+            return isShareLevel5(optionInfo.shareCodeAnalyze, optionInfo.trialDate, startDate);
+        }
+
+        public static bool isShareLevel6(OptionInfo optionInfo)
+        {
+            return isShareLevel6(optionInfo.shareCodeAnalyze, optionInfo.trialDate, optionInfo.orderStartDate);
+        }
+
+        public static bool isShareLevel6(AnalyzeInfo analyzeinfo, DateTime trialDate, DateTime startDate)
+        {
+            if (analyzeinfo == null)
+            {
+                return isTrial(trialDate, startDate);
+            }
+
+            return analyzeinfo.appId == allowAppId && analyzeinfo.majorVersion >= 6;
+        }
+
         public static bool isTrial(DateTime trialDate, DateTime startDate)
         {
             //トライアル期間中？

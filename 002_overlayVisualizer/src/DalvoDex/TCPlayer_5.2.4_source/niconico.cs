@@ -383,7 +383,7 @@ namespace DalvoDex.player.core
 			// ローカルファイル取得モードの場合は、ローカルファイルへのアクセスを試みる。
 			// ローカルファイルアクセスに失敗した場合は、コメントサーバへの接続を行う。
 			//   「保存最大日数」 「同じ動画の連続取得最大回数」
-			if(optionInfo.commentMode == CommentMode.LocalFileMode)
+			if(optionInfo.commentMode == LoadCommentMode.local)
             {
                 if (getLocalCommentFile(commentUrlInfo, favoriteInfo))
                 {
@@ -439,7 +439,7 @@ namespace DalvoDex.player.core
 			// コメントファイルパスより、全部のファイル情報を取得
 		    fileList = System.IO.Directory.GetFiles(
 				optionInfo.commentPath,
-				vtype + videoId + "*." + MoviePortal.saveCommentFileExt );
+				vtype + videoId + "*." + saveCommentFileExt );
 			
 			FileInfo fi;
 			foreach(string fileFullPath in fileList)
@@ -952,14 +952,14 @@ namespace DalvoDex.player.core
 
 		}
 		// コメント書き込み
-		public override int PostComment(string mail, string comment,int vpos,MainForm mForm)
+		public override int PostComment(string mail, string comment,int vpos)
         {
 			string content;
 			int block_no = commentCount;
 			
 			vpos = backShiftCommentVPos(vpos);	// コメントサーバ用時間に戻しておく
 			
-			string res = PostComment(ticket,mail,comment,block_no /100 ,vpos,mForm);
+			string res = PostComment(ticket,mail,comment,block_no /100 ,vpos);
 			if(res == null || res.Length == 0)
             {
 				return -2;
@@ -992,8 +992,7 @@ namespace DalvoDex.player.core
 			string mail,
 			string comment,
 			int block_no,
-			int vpos,
-            MainForm mForm)
+			int vpos)
         {
 			/*--------------------------------------------------------
 			 * 書き込み時に postkey の取得

@@ -24,11 +24,11 @@ namespace DalvoDex.player.data {
         private const String file_version = "5.2";
 
         private List<FavoriteInfo> itemlist;
-        internal MainForm mainForm;
+        internal MediaPlayerForm mainForm;
 
         private ToolStripMenuItem topMenuItem;
 
-        public FavoriteList(MainForm mainForm) {
+        public FavoriteList(MediaPlayerForm mainForm) {
             this.mainForm = mainForm;
             itemlist = new List<FavoriteInfo>();
         }
@@ -211,6 +211,7 @@ namespace DalvoDex.player.data {
                         }
                         break;
                 }
+                favorInfo.saveFavoriteOption(writer);
                 writer.WriteEndElement();
             } else if (favorInfo.fileType == 0) {
                 writer.WriteStartElement("folder");
@@ -424,6 +425,13 @@ namespace DalvoDex.player.data {
         /// ファイルから設定情報を読み込み
         /// </summary>
         public void loadFromFile() {
+            loadFromFile(TenUtils.getStartupPath() + "\\" + bookmark_file);
+        }
+
+        /// <summary>
+        /// 指定されたファイルから設定情報を読み込み
+        /// </summary>
+        public void loadFromFile(String stFileName) {
             // 一時変数
             int count = 0;
             int temptype = 0;
@@ -466,7 +474,6 @@ namespace DalvoDex.player.data {
 
             try {
                 // Read in the XML file
-                String stFileName = TenUtils.getStartupPath() + "\\" + bookmark_file;
                 xmlReader = new XmlTextReader(stFileName);
                 xmlReader.XmlResolver = null;
 

@@ -15,15 +15,7 @@ namespace DalvoDex.player
         /// <summary>
         /// メインフォーム
         /// </summary>
-        private MainForm mainform;
-        /// <summary>
-        /// ファイルオープンダイアログ
-        /// </summary>
-        private FileDlg fDlg;
-        /// <summary>
-        /// ローカルDVD再生時のファイルオープンダイアログ
-        /// </summary>
-        private FileDvdDlg dvdDlg;
+        private MediaPlayerForm mainform;
         /// <summary>
         /// お気に入り情報
         /// </summary>
@@ -33,42 +25,22 @@ namespace DalvoDex.player
         private Label label1;
 
         /// <summary>
-        /// コンストラクタ
+        /// コンストラクタ（メインフォームの現在のお気に入りを開く）
         /// </summary>
         /// <param name="mainform">メインフォーム</param>
-        public OpenForm(MainForm mainform, FileDlg fDlg)
+        public OpenForm(MediaPlayerForm mainform) : this(mainform, mainform.currentFavorInfo)
         {
-            InitializeComponent();
-            this.mainform = mainform;
-            this.fDlg = fDlg;
-            this.dvdDlg = null;
-            this.favorInfo = null;
         }
 
         /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="mainform">メインフォーム</param>
-        public OpenForm(MainForm mainform, FileDvdDlg dvdDlg)
-        {
-            InitializeComponent();
-            this.mainform = mainform;
-            this.fDlg = null;
-            this.dvdDlg = dvdDlg;
-            this.favorInfo = null;
-        }
-
-        /// <summary>
-        /// コンストラクタ
-        /// </summary>
-        /// <param name="mainform">メインフォーム</param>
-        public OpenForm(MainForm mainform, FavoriteInfo favorInfo)
+        public OpenForm(MediaPlayerForm mainform, FavoriteInfo favorInfo)
         {
             InitializeComponent();
             this.mainform = mainform;
             this.favorInfo = favorInfo;
-            this.fDlg = null;
-            this.dvdDlg = null;
         }
 
         /// <summary>
@@ -82,17 +54,7 @@ namespace DalvoDex.player
             int y = mainform.Top + (mainform.Height - this.Height) / 2;
             this.Location = new System.Drawing.Point(x, y);
 
-            if (fDlg != null)
-            {
-                this.mainform.OpenFile(this, fDlg);
-                this.fDlg.Dispose();
-            }
-            else if (dvdDlg != null)
-            {
-                this.mainform.OpenFile(this, dvdDlg);
-                this.dvdDlg.Dispose();
-            }
-            else if (favorInfo != null)
+            if (favorInfo != null)
             {
                 this.mainform.OpenFile(this, favorInfo);
             }

@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml;
+using DalvoDex.player.utils;
 
 namespace DalvoDex.player.data
 {
@@ -22,9 +26,71 @@ namespace DalvoDex.player.data
         /// </summary>
         public ToolStripMenuItem menuItem { get; set; }
 
+        /// <summary>
+        /// 連続再生リストファイル名
+        /// </summary>
+        public string groupFileName { get; set; }
+        public bool isGroupFileChange { get; set; }
+        public PlayerInfo playerInfo { get; set; }
+
         public ContinuousGroupInfo()
         {
             favoriteList = new List<FavoriteInfo>();
+        }
+
+        /// <summary>
+        /// 連続再生リストファイル（grouplist形式に1件のgroup）を読み込む
+        /// </summary>
+        public void loadFromFile()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load(groupFileName);
+            XmlElement group = (XmlElement)doc.SelectSingleNode("/grouplist/group");
+            groupId = group.GetAttribute("id");
+            groupName = group.GetAttribute("name");
+            favoriteList.Clear();
+            foreach (XmlElement favorite in group.SelectNodes("favorite"))
+            {
+                FavoriteInfo favorInfo = new FavoriteInfo(favorite.GetAttribute("id"), favorite.GetAttribute("file"));
+                favorInfo.favoriteName = favorite.GetAttribute("name");
+                favoriteList.Add(favorInfo);
+            }
+            XmlElement player = (XmlElement)group.SelectSingleNode("player");
+            if (player != null)
+            {
+                playerInfo = new PlayerInfo();
+                foreach (XmlAttribute attribute in player.Attributes)
+                {
+                    typeof(PlayerInfo).GetProperty(attribute.Name).SetValue(playerInfo, Int32.Parse(attribute.Value), null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 連続再生リストファイルを保存する
+        /// </summary>
+        public void saveToFile(string groupPath)
+        {
+            string stFileName = Path.IsPathRooted(groupFileName) ? groupFileName : groupPath + "\\" + groupFileName;
+            ContinuousGroupList list = new ContinuousGroupList(null);
+            list.groupList.Add(this);
+            SaveFileUtils.saveToFile("連続再生リストファイル", stFileName, list.FileSave);
+            isGroupFileChange = true;
+        }
+
+        internal void savePlayerInfo(XmlTextWriter writer)
+        {
+            if (playerInfo == null)
+            {
+                return;
+            }
+            writer.WriteStartElement("player");
+            foreach (System.Reflection.PropertyInfo property in typeof(PlayerInfo).GetProperties())
+            {
+                writer.WriteAttributeString(property.Name, property.GetValue(playerInfo, null).ToString());
+            }
+            writer.WriteEndElement();
         }
 
         public override string ToString()

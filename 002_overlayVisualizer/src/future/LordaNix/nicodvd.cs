@@ -239,7 +239,7 @@ namespace DalvoDex.player.core
 		public override void loadLocalComment(CommentUrlInfo commentUrlInfo, FavoriteInfo favoriteInfo, int nCnt) {
 			loadComment(commentUrlInfo, nCnt);
 		}
-public override int PostComment(string mail, string comment, int vpos, MainForm mForm) {
+public override int PostComment(string mail, string comment, int vpos) {
     
     return -1;
 }

@@ -217,7 +217,7 @@ namespace DalvoDex.player.core
         /// <summary>
         /// コメント投稿
         /// </summary>
-        public override int PostComment(string mail, string comment, int vpos,MainForm mForm)
+        public override int PostComment(string mail, string comment, int vpos)
         {
             DateTime dCrnt = DateTime.Now;
             DateTime dt19700101 = new DateTime(1970, 1, 1, 9, 0, 0);
@@ -391,7 +391,7 @@ namespace DalvoDex.player.core
 
             // コメント取得
             bool firstComment = true;
-            if (optionInfo.commentMode == CommentModeType.OnlyLocal)
+            if (optionInfo.commentMode == LoadCommentMode.local)
             {
                 // ローカルファイルだけで、コメントを取得してみる
                 // 検索でひっかからなければ、firstComment=trueのまま

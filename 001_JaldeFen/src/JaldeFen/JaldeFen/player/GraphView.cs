@@ -77,7 +77,7 @@ namespace DalvoDex.player
 			// 表示グラフ
 			// チャートの作成
 			Series newSeries = commentChart.Series.Add("commentTimeChart");
-			newSeries.Color = DalvoDexUtils.getCommentColor(currentFavoriteInfo.graphViewOption.commentGraphColor);
+			newSeries.Color = TenUtils.getCommentColor(currentFavoriteInfo.graphViewOption.commentGraphColor);
 			newSeries.ChartType = SeriesChartType.Line;
 			newSeries.XValueType = ChartValueType.Time;
 
@@ -609,7 +609,7 @@ namespace DalvoDex.player
 			// 再生時間バーの作成(タイムライン)
 			Series plSeries = commentChart.Series.Add("playline");
 			plSeries.Name = "playline";
-			plSeries.Color = DalvoDexUtils.getCommentColor(currentFavoriteInfo.graphViewOption.timeLineColor);
+			plSeries.Color = TenUtils.getCommentColor(currentFavoriteInfo.graphViewOption.timeLineColor);
 			plSeries.BorderWidth = 2;
 			plSeries.ChartType = SeriesChartType.Line;
 
@@ -646,7 +646,7 @@ namespace DalvoDex.player
 
 			// 累計グラフの表示
 			Series cumSeries = commentChart.Series.Add("sumTimeChart");
-			cumSeries.Color = DalvoDexUtils.getCommentColor(currentFavoriteInfo.graphViewOption.sumGraphColor);
+			cumSeries.Color = TenUtils.getCommentColor(currentFavoriteInfo.graphViewOption.sumGraphColor);
 			cumSeries.ChartType = SeriesChartType.Line;
 			cumSeries.XValueType = ChartValueType.Time;
 			cumSeries.YAxisType = AxisType.Secondary;
@@ -673,7 +673,7 @@ namespace DalvoDex.player
 		{
 			// 画像ファイル保存
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
-			saveFileDialog.Filter = DalvoDexUtils.graphImageFileFilter;
+			saveFileDialog.Filter = TenUtils.graphImageFileFilter;
 
 			if (portal.favoriteInfo.graphViewIniInfo.graphImageDirectory != null)
 			{
@@ -828,19 +828,19 @@ namespace DalvoDex.player
 			if (commentChart.Series.IndexOf("commentTimeChart") != -1)
 			{
 				Series comSeries = commentChart.Series["commentTimeChart"];
-				comSeries.Color = DalvoDexUtils.getCommentColor(mediaPlayerForm.currentFavorInfo.graphViewOption.commentGraphColor);
+				comSeries.Color = TenUtils.getCommentColor(mediaPlayerForm.currentFavorInfo.graphViewOption.commentGraphColor);
 			}
 
 			if (commentChart.Series.IndexOf("sumTimeChart") != -1)
 			{
 				Series sumSeries = commentChart.Series["sumTimeChart"];
-				sumSeries.Color = DalvoDexUtils.getCommentColor(mediaPlayerForm.currentFavorInfo.graphViewOption.sumGraphColor);
+				sumSeries.Color = TenUtils.getCommentColor(mediaPlayerForm.currentFavorInfo.graphViewOption.sumGraphColor);
 			}
 
 			if (commentChart.Series.IndexOf("playline") != -1)
 			{
 				Series plSeries = commentChart.Series["playline"];
-				plSeries.Color = DalvoDexUtils.getCommentColor(mediaPlayerForm.currentFavorInfo.graphViewOption.timeLineColor);
+				plSeries.Color = TenUtils.getCommentColor(mediaPlayerForm.currentFavorInfo.graphViewOption.timeLineColor);
 			}
 		}
 	}

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml;
+using DalvoDex.overlay.data;
 using DalvoDex.player.core;
 using DalvoDex.player.utils;
 
@@ -55,7 +58,33 @@ namespace DalvoDex.player.data {
             this.commentColor = commentColor;
         }
 
+        // お気に入りファイル（1ファイル1お気に入り）として使用する場合
+        public FavoriteInfo(string favoriteId, string fileName) : this(fileName) {
+            this.favoriteId = favoriteId;
+            isTmp = false;
+        }
+        // 一時お気に入りファイルとして使用する場合（新規再生）
+        public FavoriteInfo(string fileName) {
+            favoriteFileName = fileName;
+            fileType = type_file;
+            portalList = new List<CommentUrlInfo>();
+            playMediaInfo = new PlayMediaInfo();
+            ngList = new NGInfoList();
+            isTmp = true;
+        }
+
         #region [プロパティ]
+        public string favoriteName { get { return itemName; } set { itemName = value; } }
+        public string favoriteFileName { get; set; }
+        public bool isLoad { get; private set; }
+        public bool isTmp { get; set; }
+        public bool isFavoriteFileChange { get; set; }
+        public bool isPenaltyOutUsed { get; set; }
+        public PlayerInfo playerInfo { get; set; }
+        public PlayMediaInfo playMediaInfo { get; set; }
+        public NGInfoList ngList { get; set; }
+        public GraphViewOption graphViewOption { get; set; }
+        public GraphViewIniInfo graphViewIniInfo { get; set; }
         public string itemName { get; set; }
         public string fileName { get; set; }
         public string DVDDrive { get; set; }
@@ -73,6 +102,161 @@ namespace DalvoDex.player.data {
         public DateTime registerDate { get; set; }
         #endregion
         #region [メソッド]
+        /// <summary>
+        /// お気に入りファイルを読み込む（bookmarklist形式のファイルに1件のbookmark）
+        /// </summary>
+        public void loadFromFile() {
+            FavoriteList list = new FavoriteList(null);
+            list.loadFromFile(favoriteFileName);
+            if (ErrorInfo.Instance.ErrorCode != 0) {
+                throw new Exception(ErrorInfo.Instance.ErrorMessage);
+            }
+            if (list.count == 0 || list.get(0).fileType != type_file) {
+                throw new Exception("お気に入りファイル（" + favoriteFileName + "）がありません。");
+            }
+            FavoriteInfo info = list.get(0);
+            favoriteList = list;
+            favoriteId = info.favoriteId;
+            registerDate = info.registerDate;
+            itemName = info.itemName;
+            fileName = info.fileName;
+            DVDDrive = info.DVDDrive;
+            mediaType = info.mediaType;
+            trackList = info.trackList;
+            commentColor = info.commentColor;
+            commentShadow = info.commentShadow;
+            portalList = info.portalList;
+            playMediaInfo = new PlayMediaInfo();
+            playMediaInfo.mediaType = (mediaType == media_dvd) ? PlayerMediaType.DVD : PlayerMediaType.LOCAL;
+            playMediaInfo.fileName = fileName;
+            playMediaInfo.DVDDrive = DVDDrive;
+            playMediaInfo.trackList = trackList ?? new List<TrackInfo>();
+            loadFavoriteOption();
+            isLoad = true;
+        }
+
+        /// <summary>
+        /// お気に入りファイルを保存する（一時お気に入りは保存しない）
+        /// </summary>
+        public void saveToFile(string favoritePath) {
+            if (isTmp) {
+                return;
+            }
+            if (favoriteList == null) {
+                favoriteList = new FavoriteList(null);
+            }
+            fileName = playMediaInfo.fileName;
+            DVDDrive = playMediaInfo.DVDDrive;
+            trackList = playMediaInfo.trackList;
+            mediaType = (playMediaInfo.mediaType == PlayerMediaType.DVD) ? media_dvd : media_file;
+            string stFileName = Path.IsPathRooted(favoriteFileName) ? favoriteFileName : favoritePath + "\\" + favoriteFileName;
+            SaveFileUtils.saveToFile("お気に入りファイル", stFileName, delegate(string file) {
+                FavoriteList list = new FavoriteList(null);
+                list.add(this);
+                list.FileSave(file);
+            });
+            isFavoriteFileChange = true;
+        }
+
+        /// <summary>
+        /// bookmark要素内にプレイヤーの設定（NGリスト、ウィンドウ、グラフ）を書き出す
+        /// </summary>
+        internal void saveFavoriteOption(XmlTextWriter writer) {
+            if (ngList == null) {
+                return;
+            }
+            foreach (NGInfo ngInfo in ngList.itemlist) {
+                writer.WriteStartElement("ngcomment");
+                writer.WriteAttributeString("type", ngInfo.ngType == NGInfoType.comment ? NGInfo.type_comment : NGInfo.type_id);
+                writer.WriteAttributeString("text", ngInfo.text);
+                writer.WriteAttributeString("regexp", ngInfo.isRegExp.ToString());
+                writer.WriteAttributeString("penaltyout", ngInfo.isPenultyOut.ToString());
+                writer.WriteEndElement();
+            }
+            writer.WriteStartElement("penaltyout");
+            writer.WriteAttributeString("used", isPenaltyOutUsed.ToString());
+            writer.WriteEndElement();
+            if (playerInfo != null) {
+                writer.WriteStartElement("player");
+                writeIntAttributes(writer, playerInfo, playerInfoNames);
+                writer.WriteEndElement();
+            }
+            if (graphViewOption != null) {
+                writer.WriteStartElement("graphview");
+                writer.WriteAttributeString("color", graphViewOption.commentGraphColor);
+                writer.WriteAttributeString("timeline", graphViewOption.isTimeLine.ToString());
+                writer.WriteAttributeString("timelinecolor", graphViewOption.timeLineColor);
+                writer.WriteAttributeString("sum", graphViewOption.isSumGraph.ToString());
+                writer.WriteAttributeString("sumcolor", graphViewOption.sumGraphColor);
+                writer.WriteEndElement();
+            }
+            if (graphViewIniInfo != null) {
+                writer.WriteStartElement("graphwindow");
+                writeIntAttributes(writer, graphViewIniInfo, graphWindowNames);
+                if (graphViewIniInfo.graphImageDirectory != null) {
+                    writer.WriteAttributeString("path", graphViewIniInfo.graphImageDirectory);
+                }
+                writer.WriteEndElement();
+            }
+        }
+
+        private static readonly string[] playerInfoNames = { "left", "top", "width", "height", "rightWidth", "playTimeWidth", "commentWidth", "commentDateWidth", "volume", "groupListWidth" };
+        private static readonly string[] graphWindowNames = { "left", "top", "width", "height" };
+
+        private static void writeIntAttributes(XmlTextWriter writer, object target, string[] names) {
+            foreach (string name in names) {
+                writer.WriteAttributeString(name, target.GetType().GetProperty(name).GetValue(target, null).ToString());
+            }
+        }
+
+        private static void readIntAttributes(XmlElement element, object target, string[] names) {
+            foreach (string name in names) {
+                target.GetType().GetProperty(name).SetValue(target, Int32.Parse(element.GetAttribute(name)), null);
+            }
+        }
+
+        /// <summary>
+        /// bookmark要素内のプレイヤーの設定を読み込む
+        /// </summary>
+        private void loadFavoriteOption() {
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load(favoriteFileName);
+            ngList = new NGInfoList();
+            foreach (XmlElement element in doc.SelectNodes("/bookmarklist/bookmark/ngcomment")) {
+                NGInfo ngInfo = new NGInfo();
+                ngInfo.ngType = NGInfo.type_comment.Equals(element.GetAttribute("type")) ? NGInfoType.comment : NGInfoType.id;
+                ngInfo.text = element.GetAttribute("text");
+                ngInfo.isRegExp = Boolean.Parse(element.GetAttribute("regexp"));
+                ngInfo.isPenultyOut = Boolean.Parse(element.GetAttribute("penaltyout"));
+                ngList.add(ngInfo);
+            }
+            XmlElement option = (XmlElement)doc.SelectSingleNode("/bookmarklist/bookmark/penaltyout");
+            isPenaltyOutUsed = option != null && Boolean.Parse(option.GetAttribute("used"));
+            option = (XmlElement)doc.SelectSingleNode("/bookmarklist/bookmark/player");
+            if (option != null) {
+                playerInfo = new PlayerInfo();
+                readIntAttributes(option, playerInfo, playerInfoNames);
+            }
+            option = (XmlElement)doc.SelectSingleNode("/bookmarklist/bookmark/graphview");
+            if (option != null) {
+                graphViewOption = new GraphViewOption();
+                graphViewOption.commentGraphColor = option.GetAttribute("color");
+                graphViewOption.isTimeLine = Boolean.Parse(option.GetAttribute("timeline"));
+                graphViewOption.timeLineColor = option.GetAttribute("timelinecolor");
+                graphViewOption.isSumGraph = Boolean.Parse(option.GetAttribute("sum"));
+                graphViewOption.sumGraphColor = option.GetAttribute("sumcolor");
+            }
+            option = (XmlElement)doc.SelectSingleNode("/bookmarklist/bookmark/graphwindow");
+            if (option != null) {
+                graphViewIniInfo = new GraphViewIniInfo();
+                readIntAttributes(option, graphViewIniInfo, graphWindowNames);
+                if (option.HasAttribute("path")) {
+                    graphViewIniInfo.graphImageDirectory = option.GetAttribute("path");
+                }
+            }
+        }
+
         /// <summary>
         /// トラック情報を既存のトラック情報にコピーする
         /// </summary>

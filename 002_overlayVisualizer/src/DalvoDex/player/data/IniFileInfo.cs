@@ -28,6 +28,7 @@ namespace DalvoDex.player.data {
         public int commentWidth { get; set; }
         public int commentDateWidth { get; set; }
         public int volume { get; set; }
+        public int mainTcpPort { get; set; }
         public String movieDirectory { get; set; }
         public String commentDirectory { get; set; }
         public GraphViewIniInfo graphViewIniInfo { get; set; }
@@ -66,6 +67,7 @@ namespace DalvoDex.player.data {
                 commentWidth = WinApiUtils.GetPrivateProfileInt("commentBox", "commentWidth", default_commentWidth, iniFile);
                 commentDateWidth = WinApiUtils.GetPrivateProfileInt("commentBox", "commentDateWidth", default_commentDateWidth, iniFile);
                 volume = WinApiUtils.GetPrivateProfileInt("mediaplayer", "volume", default_volume, iniFile);
+                mainTcpPort = WinApiUtils.GetPrivateProfileInt("main", "tcpPort", 0, iniFile);
                 if (volume < 0) {
                     volume = 0;
                 }
@@ -92,6 +94,23 @@ namespace DalvoDex.player.data {
             }
         }
 
+        /// <summary>
+        /// iniファイルのウィンドウ情報からプレイヤー情報を作成する
+        /// </summary>
+        public PlayerInfo createPlayerInfo() {
+            PlayerInfo playerInfo = new PlayerInfo();
+            playerInfo.left = left;
+            playerInfo.top = top;
+            playerInfo.width = width;
+            playerInfo.height = height;
+            playerInfo.rightWidth = rightWidth;
+            playerInfo.playTimeWidth = playTimeWidth;
+            playerInfo.commentWidth = commentWidth;
+            playerInfo.commentDateWidth = commentDateWidth;
+            playerInfo.volume = volume;
+            return playerInfo;
+        }
+
         public void saveToFile() {
             String iniFile = TenUtils.getStartupPath() + @"\" + iniFileName;
             string title = "iniファイル";
@@ -112,6 +131,7 @@ namespace DalvoDex.player.data {
             WinApiUtils.WritePrivateProfileString("commentBox", "commentWidth", commentWidth.ToString(), stFileName);
             WinApiUtils.WritePrivateProfileString("commentBox", "commentDateWidth", commentDateWidth.ToString(), stFileName);
             WinApiUtils.WritePrivateProfileString("mediaplayer", "volume", volume.ToString(), stFileName);
+            WinApiUtils.WritePrivateProfileString("main", "tcpPort", mainTcpPort.ToString(), stFileName);
             if (movieDirectory != null) {
                 WinApiUtils.WritePrivateProfileString("initDirectory", "moviePath", movieDirectory, stFileName);
             }
@@ -168,6 +188,10 @@ namespace DalvoDex.player.data {
             if (iReturn > 0) {
                 graphImageDirectory = sb.ToString();
             }
+        }
+
+        public GraphViewIniInfo clone() {
+            return (GraphViewIniInfo)MemberwiseClone();
         }
 
         public void fileSave(String iniFileName) {

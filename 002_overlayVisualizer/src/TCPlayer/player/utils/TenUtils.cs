@@ -306,6 +306,22 @@ namespace DalvoDex.player.utils
         }
         
         /// <summary>
+        /// お気に入りファイルの既定の保存先
+        /// </summary>
+        public static string getDefaultFavoritePath()
+        {
+            return getStartupPath() + @"\favorite";
+        }
+
+        /// <summary>
+        /// 連続再生リストファイルの既定の保存先
+        /// </summary>
+        public static string getDefaultGroupPath()
+        {
+            return getStartupPath() + @"\group";
+        }
+
+        /// <summary>
         /// ファイルフィルタ
         /// </summary>
         public static string fileFilter = "メディアファイル|*.wmv;*.wma;*.asf;*.mp3;*.avi;*.flv;*.swf;*.mp4;*.mkv;*.ogg|すべてのファイル(*.*)|*.*";

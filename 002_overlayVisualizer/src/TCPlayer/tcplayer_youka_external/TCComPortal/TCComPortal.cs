@@ -107,7 +107,7 @@ namespace DalvoDex.player.core
         /// <summary>
         /// Mailとコメント、現在時刻を指定し投稿します 
         /// </summary>
-        public override int PostComment(string mail, string comment, int vpos, MainForm mForm)
+        public override int PostComment(string mail, string comment, int vpos)
         {
             targetPortal = getPostPortalInfo(vpos / 100);
             if (targetPortal == null)
@@ -115,7 +115,7 @@ namespace DalvoDex.player.core
                 throw new Exception("送信先が指定されていません。");
             }            
                         
-            return targetPortal.PostComment(mail, comment, vpos, mForm);
+            return targetPortal.PostComment(mail, comment, vpos);
         }
 
         /// <summary>

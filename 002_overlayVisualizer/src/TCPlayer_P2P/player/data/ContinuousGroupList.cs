@@ -173,6 +173,8 @@ namespace DalvoDex.player.data
 
             //<!ELEMENT favorite EMPTY>
             //<!ATTLIST favorite id     CDATA #REQUIRED>
+            //<!ATTLIST favorite name   CDATA #IMPLIED>
+            //<!ATTLIST favorite file   CDATA #IMPLIED>
 
             writer.WriteStartElement("group");
             writer.WriteAttributeString("id", groupInfo.groupId);
@@ -182,8 +184,14 @@ namespace DalvoDex.player.data
             {
                 writer.WriteStartElement("favorite");
                 writer.WriteAttributeString("id", tmpInfo.favoriteId);
+                if (tmpInfo.favoriteFileName != null)
+                {
+                    writer.WriteAttributeString("name", tmpInfo.favoriteName);
+                    writer.WriteAttributeString("file", tmpInfo.favoriteFileName);
+                }
                 writer.WriteEndElement();
             }
+            groupInfo.savePlayerInfo(writer);
 
             writer.WriteEndElement();
         }

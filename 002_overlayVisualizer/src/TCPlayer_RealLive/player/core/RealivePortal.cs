@@ -169,7 +169,7 @@ namespace DalvoDex.player.core
         /// <param name="mail">メール</param>
         /// <param name="comment">コメント</param>
         /// <returns>エラー時は０以外</returns>
-        public override int PostComment(string mail, string comment, int vpos, MainForm mForm)
+        public override int PostComment(string mail, string comment, int vpos)
         {
             return -97;
 

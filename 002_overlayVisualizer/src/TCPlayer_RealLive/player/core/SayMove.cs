@@ -190,7 +190,7 @@ namespace DalvoDex.player.core
             bool isReload = true;
 
             // ローカルのファイルからコメントを取得
-            if (optionInfo.commentMode == CommentModeEnum.Local && getLocalCommentFile(commentUrlInfo, favoriteInfo))
+            if (optionInfo.commentMode == LoadCommentMode.local && getLocalCommentFile(commentUrlInfo, favoriteInfo))
             {
                 isReload = false;
                 beforeList.Sort(MoviePortal.comp_vpos);
@@ -210,7 +210,7 @@ namespace DalvoDex.player.core
         /// <param name="mail">メール</param>
         /// <param name="comment">コメント</param>
         /// <returns>エラー時は０以外</returns>
-        override public int PostComment(string mail, string comment, int vpos, MainForm mForm)
+        override public int PostComment(string mail, string comment, int vpos)
         {
             vpos = backShiftCommentVPos(vpos);
 

@@ -67,7 +67,7 @@ namespace DalvoDex.player.core
             return;
         }
 
-        public override int PostComment(string mail, string comment, int vpos, MainForm mForm)
+        public override int PostComment(string mail, string comment, int vpos)
         {
             return -96;
         }
