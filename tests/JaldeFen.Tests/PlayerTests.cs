@@ -1,0 +1,124 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using DalvoDex.player;
+using DalvoDex.player.core;
+using DalvoDex.player.data;
+using DalvoDex.player.utils;
+using Xunit;
+
+namespace JaldeFen.Tests
+{
+    public class PlayerTests
+    {
+        internal static string writeWav(string dir, int seconds)
+        {
+            string file = Path.Combine(dir, "media.wav");
+            int n = 8000 * seconds;
+            using (BinaryWriter w = new BinaryWriter(File.Create(file)))
+            {
+                w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + n); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+                w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(8000); w.Write((short)1); w.Write((short)8);
+                w.Write(Encoding.ASCII.GetBytes("data")); w.Write(n); w.Write(new byte[n]);
+            }
+            return file;
+        }
+
+        internal static string writeFavorite(string dir, string comments)
+        {
+            string wav = writeWav(dir, 10);
+            string commentFile = Path.Combine(dir, "comments.xml");
+            File.WriteAllText(commentFile, "<packet>" + comments + "</packet>", Encoding.UTF8);
+            string favorite = Path.Combine(dir, "favorite.xml");
+            File.WriteAllText(favorite,
+                "<bookmarklist version=\"5.2\"><bookmark id=\"TCF1\" type=\"0\" name=\"test\" filename=\"" + wav +
+                "\" color=\"white\" shadow=\"False\"><comment type=\"localfile\" filetype=\"nico\" filepath=\"" + commentFile +
+                "\" commentcount=\"1000\" /></bookmark></bookmarklist>", Encoding.UTF8);
+            return favorite;
+        }
+
+        internal static MediaPlayerForm startPlayer(PlayerMode mode, string file, string id)
+        {
+            TenUtils.initialize();
+            MediaPlayerControl control = MediaPlayerControl.getInstance();
+            control.commandLineInfo = new CommandLineInfo { playerMode = mode, fileName = file, favoriteId = id };
+            control.optionInfo = new OptionInfo();
+            control.iniFileInfo = new IniFileInfo();
+            MediaPlayerForm form = new MediaPlayerForm();
+            form.Show();
+            pump(1500);
+            return form;
+        }
+
+        internal static void pump(int milliseconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        internal static T field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        [Fact]
+        public void startOnFavoriteShowsCommentsInListAndOverlay()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string favorite = writeFavorite(dir,
+                "<chat no=\"1\" vpos=\"50\" date=\"1293840000\" user_id=\"a\">one</chat>" +
+                "<chat no=\"2\" vpos=\"900\" date=\"1293840060\" user_id=\"b\">two</chat>");
+
+            MediaPlayerForm form = startPlayer(PlayerMode.FAVORITE, favorite, "TCF1");
+            try
+            {
+                ListView list = field<ListView>(form, "ListViewComment");
+                Assert.Equal(2, list.Items.Count);
+                Assert.Equal("one", list.Items[0].SubItems[1].Text);
+                Assert.Equal("test", form.Text);
+
+                MoviePortal portal = field<MoviePortal>(form, "nico");
+                Assert.True(form.currentPosition > 0.5);
+                Assert.Equal(1, portal.viewCount);
+                Assert.Equal("one", portal.viewcomment(0).text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData(CommentFileType.nico, "<packet><chat no=\"1\" vpos=\"250\" date=\"1293840000\" mail=\"red\" user_id=\"u1\">hello</chat></packet>")]
+        [InlineData(CommentFileType.himawari, "<packet><base d=\"1000\" />\n<c p=\"6y,1,0,1,0,0,'red'\">hello</c>\n<d n=\"1\" u=\"u1\" />")]
+        [InlineData(CommentFileType.momo, "u1<>2011/01/01 00:00:00<>2<> hello <>red\n<>\n")]
+        [InlineData(CommentFileType.nosub, "<root><data><playTime>2.5</playTime><message fontsize=\"20\" color=\"16711680\" mode=\"0\">hello</message><times>2011-01-01 00:00:00</times></data></root>")]
+        public void localFilePortalLoadsEachFormat(CommentFileType type, string content)
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, content, Encoding.UTF8);
+            CommentUrlInfo urlInfo = new CommentUrlInfo();
+            urlInfo.commentMediaType = CommentMediaType.localFile;
+            urlInfo.commentFileType = type;
+            urlInfo.commentFilePath = file;
+            Form parent = new Form();
+            LocalFilePortal portal = new LocalFilePortal(new OptionInfo(), new NGCommentList(), parent);
+            portal.commentColor = "white";
+
+            portal.loadLocalComment(urlInfo, null, 1000);
+
+            Assert.Equal(1, portal.Count);
+            nicoComment comment = portal.nicocomment(0);
+            Assert.Equal("hello", comment.text.Trim());
+            Assert.InRange(comment.vpos, 200, 250);
+            parent.Dispose();
+        }
+    }
+}
