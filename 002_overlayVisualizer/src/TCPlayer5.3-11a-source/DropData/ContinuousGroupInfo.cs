@@ -60,10 +60,7 @@ namespace DalvoDex.player.data
             if (player != null)
             {
                 playerInfo = new PlayerInfo();
-                foreach (XmlAttribute attribute in player.Attributes)
-                {
-                    typeof(PlayerInfo).GetProperty(attribute.Name).SetValue(playerInfo, Int32.Parse(attribute.Value), null);
-                }
+                FavoriteInfo.readIntAttributes(player, playerInfo, FavoriteInfo.playerInfoNames);
             }
         }
 
@@ -86,10 +83,7 @@ namespace DalvoDex.player.data
                 return;
             }
             writer.WriteStartElement("player");
-            foreach (System.Reflection.PropertyInfo property in typeof(PlayerInfo).GetProperties())
-            {
-                writer.WriteAttributeString(property.Name, property.GetValue(playerInfo, null).ToString());
-            }
+            FavoriteInfo.writeIntAttributes(writer, playerInfo, FavoriteInfo.playerInfoNames);
             writer.WriteEndElement();
         }
 

@@ -200,16 +200,16 @@ namespace DalvoDex.player.data {
             }
         }
 
-        private static readonly string[] playerInfoNames = { "left", "top", "width", "height", "rightWidth", "playTimeWidth", "commentWidth", "commentDateWidth", "volume", "groupListWidth" };
+        internal static readonly string[] playerInfoNames = { "left", "top", "width", "height", "rightWidth", "playTimeWidth", "commentWidth", "commentDateWidth", "volume", "groupListWidth" };
         private static readonly string[] graphWindowNames = { "left", "top", "width", "height" };
 
-        private static void writeIntAttributes(XmlTextWriter writer, object target, string[] names) {
+        internal static void writeIntAttributes(XmlTextWriter writer, object target, string[] names) {
             foreach (string name in names) {
                 writer.WriteAttributeString(name, target.GetType().GetProperty(name).GetValue(target, null).ToString());
             }
         }
 
-        private static void readIntAttributes(XmlElement element, object target, string[] names) {
+        internal static void readIntAttributes(XmlElement element, object target, string[] names) {
             foreach (string name in names) {
                 target.GetType().GetProperty(name).SetValue(target, Int32.Parse(element.GetAttribute(name)), null);
             }
