@@ -10,6 +10,9 @@ using DalvoDex.player.data;
 using DalvoDex.player.utils;
 using Xunit;
 
+// フォームは1スレッドずつ作成する（MediaPlayerControlは単一のインスタンス）
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace JaldeFen.Tests
 {
     public class PlayerTests
@@ -40,11 +43,12 @@ namespace JaldeFen.Tests
             return favorite;
         }
 
-        internal static MediaPlayerForm startPlayer(PlayerMode mode, string file, string id)
+        internal static MediaPlayerForm startPlayer(PlayerMode mode, string file, string id, int port = 0)
         {
             TenUtils.initialize();
+            nicoComment.graphics = null;
             MediaPlayerControl control = MediaPlayerControl.getInstance();
-            control.commandLineInfo = new CommandLineInfo { playerMode = mode, fileName = file, favoriteId = id };
+            control.commandLineInfo = new CommandLineInfo { playerMode = mode, fileName = file, favoriteId = id, tcpPort = port };
             control.optionInfo = new OptionInfo();
             control.iniFileInfo = new IniFileInfo();
             MediaPlayerForm form = new MediaPlayerForm();
@@ -109,6 +113,7 @@ namespace JaldeFen.Tests
             urlInfo.commentFileType = type;
             urlInfo.commentFilePath = file;
             Form parent = new Form();
+            nicoComment.graphics = null;
             LocalFilePortal portal = new LocalFilePortal(new OptionInfo(), new NGCommentList(), parent);
             portal.commentColor = "white";
 

@@ -2799,7 +2799,7 @@ namespace DalvoDex.player
 					currentFavorInfo.isTmp = false;
 					currentFavorInfo.saveToFile(optionInfo.favoritePath);
 					
-					commandLineInfo.playerMode = PlayerMode.FAVORITE;
+					playerMode = commandLineInfo.playerMode = PlayerMode.FAVORITE;
 					
 					this.Text = currentFavorInfo.favoriteName;
 				} catch {

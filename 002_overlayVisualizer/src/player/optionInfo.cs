@@ -234,6 +234,30 @@ namespace DalvoDex.player.data
                             groupPath = reader.GetAttribute("group") ?? groupPath;
                             continue;
                         }
+                        else if (reader.LocalName.Equals("ngcomment"))
+                        {
+                            ngList.add(FavoriteInfo.readNGInfo(reader.GetAttribute));
+                            continue;
+                        }
+                        else if (reader.LocalName.Equals("PenaltyOut"))
+                        {
+                            penaltyOutOption.isCountFilter = Boolean.Parse(reader.GetAttribute("countFilter"));
+                            if (penaltyOutOption.isCountFilter)
+                            {
+                                penaltyOutOption.countFilter = new PenaltyOut();
+                                penaltyOutOption.countFilter.limitCount = int.Parse(reader.GetAttribute("countLimit"));
+                            }
+                            penaltyOutOption.isCommandFilter = Boolean.Parse(reader.GetAttribute("commandFilter"));
+                            continue;
+                        }
+                        else if (reader.LocalName.Equals("CommandFilter"))
+                        {
+                            PenaltyOut filter = new PenaltyOut();
+                            filter.command = reader.GetAttribute("command");
+                            filter.limitCount = int.Parse(reader.GetAttribute("limitCount"));
+                            penaltyOutOption.commandFilterList.Add(filter);
+                            continue;
+                        }
                         else if (reader.LocalName.Equals("Download"))
                         {
                             if ( ! isCommentOption )
@@ -814,6 +838,28 @@ namespace DalvoDex.player.data
                 writer.WriteStartElement("Folder");
                 writer.WriteAttributeString("favorite", this.favoritePath);
                 writer.WriteAttributeString("group", this.groupPath);
+                writer.WriteEndElement();
+
+                // NGList
+                writer.WriteStartElement("NGList");
+                FavoriteInfo.writeNGList(writer, this.ngList);
+                writer.WriteEndElement();
+
+                // PenaltyOut
+                writer.WriteStartElement("PenaltyOut");
+                writer.WriteAttributeString("countFilter", this.penaltyOutOption.isCountFilter.ToString());
+                if (this.penaltyOutOption.isCountFilter)
+                {
+                    writer.WriteAttributeString("countLimit", this.penaltyOutOption.countFilter.limitCount.ToString());
+                }
+                writer.WriteAttributeString("commandFilter", this.penaltyOutOption.isCommandFilter.ToString());
+                foreach (PenaltyOut filter in this.penaltyOutOption.commandFilterList)
+                {
+                    writer.WriteStartElement("CommandFilter");
+                    writer.WriteAttributeString("command", filter.command);
+                    writer.WriteAttributeString("limitCount", filter.limitCount.ToString());
+                    writer.WriteEndElement();
+                }
                 writer.WriteEndElement();
 
                 // CommentOption

@@ -165,14 +165,7 @@ namespace DalvoDex.player.data {
             if (ngList == null) {
                 return;
             }
-            foreach (NGInfo ngInfo in ngList.itemlist) {
-                writer.WriteStartElement("ngcomment");
-                writer.WriteAttributeString("type", ngInfo.ngType == NGInfoType.comment ? NGInfo.type_comment : NGInfo.type_id);
-                writer.WriteAttributeString("text", ngInfo.text);
-                writer.WriteAttributeString("regexp", ngInfo.isRegExp.ToString());
-                writer.WriteAttributeString("penaltyout", ngInfo.isPenultyOut.ToString());
-                writer.WriteEndElement();
-            }
+            writeNGList(writer, ngList);
             writer.WriteStartElement("penaltyout");
             writer.WriteAttributeString("used", isPenaltyOutUsed.ToString());
             writer.WriteEndElement();
@@ -200,6 +193,26 @@ namespace DalvoDex.player.data {
             }
         }
 
+        internal static void writeNGList(XmlTextWriter writer, NGInfoList ngList) {
+            foreach (NGInfo ngInfo in ngList.itemlist) {
+                writer.WriteStartElement("ngcomment");
+                writer.WriteAttributeString("type", ngInfo.ngType == NGInfoType.comment ? NGInfo.type_comment : NGInfo.type_id);
+                writer.WriteAttributeString("text", ngInfo.text);
+                writer.WriteAttributeString("regexp", ngInfo.isRegExp.ToString());
+                writer.WriteAttributeString("penaltyout", ngInfo.isPenultyOut.ToString());
+                writer.WriteEndElement();
+            }
+        }
+
+        internal static NGInfo readNGInfo(Func<string, string> getAttribute) {
+            NGInfo ngInfo = new NGInfo();
+            ngInfo.ngType = NGInfo.type_comment.Equals(getAttribute("type")) ? NGInfoType.comment : NGInfoType.id;
+            ngInfo.text = getAttribute("text");
+            ngInfo.isRegExp = Boolean.Parse(getAttribute("regexp"));
+            ngInfo.isPenultyOut = Boolean.Parse(getAttribute("penaltyout"));
+            return ngInfo;
+        }
+
         internal static readonly string[] playerInfoNames = { "left", "top", "width", "height", "rightWidth", "playTimeWidth", "commentWidth", "commentDateWidth", "volume", "groupListWidth" };
         private static readonly string[] graphWindowNames = { "left", "top", "width", "height" };
 
@@ -224,12 +237,7 @@ namespace DalvoDex.player.data {
             doc.Load(favoriteFileName);
             ngList = new NGInfoList();
             foreach (XmlElement element in doc.SelectNodes("/bookmarklist/bookmark/ngcomment")) {
-                NGInfo ngInfo = new NGInfo();
-                ngInfo.ngType = NGInfo.type_comment.Equals(element.GetAttribute("type")) ? NGInfoType.comment : NGInfoType.id;
-                ngInfo.text = element.GetAttribute("text");
-                ngInfo.isRegExp = Boolean.Parse(element.GetAttribute("regexp"));
-                ngInfo.isPenultyOut = Boolean.Parse(element.GetAttribute("penaltyout"));
-                ngList.add(ngInfo);
+                ngList.add(readNGInfo(element.GetAttribute));
             }
             XmlElement option = (XmlElement)doc.SelectSingleNode("/bookmarklist/bookmark/penaltyout");
             isPenaltyOutUsed = option != null && Boolean.Parse(option.GetAttribute("used"));
