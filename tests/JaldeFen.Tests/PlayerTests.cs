@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -43,13 +45,13 @@ namespace JaldeFen.Tests
             return favorite;
         }
 
-        internal static MediaPlayerForm startPlayer(PlayerMode mode, string file, string id, int port = 0)
+        internal static MediaPlayerForm startPlayer(PlayerMode mode, string file, string id, int port = 0, OptionInfo option = null)
         {
             TenUtils.initialize();
             nicoComment.graphics = null;
             MediaPlayerControl control = MediaPlayerControl.getInstance();
             control.commandLineInfo = new CommandLineInfo { playerMode = mode, fileName = file, favoriteId = id, tcpPort = port };
-            control.optionInfo = new OptionInfo();
+            control.optionInfo = option ?? new OptionInfo();
             control.iniFileInfo = new IniFileInfo();
             MediaPlayerForm form = new MediaPlayerForm();
             form.Show();
@@ -65,6 +67,40 @@ namespace JaldeFen.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
+        }
+
+        // 表示されたメッセージボックスに答えながら操作を行い、そのメッセージを返す
+        internal static List<string> answer(Action action, DialogResult result = DialogResult.OK)
+        {
+            List<string> messages = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in new List<Form>(Application.OpenForms.Cast<Form>()))
+                {
+                    if (open.GetType().Name == "MessageBoxForm" && open.Visible)
+                    {
+                        messages.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
+                        open.DialogResult = result;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return messages;
+        }
+
+        internal static List<string> click(Form form, string handler, EventArgs args = null)
+        {
+            MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+            return answer(() => method.Invoke(form, new object[] { null, args ?? EventArgs.Empty }));
         }
 
         internal static T field<T>(object target, string name)

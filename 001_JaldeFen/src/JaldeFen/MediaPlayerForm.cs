@@ -3035,7 +3035,8 @@ namespace DalvoDex.player
 		void chkPenaltyOut_CheckedChanged(object sender, EventArgs e)
 		{
 			if (currentFavorInfo != null) {
-				bool bCheck = this.chkPenaltyOut.Enabled;
+				// モーダル画面の表示中は親フォームが無効になるため、有効状態はシェアウェアレベルで判定する
+				bool bCheck = ShareCodeUtils.isShareLevel6(optionInfo);
 				this.chkPenaltyOut.Enabled = false;
 				
 				currentFavorInfo.isPenaltyOutUsed = this.chkPenaltyOut.Checked;
