@@ -19,6 +19,14 @@ namespace JaldeFen.Tests
 {
     public class PlayerTests
     {
+        // 試用期間の始まったオプション（初回保存で試用コードが発行される）
+        internal static OptionInfo trialOption()
+        {
+            OptionInfo option = new OptionInfo();
+            option.FileSave(Path.GetTempFileName());
+            return option;
+        }
+
         internal static string writeWav(string dir, int seconds)
         {
             string file = Path.Combine(dir, "media.wav");
@@ -70,9 +78,10 @@ namespace JaldeFen.Tests
         }
 
         // 表示されたメッセージボックスに答えながら操作を行い、そのメッセージを返す
-        internal static List<string> answer(Action action, DialogResult result = DialogResult.OK)
+        internal static List<string> answer(Action action, DialogResult result = DialogResult.OK, Action<Form> onDialog = null)
         {
             List<string> messages = new List<string>();
+            List<Form> handled = new List<Form>();
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
@@ -82,6 +91,11 @@ namespace JaldeFen.Tests
                     {
                         messages.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
                         open.DialogResult = result;
+                    }
+                    else if (onDialog != null && open.Modal && open.Visible && !handled.Contains(open))
+                    {
+                        handled.Add(open);
+                        open.BeginInvoke(onDialog, open);
                     }
                 }
             };
@@ -97,10 +111,10 @@ namespace JaldeFen.Tests
             return messages;
         }
 
-        internal static List<string> click(Form form, string handler, EventArgs args = null)
+        internal static List<string> click(Form form, string handler, EventArgs args = null, DialogResult result = DialogResult.OK, Action<Form> onDialog = null)
         {
             MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
-            return answer(() => method.Invoke(form, new object[] { null, args ?? EventArgs.Empty }));
+            return answer(() => method.Invoke(form, new object[] { null, args ?? EventArgs.Empty }), result, onDialog);
         }
 
         internal static T field<T>(object target, string name)

@@ -1392,6 +1392,8 @@ namespace DalvoDex.player
 			Application.DoEvents();
 			
 			MoviePortal portal = null;
+			// コメントシフトの編集はポータル側の複製で行い、お気に入りへの保存時に反映する
+			List<CommentUrlInfo> urlList = favorInfo.portalList.ConvertAll(delegate(CommentUrlInfo info) { return info.clone(); });
 			try {
 				if (nico != null && isChangePortal(nico, favorInfo)) {
 					portal = nico;
@@ -1414,17 +1416,17 @@ namespace DalvoDex.player
 				} else if (favorInfo.portalList.Count > 1) {
 					portal = new ComplexPortal(optionInfo, new NGCommentList(), this);
 					portal.commentColor = favorInfo.commentColor;
-					((ComplexPortal)portal).login(favorInfo.portalList);
+					((ComplexPortal)portal).login(urlList);
 				}
 				
 				if (portal != null) {
 					portal.commentShadow = favorInfo.commentShadow;
 					portal.favoriteInfo = favorInfo;
 					if (portal is ComplexPortal) {
-						((ComplexPortal)portal).loadLocalComment(favorInfo.portalList, favorInfo, favorInfo.portalList[0].commentCount);
+						((ComplexPortal)portal).loadLocalComment(urlList, favorInfo, favorInfo.portalList[0].commentCount);
 						((ComplexPortal)portal).showErrorMessage();
 					} else {
-						portal.loadLocalComment(favorInfo.portalList[0], favorInfo, favorInfo.portalList[0].commentCount);
+						portal.loadLocalComment(urlList[0], favorInfo, favorInfo.portalList[0].commentCount);
 					}
 				}
 				nico = portal;

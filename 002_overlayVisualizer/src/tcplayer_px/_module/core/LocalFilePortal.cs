@@ -58,6 +58,7 @@ namespace DalvoDex.player.core
 
         public override void loadLocalComment(CommentUrlInfo commentUrlInfo, FavoriteInfo favoriteInfo, int nCnt)
         {
+            this.commentUrlInfo = commentUrlInfo;
             loadComment(commentUrlInfo, nCnt);
             return;
         }
