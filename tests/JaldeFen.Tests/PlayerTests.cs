@@ -40,14 +40,14 @@ namespace JaldeFen.Tests
             return file;
         }
 
-        internal static string writeFavorite(string dir, string comments)
+        internal static string writeFavorite(string dir, string comments, int seconds = 10, string name = "test")
         {
-            string wav = writeWav(dir, 10);
+            string wav = writeWav(dir, seconds);
             string commentFile = Path.Combine(dir, "comments.xml");
             File.WriteAllText(commentFile, "<packet>" + comments + "</packet>", Encoding.UTF8);
             string favorite = Path.Combine(dir, "favorite.xml");
             File.WriteAllText(favorite,
-                "<bookmarklist version=\"5.2\"><bookmark id=\"TCF1\" type=\"0\" name=\"test\" filename=\"" + wav +
+                "<bookmarklist version=\"5.2\"><bookmark id=\"TCF1\" type=\"0\" name=\"" + name + "\" filename=\"" + wav +
                 "\" color=\"white\" shadow=\"False\"><comment type=\"localfile\" filetype=\"nico\" filepath=\"" + commentFile +
                 "\" commentcount=\"1000\" /></bookmark></bookmarklist>", Encoding.UTF8);
             return favorite;

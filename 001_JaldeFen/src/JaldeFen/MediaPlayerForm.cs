@@ -1101,8 +1101,8 @@ namespace DalvoDex.player
 			}
 			
 			lstContinuousFavorite.SelectedIndex = playIndex;
-			FavoriteInfo favorInfo = currentGroupInfo.favoriteList[playIndex];
-			continuousFavoritePlay(favorInfo);
+			// 未読込のお気に入りはダブルクリック時と同じく読み込んでから再生する
+			lstContinuousFavorite_DoubleClick(this, EventArgs.Empty);
 		}
 		
 		private void continuousFavoritePlay(FavoriteInfo favorInfo)

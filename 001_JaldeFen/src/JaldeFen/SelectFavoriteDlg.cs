@@ -18,6 +18,7 @@ namespace DalvoDex.player
 		{
 			lstFavorite = new CheckedListBox();
 			lstFavorite.CheckOnClick = true;
+			lstFavorite.DisplayMember = "favoriteName";
 			lstFavorite.SetBounds(10, 10, 300, 220);
 			foreach (FavoriteInfo favorInfo in favoriteList.itemlist) {
 				lstFavorite.Items.Add(favorInfo);

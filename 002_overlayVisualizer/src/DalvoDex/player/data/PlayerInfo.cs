@@ -15,6 +15,12 @@ namespace DalvoDex.player.data {
         public int volume { get; set; }
         public int groupListWidth { get; set; }
         #endregion
+        #region [メソッド]
+        public PlayerInfo() {
+            // 連続再生リストの幅の既定値（画面の初期値と同じ）
+            groupListWidth = 150;
+        }
+        #endregion
     }
 
     /// <summary>
