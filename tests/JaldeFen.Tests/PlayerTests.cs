@@ -61,6 +61,7 @@ namespace JaldeFen.Tests
             control.commandLineInfo = new CommandLineInfo { playerMode = mode, fileName = file, favoriteId = id, tcpPort = port };
             control.optionInfo = option ?? new OptionInfo();
             control.iniFileInfo = new IniFileInfo();
+            MoviePortal.init(control.iniFileInfo.regExpIniInfo);
             MediaPlayerForm form = new MediaPlayerForm();
             form.Show();
             pump(1500);

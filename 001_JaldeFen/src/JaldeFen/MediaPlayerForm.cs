@@ -1412,7 +1412,9 @@ namespace DalvoDex.player
 							break;
 					}
 					portal.commentColor = favorInfo.commentColor;
-					portal.login(urlInfo.commentUrl);
+					if (!portal.login(urlInfo.commentUrl)) {
+						throw new Exception(urlInfo.commentUrl + "へのログインに失敗しました。");
+					}
 				} else if (favorInfo.portalList.Count > 1) {
 					portal = new ComplexPortal(optionInfo, new NGCommentList(), this);
 					portal.commentColor = favorInfo.commentColor;

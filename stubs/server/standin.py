@@ -1,0 +1,243 @@
+#!/usr/bin/env python3
+# Stand-in for the comment servers the portals talk to (niconico and niconico DVD), which can't be
+# had here. The program reaches it as its HTTP proxy (http_proxy=http://127.0.0.1:PORT): every
+# request arrives here with its host, https as CONNECT, answered with TLS under a certificate this
+# server makes with openssl (trust it with `cert-sync --user <certdir>/cert.pem`). Replies are made
+# from the data folder (accounts, videos, comment threads) and the request; posted comments are
+# stored in the data folder and returned by later thread requests.
+#
+#   python3 standin.py --port 0 --data DIR [--certdir DIR]    (prints "listening on PORT")
+import argparse, hashlib, json, os, re, socket, socketserver, ssl, subprocess, threading, time
+from urllib.parse import urlsplit, parse_qs, quote
+from xml.etree import ElementTree
+from xml.sax.saxutils import escape, quoteattr
+
+HOSTS = ["secure.nicovideo.jp", "www.nicovideo.jp", "flapi.nicovideo.jp", "ext.nicovideo.jp",
+         "msg.nicovideo.jp", "dvd.nicovideo.jp", "dvdmsg.nicovideo.jp"]
+lock = threading.Lock()
+
+
+class Data:
+    def __init__(self, folder):
+        self.folder = folder
+
+    def load(self, name):
+        with open(os.path.join(self.folder, name), encoding="utf-8") as f:
+            return json.load(f)
+
+    def save(self, name, value):
+        with open(os.path.join(self.folder, name), "w", encoding="utf-8") as f:
+            json.dump(value, f, ensure_ascii=False, indent=1)
+
+    def video(self, video_id):
+        return self.load("niconico/videos.json").get(video_id)
+
+    def chats(self, thread):
+        path = "niconico/threads/%s.json" % thread
+        return self.load(path) if os.path.exists(os.path.join(self.folder, path)) else []
+
+    def video_of_thread(self, thread):
+        return next(v for v in self.load("niconico/videos.json").values() if v["thread"] == thread)
+
+
+def make_certificate(certdir):
+    cert, key = os.path.join(certdir, "cert.pem"), os.path.join(certdir, "key.pem")
+    if not os.path.exists(cert):
+        os.makedirs(certdir, exist_ok=True)
+        subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "3650",
+                        "-keyout", key, "-out", cert, "-subj", "/CN=secure.nicovideo.jp",
+                        "-addext", "subjectAltName=" + ",".join("DNS:" + h for h in HOSTS)],
+                       check=True, capture_output=True)
+    return cert, key
+
+
+def thread_packet(data, thread, res_from):
+    video = data.video_of_thread(thread)
+    chats = data.chats(thread)
+    shown = chats[-res_from:] if res_from > 0 else chats
+    out = ['<packet><thread resultcode="0" thread="%s" last_res="%d" ticket="%s" server_time="%d"/>'
+           % (thread, len(chats), ticket(thread), int(time.time())),
+           '<view_counter video="%d" id="%s" mylist="%d"/>' % (video["view"], video["id"], video["mylist"])]
+    for c in shown:
+        out.append('<chat thread="%s" no="%d" vpos="%d" date="%d" mail=%s user_id=%s premium="%d" anonymity="%d">%s</chat>'
+                   % (thread, c["no"], c["vpos"], c["date"], quoteattr(c.get("mail", "")), quoteattr(c["user_id"]),
+                      c.get("premium", 0), c.get("anonymity", 0), escape(c["text"])))
+    out.append("</packet>")
+    return "".join(out)
+
+
+def ticket(thread):
+    return hashlib.sha1(("ticket" + thread).encode()).hexdigest()[:8]
+
+
+def postkey(thread, block_no, user):
+    return hashlib.sha1(("%s/%s/%s" % (thread, block_no, user)).encode()).hexdigest()[:20]
+
+
+def user_of(headers):
+    match = re.search(r"user_session=user_session_(\w+)", headers.get("cookie", ""))
+    return match.group(1) if match else None
+
+
+def niconico(data, method, host, path, query, headers, body):
+    """Returns (status, content type, body, extra headers)."""
+    user = user_of(headers)
+    if host == "secure.nicovideo.jp" and path == "/secure/login":
+        form = parse_qs(body.decode("ascii"))
+        mail, password = form.get("mail", [""])[0], form.get("password", [""])[0]
+        account = next((a for a in data.load("niconico/accounts.json")
+                        if a["mail"] == mail and a["password"] == password), None)
+        if account is None:
+            return 200, "text/html", "<html><body><p>メールアドレスまたはパスワードが間違っています</p></body></html>", []
+        cookie = "user_session=user_session_%s; Domain=.nicovideo.jp; Path=/" % account["user_id"]
+        return 200, "text/html", "<html><body>ログインしました</body></html>", [("Set-Cookie", cookie)]
+    if host == "www.nicovideo.jp" and path.startswith("/watch/"):
+        video = data.video(path[len("/watch/"):])
+        if video is None:
+            return 404, "text/html", "<html><body>not found</body></html>", []
+        return 200, "text/html", ('<html><head><title>%s</title></head><body><embed src="http://res.nimg.jp/swf/player/nicoplayer.swf?ts=%d"/></body></html>'
+                                  % (escape(video["title"]), int(time.time()))), []
+    if host == "flapi.nicovideo.jp" and path == "/api/getflv":
+        video_id = query.get("v", parse_qs(body.decode("ascii")).get("v", [""]))[0]
+        video = data.video(video_id)
+        if user is None or video is None:
+            return 200, "text/plain", "error=invalid_v1", []
+        account = next(a for a in data.load("niconico/accounts.json") if a["user_id"] == user)
+        return 200, "text/plain", "thread_id=%s&l=%d&ms=%s&user_id=%s&is_premium=%d" % (
+            video["thread"], video["length"], quote("http://msg.nicovideo.jp/10/api/", safe=""), user, account["premium"]), []
+    if host == "flapi.nicovideo.jp" and path == "/api/getthreadkey":
+        thread = query["thread"][0]
+        return 200, "text/plain", "threadkey=%s&force_184=1" % hashlib.sha1(("key" + thread).encode()).hexdigest()[:16], []
+    if host == "flapi.nicovideo.jp" and path.startswith("/api/getpostkey"):
+        if user is None:
+            return 200, "text/plain", "", []
+        return 200, "text/plain", "postkey=" + postkey(query["thread"][0], query["block_no"][0], user), []
+    if host == "ext.nicovideo.jp" and path.startswith("/api/getthumbinfo/"):
+        video_id = path[len("/api/getthumbinfo/"):]
+        video = data.video(video_id)
+        if video is None:
+            return 200, "text/xml", '<nicovideo_thumb_response status="fail"><error><code>NOT_FOUND</code></error></nicovideo_thumb_response>', []
+        tags = "".join("<tag>%s</tag>" % escape(t) for t in video["tags"])
+        return 200, "text/xml", ('<nicovideo_thumb_response status="ok"><thumb><video_id>%s</video_id><title>%s</title>'
+                                 '<length>%d:%02d</length><view_counter>%d</view_counter><comment_num>%d</comment_num>'
+                                 '<mylist_counter>%d</mylist_counter><tags domain="jp">%s</tags></thumb></nicovideo_thumb_response>'
+                                 % (video_id, escape(video["title"]), video["length"] // 60, video["length"] % 60, video["view"],
+                                    len(data.chats(video["thread"])), video["mylist"], tags)), []
+    if host == "msg.nicovideo.jp" and method == "POST":
+        root = ElementTree.fromstring(body.decode("utf-8"))
+        if root.tag == "chat":
+            return 200, "text/xml", post_chat(data, root), []
+        element = root.find("thread")
+        leaves = root.find("thread_leaves")
+        count = int(leaves.text.split(",")[-1]) if leaves is not None else -int(element.get("res_from"))
+        return 200, "text/xml", thread_packet(data, element.get("thread"), count), []
+    if host == "dvd.nicovideo.jp" and path == "/api/v2/session.create":
+        return 200, "text/xml", '<response status="ok"><session>%s</session></response>' % hashlib.sha1(body).hexdigest(), []
+    if host == "dvd.nicovideo.jp" and path == "/api/v2/video.get":
+        video = data.video(query["v"][0])
+        if video is None:
+            return 200, "text/xml", '<response status="fail"/>', []
+        return 200, "text/xml", ('<response status="ok"><video><title>%s</title><thread_id>%s</thread_id><description>%s</description>'
+                                 '<ms>dvdmsg.nicovideo.jp</ms><ms_port>2805</ms_port><http_port>80</http_port></video></response>'
+                                 % (escape(video["title"]), video["thread"], escape(video.get("description", "")))), []
+    if host == "dvdmsg.nicovideo.jp" and path == "/api/thread":
+        return 200, "text/xml", thread_packet(data, query["thread"][0], -int(query.get("res_from", ["-1000"])[0])), []
+    return None
+
+
+def post_chat(data, chat):
+    thread = chat.get("thread")
+    with lock:
+        chats = data.chats(thread)
+        block_no = len(chats) // 100
+        if chat.get("postkey") != postkey(thread, block_no, chat.get("user_id")) or chat.get("ticket") != ticket(thread):
+            return '<packet><chat_result thread="%s" status="3"/></packet>' % thread
+        entry = {"no": len(chats) + 1, "vpos": int(chat.get("vpos")), "date": int(time.time()),
+                 "mail": chat.get("mail", ""), "user_id": chat.get("user_id"),
+                 "premium": int(chat.get("premium", "0")), "text": chat.text or ""}
+        chats.append(entry)
+        data.save("niconico/threads/%s.json" % thread, chats)
+    return '<packet><chat_result thread="%s" status="0" no="%d"/></packet>' % (thread, entry["no"])
+
+
+SERVICES = [niconico]
+
+
+class Handler(socketserver.StreamRequestHandler):
+    def read_request(self, stream):
+        line = stream.readline().decode("latin-1").strip()
+        if not line:
+            return None
+        method, target, _ = line.split(" ", 2)
+        headers = {}
+        while True:
+            header = stream.readline().decode("latin-1").strip()
+            if not header:
+                break
+            name, value = header.split(":", 1)
+            headers[name.strip().lower()] = value.strip()
+        body = stream.read(int(headers.get("content-length", "0")))
+        return method, target, headers, body
+
+    def handle(self):
+        request = self.read_request(self.rfile)
+        if request is None:
+            return
+        method, target, headers, body = request
+        if method == "CONNECT":
+            host = target.split(":")[0]
+            self.wfile.write(b"HTTP/1.1 200 Connection established\r\n\r\n")
+            self.wfile.flush()
+            tls = self.server.tls.wrap_socket(self.connection, server_side=True)
+            stream = tls.makefile("rwb")
+            request = self.read_request(stream)
+            if request is None:
+                return
+            method, target, headers, body = request
+            self.respond(stream, method, "https://" + host + target, headers, body)
+            stream.flush()
+            tls.close()
+        else:
+            self.respond(self.wfile, method, target, headers, body)
+
+    def respond(self, stream, method, target, headers, body):
+        url = urlsplit(target)
+        host = (url.hostname or headers.get("host", "")).split(":")[0]
+        query = parse_qs(url.query)
+        reply = None
+        for service in SERVICES:
+            reply = service(self.server.data, method, host, url.path, query, headers, body)
+            if reply is not None:
+                break
+        if reply is None:
+            reply = (404, "text/plain", "no such page on the stand-in: " + target, [])
+        status, content_type, text, extra = reply
+        payload = text.encode("utf-8") if isinstance(text, str) else text
+        head = "HTTP/1.1 %d %s\r\nContent-Type: %s; charset=utf-8\r\nContent-Length: %d\r\nConnection: close\r\n" % (
+            status, "OK" if status == 200 else "Not Found", content_type, len(payload))
+        head += "".join("%s: %s\r\n" % pair for pair in extra)
+        stream.write(head.encode("latin-1") + b"\r\n" + payload)
+
+
+class Server(socketserver.ThreadingTCPServer):
+    daemon_threads = True
+    allow_reuse_address = True
+
+
+def main():
+    parser = argparse.ArgumentParser()
+    parser.add_argument("--port", type=int, default=0)
+    parser.add_argument("--data", default=os.path.join(os.path.dirname(os.path.abspath(__file__)), "data"))
+    parser.add_argument("--certdir", default=os.path.join(os.path.expanduser("~"), ".jaldefen-standin"))
+    args = parser.parse_args()
+    cert, key = make_certificate(args.certdir)
+    server = Server(("127.0.0.1", args.port), Handler)
+    server.data = Data(args.data)
+    server.tls = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+    server.tls.load_cert_chain(cert, key)
+    print("listening on %d" % server.server_address[1], flush=True)
+    server.serve_forever()
+
+
+if __name__ == "__main__":
+    main()
