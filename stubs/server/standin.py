@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
-# Stand-in for the comment servers the portals talk to (niconico and niconico DVD), which can't be
-# had here. The program reaches it as its HTTP proxy (http_proxy=http://127.0.0.1:PORT): every
+# Stand-in for the comment servers the portals talk to (niconico and niconico DVD, MomoVideo,
+# SayMove, Himawari) and for the ad server of the ad strip, which can't be had here. The program reaches it as its HTTP proxy (http_proxy=http://127.0.0.1:PORT): every
 # request arrives here with its host, https as CONNECT, answered with TLS under a certificate this
 # server makes with openssl (trust it with `cert-sync --user <certdir>/cert.pem`). Replies are made
 # from the data folder (accounts, videos, comment threads) and the request; posted comments are
@@ -14,6 +14,7 @@ from xml.sax.saxutils import escape, quoteattr
 
 HOSTS = ["secure.nicovideo.jp", "www.nicovideo.jp", "flapi.nicovideo.jp", "ext.nicovideo.jp",
          "msg.nicovideo.jp", "dvd.nicovideo.jp", "dvdmsg.nicovideo.jp"]
+DIGITS = "0123456789abcdefghijklmnopqrstuvwxyz"
 lock = threading.Lock()
 
 
@@ -29,12 +30,20 @@ class Data:
         with open(os.path.join(self.folder, name), "w", encoding="utf-8") as f:
             json.dump(value, f, ensure_ascii=False, indent=1)
 
-    def video(self, video_id):
-        return self.load("niconico/videos.json").get(video_id)
+    def video(self, video_id, site="niconico"):
+        return self.load(site + "/videos.json").get(video_id)
 
-    def chats(self, thread):
-        path = "niconico/threads/%s.json" % thread
+    def chats(self, thread, site="niconico/threads"):
+        path = "%s/%s.json" % (site, thread)
         return self.load(path) if os.path.exists(os.path.join(self.folder, path)) else []
+
+    def append(self, site, key, entry):
+        with lock:
+            chats = self.chats(key, site)
+            entry["no"] = len(chats) + 1
+            chats.append(entry)
+            self.save("%s/%s.json" % (site, key), chats)
+        return entry
 
     def video_of_thread(self, thread):
         return next(v for v in self.load("niconico/videos.json").values() if v["thread"] == thread)
@@ -160,7 +169,117 @@ def post_chat(data, chat):
     return '<packet><chat_result thread="%s" status="0" no="%d"/></packet>' % (thread, entry["no"])
 
 
-SERVICES = [niconico]
+def base36(value):
+    text = ""
+    while True:
+        value, digit = divmod(value, 36)
+        text = DIGITS[digit] + text
+        if value == 0:
+            return text
+
+
+def form_of(body):
+    return {k: v[0] for k, v in parse_qs(body.decode("utf-8"), keep_blank_values=True).items()}
+
+
+def momovideo(data, method, host, path, query, headers, body):
+    if host == "momovideo.net" and path.startswith("/mediaview/playback/"):
+        video_id = path.rsplit("/", 1)[1]
+        video = data.video(video_id, "momo")
+        if video is None:
+            return 404, "text/html", "<html><body>not found</body></html>", []
+        tags = " ".join('<a href="http://momovideo.net/lists/search/video/tagword/%s">%s</a>' % (quote(t), escape(t)) for t in video["tags"])
+        return 200, "text/html", "<html><body><h1>%s</h1><b>閲覧数：</b>%d <b>コメント数：</b>%d<div>%s</div></body></html>" % (
+            escape(video["title"]), video["view"], len(data.chats(video_id, "momo/comments")), tags), []
+    if host == "comment.momovideo.net" and path == "/COMMENT/":
+        form = form_of(body)
+        video_id = form.get("commentId", "")
+        if data.video(video_id, "momo") is None:
+            return 200, "text/plain", "NG", []
+        if form.get("service") == "putCommentData":
+            data.append("momo/comments", video_id, {"user_id": "guest", "date": int(time.time()), "sec": int(form["vpos"]),
+                                                    "text": form["comment"], "mail": form.get("command", "")})
+            return 200, "text/plain", "OK", []
+        return 200, "text/plain", "".join("%s<>%d<>%d<> %s <>%s<>\n" % (c["user_id"], c["date"], c["sec"], c["text"], c["mail"])
+                                          for c in data.chats(video_id, "momo/comments")), []
+    return None
+
+
+def saymove(data, method, host, path, query, headers, body):
+    if host == "say-move.org" and path == "/comeplay.php":
+        video = data.video(query.get("comeid", [""])[0], "saymove")
+        if video is None:
+            return 404, "text/html", "<html><body>not found</body></html>", []
+        tags = "".join('<a href="http://say-move.org/comesearch.php?tag=%s" style="color:#000000;">%s</a> ' % (quote(t), escape(t)) for t in video["tags"])
+        return 200, "text/html", ('<html><body><h1>%s</h1><b>再生:</b>%d <b>コメント:</b>%d <b>マイリスト:</b>0'
+                                  '<div id="tag_info"><b>登録タグ:</b>%s</div><!-- /tag_info --></body></html>'
+                                  % (escape(video["title"]), video["view"], len(data.chats(video["id"], "saymove/comments")), tags)), []
+    if host == "comment.saymove.org" and path == "/xmlkaki.php":
+        form = form_of(body)
+        data.append("saymove/comments", form["comeid"], {"vpos": int(form["vpos"]), "date": int(form["date"]),
+                                                         "mail": form.get("mail", ""), "user_id": "guest", "text": form["comebun"]})
+        return 200, "text/plain", "OK", []
+    if host == "say-move.org" and path == "/xmlkaki.php":
+        return 200, "text/plain", "OK", []
+    match = re.match(r"^/(\d+)/(\d+)\.xml$", path)
+    if host == "comment.saymove.org" and match and data.video(match.group(2), "saymove") is not None:
+        chats = data.chats(match.group(2), "saymove/comments")
+        return 200, "text/xml", '<packet><thread last_res="%d"/>%s</packet>' % (len(chats), "".join(
+            '<chat no="%d" vpos="%d" date="%d" mail=%s user_id=%s>%s</chat>' % (c["no"], c["vpos"], c["date"], quoteattr(c["mail"]),
+                                                                               quoteattr(c["user_id"]), escape(c["text"])) for c in chats)), []
+    return None
+
+
+def himawari(data, method, host, path, query, headers, body):
+    if host != "himado.in":
+        return None
+    if method == "POST" and path == "/":
+        form = form_of(body)
+        video = data.video(form.get("id", ""), "himawari")
+        if video is None or form.get("group_id") != video["group_id"].split(",")[0]:
+            return 200, "text/plain", "false", []
+        data.append("himawari/comments", video["id"], {"vpos": int(form["vpos"]), "date": int(form["adddate"]),
+                                                       "mail": form.get("mail", ""), "user_id": "guest", "text": form["comment"]})
+        return 200, "text/plain", "true", []
+    if re.match(r"^/\d+$", path):
+        video = data.video(path[1:], "himawari")
+        if video is None:
+            return 404, "text/html", "<html><body>not found</body></html>", []
+        return 200, "text/html", ('<html><body><h1>%s</h1><form><input type="hidden" name="key" value="%s">'
+                                  '<input type="hidden" name="group_id" value="%s"></form></body></html>'
+                                  % (escape(video["title"]), video["key"], video["group_id"])), []
+    video = data.video(query.get("id", [""])[0], "himawari")
+    if video is None:
+        return 404, "text/html", "<html><body>not found</body></html>", []
+    comments = data.chats(video["id"], "himawari/comments")
+    if query.get("mode") == ["movie"]:
+        return 200, "text/xml", ("<movie><title>%s</title><comment_cnt>%d</comment_cnt><total_view_cnt>%d</total_view_cnt>"
+                                 "<mylist_cnt>%d</mylist_cnt><author_tag>%s</author_tag><user_tag>%s</user_tag></movie>"
+                                 % (escape(video["title"]), len(comments), video["view"], video["mylist"],
+                                    escape("\n".join(video["author_tags"])), escape("\n".join(video["user_tags"])))), []
+    if query.get("mode") == ["comment"]:
+        if query.get("key", [""])[0] != video["key"]:
+            return 200, "text/xml", "<packet></packet>", []
+        base = int(time.time())
+        users = sorted(set(c["user_id"] for c in comments))
+        shown = comments[-int(query.get("limit", ["1000"])[0]):]
+        return 200, "text/xml", '<packet><base d="%s" />%s%s</packet>' % (base36(base), "".join(
+            "<c p=\"%s,%s,0,%d,0,0,'%s'\">%s</c>" % (base36(c["vpos"]), base36(base - c["date"]), users.index(c["user_id"]),
+                                                     c["mail"], escape(c["text"])) for c in shown), "".join(
+            '<d n="%d" u="%s" />' % (i, u) for i, u in enumerate(users))), []
+    return None
+
+
+def ads(data, method, host, path, query, headers, body):
+    if host == "ads.example" and path == "/tclist.php":
+        date = form_of(body).get("date", "")
+        entries = [e for e in data.load("ads/schedule.json") if e["from"] <= date <= e["to"]]
+        return 200, "application/json", json.dumps({"status": "success", "scheduleList": [
+            {"title": e["title"], "url": e["url"], "content": e["content"]} for e in entries]}, ensure_ascii=False), []
+    return None
+
+
+SERVICES = [niconico, momovideo, saymove, himawari, ads]
 
 
 class Handler(socketserver.StreamRequestHandler):
@@ -212,6 +331,7 @@ class Handler(socketserver.StreamRequestHandler):
         if reply is None:
             reply = (404, "text/plain", "no such page on the stand-in: " + target, [])
         status, content_type, text, extra = reply
+        print(status, method, target, flush=True)
         payload = text.encode("utf-8") if isinstance(text, str) else text
         head = "HTTP/1.1 %d %s\r\nContent-Type: %s; charset=utf-8\r\nContent-Length: %d\r\nConnection: close\r\n" % (
             status, "OK" if status == 200 else "Not Found", content_type, len(payload))
