@@ -7,7 +7,7 @@ namespace DalvoDex.player
 {
     public class InputComment : System.Windows.Forms.Form
     {
-		MainForm mainForm;
+		MediaPlayerForm mainForm;
         private System.ComponentModel.IContainer components;
         private ToolStripStatusLabel tssMesage;
         private StatusStrip statusStrip1;
@@ -19,7 +19,7 @@ namespace DalvoDex.player
         private ToolStripStatusLabel toolStripStatusLabel1;
 
 
-        public InputComment(MainForm mainForm)
+        public InputComment(MediaPlayerForm mainForm)
         {
             InitializeComponent();
             this.mainForm = mainForm;
@@ -37,7 +37,7 @@ namespace DalvoDex.player
 
             System.Threading.Thread thbbs = new System.Threading.Thread(() =>
             {
-                mainForm.PostComment(this.txtCommand.Text, this.txtComment.Text, callback);
+                mainForm.PostComment(mainForm.currentPosition, this.txtCommand.Text, this.txtComment.Text, callback);
             });
             thbbs.Start();
         }

@@ -68,6 +68,11 @@ namespace DalvoDex.player.utils
             return isShareLevel5(optionInfo.shareCodeAnalyze, optionInfo.trialDate, startDate);
         }
 
+        public static bool isShareLevel6(OptionInfo optionInfo, DateTime startDate)
+        {
+            return isShareLevel6(optionInfo.shareCodeAnalyze, optionInfo.trialDate, startDate);
+        }
+
         public static bool isShareLevel6(OptionInfo optionInfo)
         {
             return isShareLevel6(optionInfo.shareCodeAnalyze, optionInfo.trialDate, optionInfo.orderStartDate);

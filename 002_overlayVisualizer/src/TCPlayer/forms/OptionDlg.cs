@@ -56,7 +56,7 @@ namespace DalvoDex.player
             }
             else
             {
-                this.txtFavoritePath.Text = DalvoDexUtils.getDefaultFavoritePath();
+                this.txtFavoritePath.Text = TenUtils.getDefaultFavoritePath();
             }
             if (this.optionInfo.groupPath != null && Directory.Exists(this.optionInfo.groupPath))
             {
@@ -64,7 +64,7 @@ namespace DalvoDex.player
             }
             else
             {
-                this.txtGroupPath.Text = DalvoDexUtils.getDefaultGroupPath();
+                this.txtGroupPath.Text = TenUtils.getDefaultGroupPath();
             }
 
             #endregion
@@ -73,9 +73,9 @@ namespace DalvoDex.player
             #region ニコニコ動画のアカウント関連
 
             // ---アカウント情報
-            this.chkNicoUsed.Checked = this.optionInfo.nicoOption.isUsed;
-            this.txtEMail.Text = this.optionInfo.nicoOption.accountName;
-            this.txtPassword.Text = this.optionInfo.nicoOption.password;
+            this.chkNicoUsed.Checked = !String.IsNullOrEmpty(this.optionInfo.userId);
+            this.txtEMail.Text = this.optionInfo.userId;
+            this.txtPassword.Text = this.optionInfo.password;
 
             #endregion
 
@@ -125,14 +125,14 @@ namespace DalvoDex.player
 
             switch (this.optionInfo.commentMode)
             {
-                case LoadCommentMode.PortalMode:
+                case LoadCommentMode.portal:
                     this.radioPortalMode.Checked = true;
                     this.radioLocalMode.Checked = false;
 
                     this.numRecentLoadCommentInterval.Value = 24;
                     this.numLoadCommentInterval.Value = 24;
                     break;
-                case LoadCommentMode.LocalMode:
+                case LoadCommentMode.local:
                     this.radioLocalMode.Checked = true;
                     this.radioPortalMode.Checked = false;
 
@@ -188,10 +188,10 @@ namespace DalvoDex.player
 
                 switch (ngInfo.ngType)
                 {
-                    case NGInfoType.ID:
+                    case NGInfoType.id:
                         item = this.lstNGList.Items.Add("id");
                         break;
-                    case NGInfoType.COMMENT:
+                    case NGInfoType.comment:
                         item = this.lstNGList.Items.Add("comment");
                         break;
                 }
@@ -297,12 +297,9 @@ namespace DalvoDex.player
             this.optionInfo.groupPath = this.txtGroupPath.Text.Trim();
 
             // ---ニコニコ動画のアカウント関連
-            this.optionInfo.nicoOption.isUsed = this.chkNicoUsed.Checked;
-            if (this.optionInfo.nicoOption.isUsed)
-            {
-                this.optionInfo.nicoOption.accountName = this.txtEMail.Text;
-                this.optionInfo.nicoOption.password = this.txtPassword.Text;
-            }
+            // アカウントはニコニコ動画のポータルがログインに使うuserId・passwordに保持する（未使用時は空）
+            this.optionInfo.userId = this.chkNicoUsed.Checked ? this.txtEMail.Text : "";
+            this.optionInfo.password = this.chkNicoUsed.Checked ? this.txtPassword.Text : "";
 
             // ---表示フォント
             this.optionInfo.smallFont = this.cmbSmallFont.Text;
@@ -331,13 +328,13 @@ namespace DalvoDex.player
             // ---コメント再生モードの設定
             if (this.radioLocalMode.Checked)
             {
-                this.optionInfo.commentMode = LoadCommentMode.LocalMode;
+                this.optionInfo.commentMode = LoadCommentMode.local;
                 this.optionInfo.recentLoadCommentInterval = (int)this.numRecentLoadCommentInterval.Value;
                 this.optionInfo.loadCommentInterval = (int)this.numLoadCommentInterval.Value;
             }
             else if (this.radioPortalMode.Checked)
             {
-                this.optionInfo.commentMode = LoadCommentMode.PortalMode;
+                this.optionInfo.commentMode = LoadCommentMode.portal;
             }
 
             // ---NG情報の設定
@@ -763,10 +760,10 @@ namespace DalvoDex.player
 
                 switch (ngBox.ngInfo.ngType)
                 {
-                    case NGInfoType.ID:
+                    case NGInfoType.id:
                         item = this.lstNGList.Items.Add("id");
                         break;
-                    case NGInfoType.COMMENT:
+                    case NGInfoType.comment:
                         item = this.lstNGList.Items.Add("comment");
                         break;
                 }
@@ -811,10 +808,10 @@ namespace DalvoDex.player
 
                 switch (ngBox.ngInfo.ngType)
                 {
-                    case NGInfoType.ID:
+                    case NGInfoType.id:
                         item.Text = "id";
                         break;
-                    case NGInfoType.COMMENT:
+                    case NGInfoType.comment:
                         item.Text = "comment";
                         break;
                 }

@@ -24,7 +24,7 @@ namespace DalvoDex.player
         private bool isRealiveModify;
 
         public OptionInfo optionInfo { get; private set; }
-        public MainForm mainForm { get; private set; }
+        public IniFileInfo iniFileInfo { get; private set; }
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Button btnOk;
@@ -66,7 +66,7 @@ namespace DalvoDex.player
         private System.Windows.Forms.Label label9;
         private System.Windows.Forms.Button btnRealiveSet;
              
-        public CommentUrlDlg(MainForm mainForm)
+        public CommentUrlDlg(OptionInfo optionInfo, IniFileInfo iniFileInfo, RealiveHistoryList historyList)
         {
             this.InitializeComponent();
 
@@ -76,9 +76,9 @@ namespace DalvoDex.player
             this.selectHistory = null;
             this.isRealiveModify = false;
 
-            this.mainForm = mainForm;
-            this.historyList = mainForm.realiveHistoryList;
-            this.optionInfo = mainForm.optionInfo;
+            this.iniFileInfo = iniFileInfo;
+            this.historyList = historyList;
+            this.optionInfo = optionInfo;
             
             if (ShareCodeUtils.isShareLevel5(optionInfo) && optionInfo.overlayOption.isOverlayEnabled)
             {
@@ -111,7 +111,7 @@ namespace DalvoDex.player
             }
         }
 
-        public CommentUrlDlg(CommentUrlInfo commentUrlInfo, MainForm mainForm)
+        public CommentUrlDlg(CommentUrlInfo commentUrlInfo, OptionInfo optionInfo, IniFileInfo iniFileInfo, RealiveHistoryList historyList)
         {
             this.InitializeComponent();
 
@@ -122,9 +122,9 @@ namespace DalvoDex.player
                 this.isRealiveModify = false;
             }
 
-            this.mainForm = mainForm;
-            this.historyList = mainForm.realiveHistoryList;
-            this.optionInfo = mainForm.optionInfo;
+            this.iniFileInfo = iniFileInfo;
+            this.historyList = historyList;
+            this.optionInfo = optionInfo;
             this.modifyShiftInfo = null;
             
             if (ShareCodeUtils.isShareLevel5(optionInfo) && optionInfo.overlayOption.isOverlayEnabled)
@@ -693,15 +693,15 @@ namespace DalvoDex.player
             {
                 dlg.FileName = this.txtLocalCommentFile.Text;
             }
-            else if (this.mainForm.iniFileInfo.commentDirectory != null)
+            else if (this.iniFileInfo.commentDirectory != null)
             {
-                dlg.InitialDirectory = this.mainForm.iniFileInfo.commentDirectory;
+                dlg.InitialDirectory = this.iniFileInfo.commentDirectory;
             }
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 this.txtLocalCommentFile.Text = dlg.FileName;
-                this.mainForm.iniFileInfo.commentDirectory = Path.GetDirectoryName(dlg.FileName);
+                this.iniFileInfo.commentDirectory = Path.GetDirectoryName(dlg.FileName);
             }
         }
 

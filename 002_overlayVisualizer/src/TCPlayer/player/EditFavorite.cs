@@ -17,7 +17,7 @@ namespace DalvoDex.player {
 		private FavoriteInfo selectInfo;
 		private FavoriteInfo folderInfo;
 		private FavoriteList favoriteList;
-		private DalvoDexControl tcControl;
+		private MediaPlayerControl tcControl;
 		private DateTime orderStartDate;
 
 		private IContainer components;
@@ -78,7 +78,7 @@ namespace DalvoDex.player {
 
 			this.orderStartDate = DateTime.Now;
 
-			this.tcControl = DalvoDexControl.getInstance();
+			this.tcControl = MediaPlayerControl.getInstance();
 
 			this.setFavoriteInfo(selectInfo);
 		}
@@ -93,7 +93,7 @@ namespace DalvoDex.player {
 
 			this.orderStartDate = DateTime.Now;
 
-			this.tcControl = DalvoDexControl.getInstance();
+			this.tcControl = MediaPlayerControl.getInstance();
 
 			this.setFavoriteInfo(selectInfo);
 		}
@@ -115,11 +115,11 @@ namespace DalvoDex.player {
 
 			foreach (CommentUrlInfo urlInfo in fInfo.portalList) {
 				lItem = null;
-				if (urlInfo.commentMediaType == CommentMediaType.URL) {
+				if (urlInfo.commentMediaType == CommentMediaType.commentUrl) {
 					lItem = listUrl.Items.Add(urlInfo.commentUrl);
-				} else if (urlInfo.commentMediaType == CommentMediaType.REALIVE) {
+				} else if (urlInfo.commentMediaType == CommentMediaType.realiveHistory) {
 					lItem = listUrl.Items.Add(urlInfo.realiveHistory.realiveInfo.RealiveName);
-				} else if (urlInfo.commentMediaType == CommentMediaType.FILE) {
+				} else if (urlInfo.commentMediaType == CommentMediaType.localFile) {
 					lItem = listUrl.Items.Add(urlInfo.commentFilePath);
 				}
 
@@ -143,10 +143,10 @@ namespace DalvoDex.player {
 
 				lItemNG = null;
 				switch (info.ngType) {
-					case overlay.data.NGInfoType.USER_ID:
+					case overlay.data.NGInfoType.id:
 						lItemNG = this.lstNGList.Items.Add("id");
 						break;
-					case overlay.data.NGInfoType.COMMENT:
+					case overlay.data.NGInfoType.comment:
 						lItemNG = this.lstNGList.Items.Add("comment");
 						break;
 				}
@@ -210,7 +210,7 @@ namespace DalvoDex.player {
 
 		void BtnFileDlgClick(object sender, EventArgs e) {
 
-			openFileDialog1.Filter = DalvoDexUtils.fileFilter;
+			openFileDialog1.Filter = TenUtils.fileFilter;
 			openFileDialog1.FileName = "";
 
 			if (this.txtFileName.Text != null && this.txtFileName.Text.Length > 0) {
@@ -239,7 +239,7 @@ namespace DalvoDex.player {
 					}
 					
 					// メインファイル情報の設定
-					this.selectInfo.playMediaInfo.mediaType = PlayerMediaType.File;
+					this.selectInfo.playMediaInfo.mediaType = PlayerMediaType.LOCAL;
 					this.selectInfo.playMediaInfo.fileName = this.txtFileName.Text;
 
 					// ポータル情報をクリアして、情報を再作成する
@@ -334,11 +334,11 @@ namespace DalvoDex.player {
 				CommentUrlInfo urlInfo = urlDlg.commentUrlInfo;
 
 				ListViewItem lItem = null;
-				if (urlInfo.commentMediaType == CommentMediaType.URL) {
+				if (urlInfo.commentMediaType == CommentMediaType.commentUrl) {
 					lItem = this.listUrl.Items.Add(urlInfo.commentUrl);
-				} else if (urlInfo.commentMediaType == CommentMediaType.REALIVE) {
+				} else if (urlInfo.commentMediaType == CommentMediaType.realiveHistory) {
 					lItem = this.listUrl.Items.Add(urlInfo.realiveHistory.realiveInfo.RealiveName);
-				} else if (urlInfo.commentMediaType == CommentMediaType.FILE) {
+				} else if (urlInfo.commentMediaType == CommentMediaType.localFile) {
 					lItem = this.listUrl.Items.Add(urlInfo.commentFilePath);
 				}
 				if (urlInfo.commentShiftList.Count == 0) {
@@ -416,11 +416,11 @@ namespace DalvoDex.player {
 					urlInfo = urlDlg.commentUrlInfo;
 
 					lItem.SubItems.Clear();
-					if (urlInfo.commentMediaType == CommentMediaType.URL) {
+					if (urlInfo.commentMediaType == CommentMediaType.commentUrl) {
 						lItem.Text = urlInfo.commentUrl;
-					} else if (urlInfo.commentMediaType == CommentMediaType.REALIVE) {
+					} else if (urlInfo.commentMediaType == CommentMediaType.realiveHistory) {
 						lItem.Text = urlInfo.realiveHistory.realiveInfo.RealiveName;
-					} else if (urlInfo.commentMediaType == CommentMediaType.FILE) {
+					} else if (urlInfo.commentMediaType == CommentMediaType.localFile) {
 						lItem.Text = urlInfo.commentFilePath;
 					}
 					if (urlInfo.commentShiftList.Count == 0) {
@@ -440,10 +440,10 @@ namespace DalvoDex.player {
 
 				ListViewItem lItem = null;
 				switch (box.ngInfo.ngType) {
-					case overlay.data.NGInfoType.USER_ID:
+					case overlay.data.NGInfoType.id:
 						lItem = this.lstNGList.Items.Add("id");
 						break;
-					case overlay.data.NGInfoType.COMMENT:
+					case overlay.data.NGInfoType.comment:
 						lItem = this.lstNGList.Items.Add("comment");
 						break;
 				}
@@ -478,10 +478,10 @@ namespace DalvoDex.player {
 				lItem.SubItems.Clear();
 
 				switch (box.ngInfo.ngType) {
-					case overlay.data.NGInfoType.USER_ID:
+					case overlay.data.NGInfoType.id:
 						lItem.Text = "id";
 						break;
-					case overlay.data.NGInfoType.COMMENT:
+					case overlay.data.NGInfoType.comment:
 						lItem.Text = "comment";
 						break;
 				}

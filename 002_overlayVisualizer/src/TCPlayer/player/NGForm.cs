@@ -35,6 +35,18 @@ namespace DalvoDex.player {
         }
 
         /// <summary>
+        /// NG一覧を指定してコンストラクタ
+        /// </summary>
+        public NGBox(ListView ngListView) : this() {
+        }
+
+        /// <summary>
+        /// NG一覧とNG情報を指定してコンストラクタ
+        /// </summary>
+        public NGBox(ListView ngListView, NGInfo ngInfo) : this(ngInfo) {
+        }
+
+        /// <summary>
         /// NG情報を指定してコンストラクタ
         /// </summary>
         /// <param name="ngInfo">NG情報</param>

@@ -13,7 +13,7 @@ namespace DalvoDex.player
     /// </summary>
     public class DVDDlg : System.Windows.Forms.Form
     {
-        private MainForm mainForm;
+        private List<TrackInfo> trackList;
         private EditDvdFavorite editFavorite;
 
         private System.ComponentModel.IContainer components;
@@ -27,19 +27,15 @@ namespace DalvoDex.player
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        /// <param name="mainForm">親となるメインフォーム</param>
-        public DVDDlg( MainForm mainForm )
+        /// <param name="trackList">DVDのトラックリスト</param>
+        public DVDDlg( List<TrackInfo> trackList )
         {
             InitializeComponent();
 
-            this.mainForm = mainForm;
+            this.trackList = trackList;
             this.editFavorite = null;
-            if ( mainForm != null )
-            {
-                axWindowsMediaPlayer = mainForm.windowsMediaPlayer;
-            }
 
-            setDVDInfo(mainForm.DVDAllTrackList);
+            setDVDInfo(trackList);
         }
 
         /// <summary>
@@ -50,7 +46,7 @@ namespace DalvoDex.player
         {
             InitializeComponent();
 
-            this.mainForm = null;
+            this.trackList = null;
             this.editFavorite = editFavorite;
 
             setDVDInfo(editFavorite.trackList);
@@ -96,16 +92,13 @@ namespace DalvoDex.player
         {
             TrackInfo trackInfo;
 
-            if ( mainForm != null)
+            if ( trackList != null)
             {
-                mainForm.commentTargetList.Clear();
-
                 for (int i = 0; i < lstDVDTrack.Items.Count; i++)
                 {
-                    trackInfo = mainForm.DVDAllTrackList[i];
+                    trackInfo = trackList[i];
                     if ( lstDVDTrack.GetItemChecked( i ) )
                     {
-                        mainForm.commentTargetList.Add(trackInfo);
                         trackInfo.commentTarget = true;
                     }
                     else

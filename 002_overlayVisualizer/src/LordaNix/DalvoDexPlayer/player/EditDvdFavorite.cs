@@ -21,7 +21,7 @@ namespace DalvoDex.player
         private FavoriteInfo folderInfo;
         private FavoriteList favoriteList;
 
-        private DalvoDexControl tcControl;
+        private MediaPlayerControl tcControl;
 
         private DateTime orderStartDate;
 
@@ -44,7 +44,7 @@ namespace DalvoDex.player
             //シェア版レベル4以下の解除開始日
             this.orderStartDate = DateTime.Now;
 
-            tcControl = DalvoDexControl.getInstance();
+            tcControl = MediaPlayerControl.getInstance();
 
             setFavoriteInfo(selectInfo);
         }
@@ -68,7 +68,7 @@ namespace DalvoDex.player
             //シェア版レベル4以下の解除開始日
             this.orderStartDate = DateTime.Now;
 
-            tcControl = DalvoDexControl.getInstance();
+            tcControl = MediaPlayerControl.getInstance();
 
             setFavoriteInfo(selectInfo);
         }
@@ -136,10 +136,10 @@ namespace DalvoDex.player
                 System.Windows.Forms.ListViewItem subitem = null;
                 switch (item.ngType)
                 {
-                    case NGInfoType.ID:
+                    case NGInfoType.id:
                         subitem = this.lstNGList.Items.Add("id");
                         break;
-                    case NGInfoType.COMMENT:
+                    case NGInfoType.comment:
                         subitem = this.lstNGList.Items.Add("comment");
                         break;
                 }
@@ -289,7 +289,7 @@ namespace DalvoDex.player
                 {
                     if (this.selectInfo.graphViewOption == null)
                     {
-                        this.selectInfo.graphViewOption = new GraphViewOption();
+                        this.selectInfo.graphViewOption = new DalvoDex.player.data.GraphViewOption();
                     }
                     //グラフビューオプション情報
                     this.selectInfo.graphViewOption.commentGraphColor = cmbCommentGraphColor.Text;
@@ -360,7 +360,10 @@ namespace DalvoDex.player
         void BtnDVDCommentSetClick(object sender, EventArgs e)
         {
             DVDDlg dlg = new DVDDlg(this.trackList);
-            dlg.ShowDialog();
+            if (dlg.ShowDialog() == DialogResult.OK)
+            {
+                dlg.setDVDTrackList();
+            }
         }
 
         /// <summary>
@@ -543,10 +546,10 @@ namespace DalvoDex.player
 
                 switch (dlg.ngInfo.ngType)
                 {
-                    case NGInfoType.ID:
+                    case NGInfoType.id:
                         item = this.lstNGList.Items.Add("id");
                         break;
-                    case NGInfoType.COMMENT:
+                    case NGInfoType.comment:
                         item = this.lstNGList.Items.Add("comment");
                         break;
                 }
@@ -589,10 +592,10 @@ namespace DalvoDex.player
                 item.SubItems.Clear();
                 switch (dlg.ngInfo.ngType)
                 {
-                    case NGInfoType.ID:
+                    case NGInfoType.id:
                         item.Text = "id";
                         break;
-                    case NGInfoType.COMMENT:
+                    case NGInfoType.comment:
                         item.Text = "comment";
                         break;
                 }
