@@ -30,7 +30,7 @@ namespace DalvoDex.player
         public CommandFilterDlg(PenaltyOut commandFilter)
         {
             this.except = commandFilter;
-            this.txtCommand = new TextBox();
+            this.txtCommand = new TextBox { Name = "txtCommand" };
             this.txtCommand.SetBounds(120, 10, 190, 20);
             this.numLimitCount = new NumericUpDown();
             this.numLimitCount.SetBounds(120, 40, 80, 20);

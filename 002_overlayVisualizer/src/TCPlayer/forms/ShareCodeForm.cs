@@ -20,7 +20,7 @@ namespace DalvoDex.player
         {
             this.shareCode = code;
             this.shareCodeAnalyze = analyzeInfo;
-            this.txtShareCode = new TextBox();
+            this.txtShareCode = new TextBox { Name = "txtShareCode" };
             this.txtShareCode.SetBounds(10, 30, 300, 20);
             this.txtShareCode.Text = code;
             DialogUtils.layout(this, "シェアウェアコード", new Label { Text = "シェアウェアコード", Location = new Point(10, 10), AutoSize = true }, this.txtShareCode);

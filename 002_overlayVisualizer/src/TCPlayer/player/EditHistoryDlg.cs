@@ -19,7 +19,7 @@ namespace DalvoDex.player
         public EditHistoryDlg(RealiveHistory history)
         {
             this.history = history;
-            this.txtName = new TextBox();
+            this.txtName = new TextBox { Name = "txtName" };
             this.txtName.SetBounds(100, 10, 210, 20);
             this.txtName.Text = history.realiveInfo.RealiveName;
             this.dtpStart = createPicker(40, history.startDate);

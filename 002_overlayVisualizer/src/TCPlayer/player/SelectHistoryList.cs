@@ -19,7 +19,7 @@ namespace DalvoDex.player
         public SelectHistoryList(RealiveHistoryList historyList, RealiveHistory current)
         {
             this.histories = new List<RealiveHistory>();
-            this.lstHistory = new ListBox();
+            this.lstHistory = new ListBox { Name = "lstHistory" };
             this.lstHistory.SetBounds(10, 10, 300, 120);
             addHistory(historyList.historyList);
             foreach (RealiveHistory history in this.histories)
