@@ -4,12 +4,17 @@
 //   Dialogs.exe option PLAYEROPTION.XML     options (the player's playeroption.xml)
 //   Dialogs.exe favorite FAVORITE.XML       a favorite on a media file
 //   Dialogs.exe dvd FAVORITE.XML            a favorite on a DVD
+// and, as the overlay does with the 2ch client, lists boards and threads, reads a thread, posts to
+// it and reads the post back, logging the thread reads through a Logger registered with LogFactory:
+//   Dialogs.exe 2ch COOKIE2CH.XML
 using System;
 using System.IO;
 using System.Windows.Forms;
 using DalvoDex.player;
 using DalvoDex.player.data;
 using DalvoDex.player.utils;
+using Quarivex.lib.lib2ch;
+using Quarivex.lib.log;
 
 namespace DialogsExample
 {
@@ -24,6 +29,11 @@ namespace DialogsExample
             MediaPlayerControl control = MediaPlayerControl.getInstance();
             control.optionInfo = new OptionInfo();
             control.iniFileInfo = new IniFileInfo();
+            if (args[0] == "2ch")
+            {
+                read2ch(file);
+                return;
+            }
             if (args[0] == "option")
             {
                 if (File.Exists(file))
@@ -43,6 +53,43 @@ namespace DialogsExample
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 favorite.saveToFile(Path.GetDirectoryName(file));
+            }
+        }
+
+        static void read2ch(string cookieFile)
+        {
+            Cookie2chList.getInstance().FileName = cookieFile;
+            ConsoleLogger logger = new ConsoleLogger();
+            LogFactory.addLog("2ch", logger);
+            logger.start();
+            foreach (Board2chInfo category in new Lib2ch().getBoardInfoList())
+            {
+                Console.WriteLine(category);
+                category.boardList.ForEach(board => Console.WriteLine("  " + board));
+            }
+            Board2chInfo first = new Lib2ch().getBoardInfoList()[0].boardList[0];
+            System.Collections.Generic.List<ThreadListInfo> threads = first.getThreadList();
+            threads.ForEach(thread => Console.WriteLine("thread: " + thread.threadTitle + " (" + thread.count + ")"));
+            ThreadInfo threadInfo = new ThreadInfo(threads[0]);
+            threadInfo.logger = LogFactory.getLog("2ch");
+            threadInfo.getArticleInfoList().ForEach(article => Console.WriteLine(article.no + ": " + article.contents));
+            int result = threadInfo.write(new Form(), "", "sage", "例からの書き込み " + DateTime.Now.ToString("HH:mm:ss"), DateTimeOffset.Now.ToUnixTimeSeconds());
+            Console.WriteLine("write: " + result + " " + threadInfo.ErrorMessage);
+            threadInfo.getArticleInfoList().ForEach(article => Console.WriteLine(article.no + ": " + article.contents));
+            logger.end();
+        }
+
+        // ログを標準出力に書くロガー
+        class ConsoleLogger : Logger
+        {
+            public override void logWrite(LoggerInfo loggerInfo)
+            {
+                Console.WriteLine("[log " + loggerInfo.level + "] " + loggerInfo.content.Replace("\n", " / "));
+            }
+
+            public override void close()
+            {
+                Console.WriteLine("[log closed]");
             }
         }
     }

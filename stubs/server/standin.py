@@ -1,6 +1,7 @@
 #!/usr/bin/env python3
 # Stand-in for the comment servers the portals talk to (niconico and niconico DVD, MomoVideo,
-# SayMove, Himawari) and for the ad server of the ad strip, which can't be had here. The program reaches it as its HTTP proxy (http_proxy=http://127.0.0.1:PORT): every
+# SayMove, Himawari), for the ad server of the ad strip and for 2ch (board menu, subject.txt, dat
+# with ETag and Range, bbs.cgi with its confirmation step, in Shift_JIS), which can't be had here. The program reaches it as its HTTP proxy (http_proxy=http://127.0.0.1:PORT): every
 # request arrives here with its host, https as CONNECT, answered with TLS under a certificate this
 # server makes with openssl (trust it with `cert-sync --user <certdir>/cert.pem`). Replies are made
 # from the data folder (accounts, videos, comment threads) and the request; posted comments are
@@ -279,7 +280,76 @@ def ads(data, method, host, path, query, headers, body):
     return None
 
 
-SERVICES = [niconico, momovideo, saymove, himawari, ads]
+def board_of(data, host, board):
+    url = "http://%s/%s/" % (host, board)
+    return url, data.load("2ch/threads.json").get(url)
+
+
+def dat_bytes(thread):
+    lines = []
+    for i, post in enumerate(thread["posts"]):
+        lines.append("%s<>%s<>%s ID:%s<> %s <>%s" % (post["name"], post["mail"], post["date"], post["id"], post["text"],
+                                                      thread["title"] if i == 0 else ""))
+    return ("\n".join(lines) + "\n").encode("shift_jis")
+
+
+def bbs2ch(data, method, host, path, query, headers, body):
+    if not host.endswith(".2ch.net"):
+        return None
+    if host == "menu.2ch.net" and path == "/bbsmenu.html":
+        lines = ["<HTML><BODY>"]
+        for category in data.load("2ch/menu.json"):
+            lines.append("<BR><BR><B>%s</B><BR>" % category["category"])
+            lines.extend("<A HREF=%s>%s</A><br>" % (b["url"], b["name"]) for b in category["boards"])
+        return 200, "text/html", ("\n".join(lines) + "\n</BODY></HTML>").encode("shift_jis"), []
+    match = re.match(r"^/(\w+)/subject\.txt$", path)
+    if match:
+        url, threads = board_of(data, host, match.group(1))
+        if threads is None:
+            return None
+        return 200, "text/plain", "".join("%s.dat<>%s (%d)\n" % (key, t["title"], len(t["posts"]))
+                                          for key, t in sorted(threads.items(), reverse=True)).encode("shift_jis"), []
+    match = re.match(r"^/(\w+)/dat/(\d+)\.dat$", path)
+    if match:
+        url, threads = board_of(data, host, match.group(1))
+        if threads is None or match.group(2) not in threads:
+            return None
+        content = dat_bytes(threads[match.group(2)])
+        etag = hashlib.md5(content).hexdigest()
+        extra = [("ETag", '"%s"' % etag)]
+        if headers.get("if-none-match", "").strip('"') == etag:
+            return 304, "text/plain", b"", extra
+        start = re.match(r"bytes=(\d+)-", headers.get("range", ""))
+        if start is None:
+            return 200, "text/plain", content, extra
+        offset = int(start.group(1))
+        if offset >= len(content):
+            return 416, "text/plain", b"", extra
+        return 206, "text/plain", content[offset:], extra + [("Content-Range", "bytes %d-%d/%d" % (offset, len(content) - 1, len(content)))]
+    if path == "/test/bbs.cgi" and method == "POST":
+        form = {k: v[0] for k, v in parse_qs(body.decode("ascii"), keep_blank_values=True, encoding="shift_jis").items()}
+        url, threads = board_of(data, host, form.get("bbs", ""))
+        thread = (threads or {}).get(form.get("key", ""))
+        if thread is None:
+            return 200, "text/html", "<html><!-- 2ch_X:error --><body>ＥＲＲＯＲ：スレッドがありません。</body></html>".encode("shift_jis"), []
+        if "HAP=" not in headers.get("cookie", "") or form.get("yuki") != "akari":
+            page = ('<html><head><title>■ 書き込み確認 ■</title></head><!-- 2ch_X:cookie --><body>書き込み確認'
+                    '<form><input type=hidden name="yuki" value="akari"></form></body></html>')
+            cookie = "HAP=%s; path=/, PON=%s; path=/" % (hashlib.sha1(host.encode()).hexdigest()[:8], hashlib.sha1(body).hexdigest()[:8])
+            return 200, "text/html", page.encode("shift_jis"), [("Set-Cookie", cookie)]
+        with lock:
+            all_threads = data.load("2ch/threads.json")
+            now = time.localtime()
+            all_threads[url][form["key"]]["posts"].append({
+                "name": form.get("FROM") or "名無しさん", "mail": form.get("mail", ""),
+                "date": time.strftime("%Y/%m/%d(", now) + "月火水木金土日"[now.tm_wday] + time.strftime(") %H:%M:%S.00", now),
+                "id": hashlib.sha1(headers.get("cookie", "").encode()).hexdigest()[:8], "text": form.get("MESSAGE", "")})
+            data.save("2ch/threads.json", all_threads)
+        return 200, "text/html", "<html><head><title>書きこみました。</title></head><body>書きこみが終わりました。</body></html>".encode("shift_jis"), []
+    return None
+
+
+SERVICES = [niconico, momovideo, saymove, himawari, ads, bbs2ch]
 
 
 class Handler(socketserver.StreamRequestHandler):
@@ -333,8 +403,10 @@ class Handler(socketserver.StreamRequestHandler):
         status, content_type, text, extra = reply
         print(status, method, target, flush=True)
         payload = text.encode("utf-8") if isinstance(text, str) else text
-        head = "HTTP/1.1 %d %s\r\nContent-Type: %s; charset=utf-8\r\nContent-Length: %d\r\nConnection: close\r\n" % (
-            status, "OK" if status == 200 else "Not Found", content_type, len(payload))
+        reasons = {200: "OK", 206: "Partial Content", 304: "Not Modified", 404: "Not Found", 416: "Requested Range Not Satisfiable"}
+        charset = "utf-8" if isinstance(text, str) else "shift_jis"
+        head = "HTTP/1.1 %d %s\r\nContent-Type: %s; charset=%s\r\nContent-Length: %d\r\nConnection: close\r\n" % (
+            status, reasons[status], content_type, charset, len(payload))
         head += "".join("%s: %s\r\n" % pair for pair in extra)
         stream.write(head.encode("latin-1") + b"\r\n" + payload)
 
