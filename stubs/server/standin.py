@@ -157,16 +157,12 @@ def niconico(data, method, host, path, query, headers, body):
 
 def post_chat(data, chat):
     thread = chat.get("thread")
-    with lock:
-        chats = data.chats(thread)
-        block_no = len(chats) // 100
-        if chat.get("postkey") != postkey(thread, block_no, chat.get("user_id")) or chat.get("ticket") != ticket(thread):
-            return '<packet><chat_result thread="%s" status="3"/></packet>' % thread
-        entry = {"no": len(chats) + 1, "vpos": int(chat.get("vpos")), "date": int(time.time()),
-                 "mail": chat.get("mail", ""), "user_id": chat.get("user_id"),
-                 "premium": int(chat.get("premium", "0")), "text": chat.text or ""}
-        chats.append(entry)
-        data.save("niconico/threads/%s.json" % thread, chats)
+    block_no = len(data.chats(thread)) // 100
+    if chat.get("postkey") != postkey(thread, block_no, chat.get("user_id")) or chat.get("ticket") != ticket(thread):
+        return '<packet><chat_result thread="%s" status="3"/></packet>' % thread
+    entry = data.append("niconico/threads", thread, {"vpos": int(chat.get("vpos")), "date": int(time.time()),
+                                                     "mail": chat.get("mail", ""), "user_id": chat.get("user_id"),
+                                                     "premium": int(chat.get("premium", "0")), "text": chat.text or ""})
     return '<packet><chat_result thread="%s" status="0" no="%d"/></packet>' % (thread, entry["no"])
 
 
