@@ -23,11 +23,6 @@ namespace JaldeFen.Tests
             control<Button>(form, button).PerformClick();
         }
 
-        static string tempDir()
-        {
-            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-        }
-
         static void addNG(Form dialog, string handler, string text)
         {
             PlayerTests.click(dialog, handler, null, DialogResult.OK, box =>
@@ -61,7 +56,7 @@ namespace JaldeFen.Tests
         [Fact]
         public void optionDialogEditsSurviveSaveAndReopen()
         {
-            string dir = tempDir();
+            string dir = PlayerTests.tempDir();
             OptionInfo option = controlOptions();
             option.favoritePath = option.groupPath = dir;
             OptionDlg dlg = optionDialog(option);
@@ -94,7 +89,7 @@ namespace JaldeFen.Tests
         public void malformedShareCodeIsRefused()
         {
             OptionInfo option = controlOptions();
-            option.favoritePath = option.groupPath = tempDir();
+            option.favoritePath = option.groupPath = PlayerTests.tempDir();
             OptionDlg dlg = optionDialog(option);
             control<TextBox>(dlg, "txtShareCode").Text = "ABCDE-ABCDE-ABCDE-ABCDE";
             Assert.Equal(new[] { "シェアウェアコードが正しくありません。設定しなおしますか？" }, PlayerTests.click(dlg, "BtnOkClick", null, DialogResult.Yes));
@@ -109,7 +104,7 @@ namespace JaldeFen.Tests
         public void editFavoriteChecksAndSavesWhatThePlayerPlays()
         {
             controlOptions();
-            string dir = tempDir();
+            string dir = PlayerTests.tempDir();
             string file = PlayerTests.writeFavorite(dir, "<chat no=\"1\" vpos=\"100\" date=\"1293840000\" user_id=\"a\">bad one</chat>");
             FavoriteInfo favorite = new FavoriteInfo("TCF1", file);
             favorite.loadFromFile();
@@ -147,7 +142,7 @@ namespace JaldeFen.Tests
         public void editDvdFavoriteChoosesCommentTracksThroughDVDDlg()
         {
             controlOptions();
-            string file = Path.Combine(tempDir(), "dvd.xml");
+            string file = Path.Combine(PlayerTests.tempDir(), "dvd.xml");
             File.WriteAllText(file, "<bookmarklist version=\"5.2\"><bookmark id=\"TCF2\" type=\"1\" name=\"dvd\" dvddrive=\"D\" color=\"white\" shadow=\"False\">" +
                 "<chapter name=\"t1\" url=\"wmpdvd://D/1\" target=\"yes\" /><chapter name=\"t2\" url=\"wmpdvd://D/2\" target=\"yes\" />" +
                 "<comment type=\"url\" commenturl=\"http://dvd.nicovideo.jp/watch/dv100\" commentcount=\"1000\" /></bookmark></bookmarklist>");

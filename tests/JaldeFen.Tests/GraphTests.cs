@@ -17,7 +17,7 @@ namespace JaldeFen.Tests
     {
         static string writeFavorite()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string dir = PlayerTests.tempDir();
             return PlayerTests.writeFavorite(dir,
                 "<chat no=\"1\" vpos=\"100\" date=\"1293840000\" user_id=\"a\">one</chat>" +
                 "<chat no=\"2\" vpos=\"120\" date=\"1293840060\" user_id=\"b\">two</chat>" +

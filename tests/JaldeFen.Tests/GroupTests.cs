@@ -34,7 +34,7 @@ namespace JaldeFen.Tests
         [Fact]
         public void groupPlaysEachFavoriteInTurnAndStopsAfterLast()
         {
-            string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string root = PlayerTests.tempDir();
             MediaPlayerForm form = PlayerTests.startPlayer(PlayerMode.GROUP, writeGroup(root, "first", "second", "third"), "TCG1");
             try
             {
@@ -71,7 +71,7 @@ namespace JaldeFen.Tests
         [Fact]
         public void groupListIsEditedSavedAndReloaded()
         {
-            string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string root = PlayerTests.tempDir();
             string group = writeGroup(root, "first", "second", "third");
             OptionInfo option = new OptionInfo();
             option.favoritePath = Directory.CreateDirectory(Path.Combine(root, "favorites")).FullName;

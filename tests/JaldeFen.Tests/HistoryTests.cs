@@ -87,7 +87,7 @@ namespace JaldeFen.Tests
             OptionInfo option = new OptionInfo();
             option.overlayOption.isOverlayEnabled = true;
             option.overlayOption.overlayPath = Path.Combine(repositoryRoot(), "examples/data/history");
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string dir = PlayerTests.tempDir();
             string favorite = PlayerTests.writeFavorite(dir, "");
             Func<RealiveHistoryList> start = () =>
             {

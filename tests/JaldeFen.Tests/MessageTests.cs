@@ -55,7 +55,7 @@ namespace JaldeFen.Tests
         [Fact]
         public void playerHandlesMessagesFromMainProgram()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string dir = PlayerTests.tempDir();
             string media = PlayerTests.writeFavorite(dir,
                 "<chat no=\"1\" vpos=\"50\" date=\"1293840000\" user_id=\"a\">good</chat>" +
                 "<chat no=\"2\" vpos=\"90\" date=\"1293840060\" user_id=\"b\">bad word</chat>");

@@ -19,7 +19,7 @@ namespace JaldeFen.Tests
 
         static string writeFavorite(string penaltyOut)
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string dir = PlayerTests.tempDir();
             string favorite = PlayerTests.writeFavorite(dir,
                 "<chat no=\"1\" vpos=\"100\" date=\"1293840000\" user_id=\"a\">hello world</chat>" +
                 "<chat no=\"2\" vpos=\"200\" date=\"1293840060\" user_id=\"b\">spam text</chat>" +

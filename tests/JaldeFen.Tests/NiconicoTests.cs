@@ -92,7 +92,7 @@ namespace JaldeFen.Tests
         [Fact]
         public void playerReportsLoginFailureAndLoadsWithRightPassword()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string dir = PlayerTests.tempDir();
             string favorite = Path.Combine(dir, "favorite.xml");
             File.WriteAllText(favorite,
                 "<bookmarklist version=\"5.2\"><bookmark id=\"TCF1\" type=\"0\" name=\"nico\" filename=\"" + PlayerTests.writeWav(dir, 5) +

@@ -27,6 +27,11 @@ namespace JaldeFen.Tests
             return option;
         }
 
+        internal static string tempDir()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        }
+
         internal static string writeWav(string dir, int seconds)
         {
             string file = Path.Combine(dir, "media.wav");
@@ -126,7 +131,7 @@ namespace JaldeFen.Tests
         [Fact]
         public void startOnFavoriteShowsCommentsInListAndOverlay()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string dir = tempDir();
             string favorite = writeFavorite(dir,
                 "<chat no=\"1\" vpos=\"50\" date=\"1293840000\" user_id=\"a\">one</chat>" +
                 "<chat no=\"2\" vpos=\"900\" date=\"1293840060\" user_id=\"b\">two</chat>");
