@@ -35,7 +35,8 @@ namespace JaldeFen.Tests
         {
             OptionInfo option = PlayerTests.trialOption();
             option.ngList.add(new NGInfo { ngType = NGInfoType.comment, text = "hidden" });
-            MediaPlayerForm form = PlayerTests.startPlayer(PlayerMode.FAVORITE, writeFavorite(), "TCF1", 0, option);
+            string favorite = writeFavorite();
+            MediaPlayerForm form = PlayerTests.startPlayer(PlayerMode.FAVORITE, favorite, "TCF1", 0, option);
             try
             {
                 ToolStripButton button = PlayerTests.field<ToolStripButton>(form, "btnGraph");
@@ -75,8 +76,20 @@ namespace JaldeFen.Tests
                     Assert.Equal(System.Drawing.Imaging.ImageFormat.Png, saved.RawFormat);
                 }
 
+                graph.Location = new Point(123, 45);
                 graph.Visible = false;
                 Assert.Equal(graph.Width, form.currentFavorInfo.graphViewIniInfo.width);
+            }
+            finally
+            {
+                form.Close();
+            }
+
+            // 移動したグラフウィンドウは再起動後も同じ位置に開く
+            form = PlayerTests.startPlayer(PlayerMode.FAVORITE, favorite, "TCF1", 0, option);
+            try
+            {
+                Assert.Equal(new Point(123, 45), form.graphView.Location);
             }
             finally
             {

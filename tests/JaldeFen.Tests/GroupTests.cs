@@ -76,7 +76,10 @@ namespace JaldeFen.Tests
             OptionInfo option = new OptionInfo();
             option.favoritePath = Directory.CreateDirectory(Path.Combine(root, "favorites")).FullName;
             File.Copy(favorite(root, "added"), Path.Combine(option.favoritePath, "added.xml"));
-            MediaPlayerForm form = PlayerTests.startPlayer(PlayerMode.GROUP, group, "TCG1", 0, option);
+            // 相対パスで指定した連続再生リストファイルに書き戻す
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = root;
+            MediaPlayerForm form = PlayerTests.startPlayer(PlayerMode.GROUP, "group.xml", "TCG1", 0, option);
             ListBox list = PlayerTests.field<ListBox>(form, "lstContinuousFavorite");
             try
             {
@@ -111,7 +114,8 @@ namespace JaldeFen.Tests
             }
             finally
             {
-                form.Close();
+                Assert.Empty(PlayerTests.answer(form.Close));
+                Environment.CurrentDirectory = current;
             }
 
             ContinuousGroupInfo reloaded = new ContinuousGroupInfo { groupFileName = group };

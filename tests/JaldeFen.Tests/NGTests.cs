@@ -132,10 +132,8 @@ namespace JaldeFen.Tests
             Func<string, string, bool> check = (user, mail) =>
                 logic.checkCommentNGCheck(new nicoComment("x", "", 1, 100, mail, user, null, option));
 
-            Assert.False(check("u", "big"));
             Assert.False(check("u", "red"));
             Assert.True(check("u", "ue big"));
-            Assert.False(check("v", ""));
             Assert.False(check("v", ""));
             Assert.False(check("v", ""));
             Assert.True(check("v", ""));
@@ -150,7 +148,7 @@ namespace JaldeFen.Tests
         {
             OptionInfo option = new OptionInfo();
             option.penaltyOutOption.isCountFilter = true;
-            option.penaltyOutOption.countFilter = new PenaltyOut { limitCount = 1 };
+            option.penaltyOutOption.countFilter = new PenaltyOut { limitCount = 2 };
             string favorite = writeFavorite("<penaltyout used=\"True\" />");
 
             MediaPlayerForm form = PlayerTests.startPlayer(PlayerMode.FAVORITE, favorite, "TCF1", 0, option);
@@ -165,6 +163,19 @@ namespace JaldeFen.Tests
 
                 Assert.True(PlayerTests.field<CheckBox>(form, "chkPenaltyOut").Enabled);
                 Assert.Equal(new[] { "hello world", NG_COMMENT, NG_COMMENT, "fine" }, texts(PlayerTests.field<ListView>(form, "ListViewComment")));
+                Assert.Contains("text=\"b\" regexp=\"False\" penaltyout=\"True\"", File.ReadAllText(favorite));
+
+                // NGタブにはペナルティアウトのIDも並び、選んだ行のNGだけが削除される
+                PlayerTests.field<TabControl>(form, "tabComment").SelectedTab = PlayerTests.field<TabPage>(form, "NGPage");
+                PlayerTests.pump(200);
+                ListView ngList = PlayerTests.field<ListView>(form, "lstNGComment");
+                Assert.Equal("b", ngList.Items[0].SubItems[1].Text);
+                PlayerTests.field<ComboBox>(form, "cmbNGTarget").SelectedIndex = 1;
+                PlayerTests.field<TextBox>(form, "txtNGValue").Text = "zz";
+                PlayerTests.click(form, "BtnNGAddClick");
+                ngList.Items[1].Selected = true;
+                PlayerTests.click(form, "BtnNGDelClick");
+                Assert.DoesNotContain("zz", File.ReadAllText(favorite));
                 Assert.Contains("text=\"b\" regexp=\"False\" penaltyout=\"True\"", File.ReadAllText(favorite));
             }
             finally

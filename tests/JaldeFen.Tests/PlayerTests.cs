@@ -155,6 +155,58 @@ namespace JaldeFen.Tests
             }
         }
 
+        [Fact]
+        public void failedCommentLoadShowsErrorAndKeepsPlaying()
+        {
+            string dir = tempDir();
+            string favorite = writeFavorite(dir, "");
+            File.Delete(Path.Combine(dir, "comments.xml"));
+
+            // 描画スレッドの例外はプログラムを終了させる
+            object crash = null;
+            UnhandledExceptionEventHandler handler = (sender, e) => crash = e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += handler;
+            MediaPlayerForm form = null;
+            List<string> messages = answer(() => form = startPlayer(PlayerMode.FAVORITE, favorite, "TCF1"));
+            try
+            {
+                Assert.StartsWith("コメントの取得に失敗しました。", Assert.Single(messages));
+                pump(500);
+                Assert.Null(crash);
+                Assert.True(form.currentPosition > 0.5);
+                Assert.Empty(field<ListView>(form, "ListViewComment").Items);
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.UnhandledException -= handler;
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void favoriteGivenRelativelyIsWrittenBackOnClose()
+        {
+            string dir = tempDir();
+            writeFavorite(dir, "");
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                MediaPlayerForm form = startPlayer(PlayerMode.FAVORITE, "favorite.xml", "TCF1");
+                form.Width = 640;
+                Assert.Empty(answer(form.Close));
+                Assert.True(form.IsDisposed);
+
+                FavoriteInfo restarted = new FavoriteInfo("TCF1", "favorite.xml");
+                restarted.loadFromFile();
+                Assert.Equal(640, restarted.playerInfo.width);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+            }
+        }
+
         [Theory]
         [InlineData(CommentFileType.nico, "<packet><chat no=\"1\" vpos=\"250\" date=\"1293840000\" mail=\"red\" user_id=\"u1\">hello</chat></packet>")]
         [InlineData(CommentFileType.himawari, "<packet><base d=\"1000\" />\n<c p=\"6y,1,0,1,0,0,'red'\">hello</c>\n<d n=\"1\" u=\"u1\" />")]

@@ -1435,13 +1435,13 @@ namespace DalvoDex.player
 				isError = false;
 			} catch (Exception ex) {
 				nico = null;
+				isError = true;
 				MessageDlgUtil.ShowErrorMessage(openForm, "コメントの取得に失敗しました。（原因：" + ex.Message + "）");
 			}
 			
 			openForm.setText("メディアを開いています...");
 			this.Text = favorInfo.favoriteName;
 			tslblTitle.Text = favorInfo.favoriteName;
-			setNGList();
 			if (nico != null) {
 				setCommentList();
 				setTagList();
@@ -1449,6 +1449,8 @@ namespace DalvoDex.player
 				setGraphView();
 				setAdsenseAmazonSearch(favorInfo);
 			}
+			// ペナルティアウトで追加されたNGIDも一覧に表示する
+			setNGList();
 			
 			if (favorInfo.playMediaInfo.mediaType == PlayerMediaType.DVD) {
 				trackListCopy(favorInfo);

@@ -32,6 +32,8 @@ namespace DalvoDex.player.data
         public string groupFileName { get; set; }
         public bool isGroupFileChange { get; set; }
         public PlayerInfo playerInfo { get; set; }
+        // 読み込んだファイル名（相対パスはカレントフォルダから読み込んだもの）
+        private string loadedFileName;
 
         public ContinuousGroupInfo()
         {
@@ -62,6 +64,7 @@ namespace DalvoDex.player.data
                 playerInfo = new PlayerInfo();
                 FavoriteInfo.readIntAttributes(player, playerInfo, FavoriteInfo.playerInfoNames);
             }
+            loadedFileName = groupFileName;
         }
 
         /// <summary>
@@ -69,7 +72,7 @@ namespace DalvoDex.player.data
         /// </summary>
         public void saveToFile(string groupPath)
         {
-            string stFileName = Path.IsPathRooted(groupFileName) ? groupFileName : groupPath + "\\" + groupFileName;
+            string stFileName = (Path.IsPathRooted(groupFileName) || groupFileName == loadedFileName) ? groupFileName : groupPath + "\\" + groupFileName;
             ContinuousGroupList list = new ContinuousGroupList(null);
             list.groupList.Add(this);
             SaveFileUtils.saveToFile("連続再生リストファイル", stFileName, list.FileSave);

@@ -5,7 +5,7 @@ using DalvoDex.player.data;
 
 namespace DalvoDex.player.core {
     /// <summary>
-    /// ペナルティアウト：上限を超えてコメントしたユーザをお気に入りのNGリストに登録する
+    /// ペナルティアウト：上限数までコメントしたユーザをお気に入りのNGリストに登録する
     /// </summary>
     public class PenaltyOutLogic {
         private FavoriteInfo favoriteInfo;
@@ -25,7 +25,7 @@ namespace DalvoDex.player.core {
         }
 
         /// <summary>
-        /// コメントを数え、上限を超えたユーザならNGとする
+        /// コメントを数え、上限数に達したユーザならNGとする（N個以上でNG）
         /// </summary>
         public bool checkCommentNGCheck(nicoComment comment) {
             if (option == null || comment.user_id == null || comment.user_id.Length == 0) {
@@ -50,7 +50,7 @@ namespace DalvoDex.player.core {
             int count;
             countList.TryGetValue(key, out count);
             countList[key] = ++count;
-            if (count <= filter.limitCount) {
+            if (count < filter.limitCount) {
                 return false;
             }
             NGInfo ngInfo = new NGInfo();

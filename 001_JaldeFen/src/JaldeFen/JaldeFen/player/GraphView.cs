@@ -506,10 +506,10 @@ namespace DalvoDex.player
 		/// </summary>
 		private void setIniForm()
 		{
-			this.Left = mediaPlayerControl.iniFileInfo.graphViewIniInfo.left;
-			this.Top = mediaPlayerControl.iniFileInfo.graphViewIniInfo.top;
-			this.Width = mediaPlayerControl.iniFileInfo.graphViewIniInfo.width;
-			this.Height = mediaPlayerControl.iniFileInfo.graphViewIniInfo.height;
+			this.Left = portal.favoriteInfo.graphViewIniInfo.left;
+			this.Top = portal.favoriteInfo.graphViewIniInfo.top;
+			this.Width = portal.favoriteInfo.graphViewIniInfo.width;
+			this.Height = portal.favoriteInfo.graphViewIniInfo.height;
 		}
 
 		/// <summary>

@@ -77,6 +77,8 @@ namespace DalvoDex.player.data {
         public string favoriteName { get { return itemName; } set { itemName = value; } }
         public string favoriteFileName { get; set; }
         public bool isLoad { get; private set; }
+        // 読み込んだファイル名（相対パスはカレントフォルダから読み込んだもの）
+        private string loadedFileName;
         public bool isTmp { get; set; }
         public bool isFavoriteFileChange { get; set; }
         public bool isPenaltyOutUsed { get; set; }
@@ -132,6 +134,7 @@ namespace DalvoDex.player.data {
             playMediaInfo.DVDDrive = DVDDrive;
             playMediaInfo.trackList = trackList ?? new List<TrackInfo>();
             loadFavoriteOption();
+            loadedFileName = favoriteFileName;
             isLoad = true;
         }
 
@@ -149,7 +152,8 @@ namespace DalvoDex.player.data {
             DVDDrive = playMediaInfo.DVDDrive;
             trackList = playMediaInfo.trackList;
             mediaType = (playMediaInfo.mediaType == PlayerMediaType.DVD) ? media_dvd : media_file;
-            string stFileName = Path.IsPathRooted(favoriteFileName) ? favoriteFileName : favoritePath + "\\" + favoriteFileName;
+            // 読み込んだファイルにはそのまま書き戻し、読み込んでいない名前はお気に入りフォルダに保存する
+            string stFileName = (Path.IsPathRooted(favoriteFileName) || favoriteFileName == loadedFileName) ? favoriteFileName : favoritePath + "\\" + favoriteFileName;
             SaveFileUtils.saveToFile("お気に入りファイル", stFileName, delegate(string file) {
                 FavoriteList list = new FavoriteList(null);
                 list.add(this);
