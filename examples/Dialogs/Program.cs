@@ -1,15 +1,18 @@
 // Example: does the main TCPlayer program's part around its dialogs and no more. It opens
 // OptionDlg, EditFavorite or EditDvdFavorite on a file and, on OK, saves what the dialog returns
-// the way the player reads it.
-//   Dialogs.exe option PLAYEROPTION.XML     options (the player's playeroption.xml)
-//   Dialogs.exe favorite FAVORITE.XML       a favorite on a media file
-//   Dialogs.exe dvd FAVORITE.XML            a favorite on a DVD
+// the way the player reads it. The favorite dialogs get the player's options and, where they enable
+// the overlay at the shareware level the dialogs check, its live-history list.
+//   Dialogs.exe option PLAYEROPTION.XML                 options (the player's playeroption.xml)
+//   Dialogs.exe favorite FAVORITE.XML [PLAYEROPTION.XML] a favorite on a media file
+//   Dialogs.exe dvd FAVORITE.XML [PLAYEROPTION.XML]      a favorite on a DVD
 // and, as the overlay does with the 2ch client, lists boards and threads, reads a thread, posts to
 // it and reads the post back, logging the thread reads through a Logger registered with LogFactory:
 //   Dialogs.exe 2ch COOKIE2CH.XML
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using DalvoDex.overlay.data;
 using DalvoDex.player;
 using DalvoDex.player.data;
 using DalvoDex.player.utils;
@@ -46,6 +49,23 @@ namespace DialogsExample
                 }
                 return;
             }
+            if (args.Length > 2)
+            {
+                control.optionInfo.loadFromFile(Path.GetFullPath(args[2]));
+            }
+            OptionInfo option = control.optionInfo;
+            if (ShareCodeUtils.isShareLevel5(option) && option.overlayOption.isOverlayEnabled)
+            {
+                // as the player loads it (MediaPlayerForm.loadOverlayFile)
+                RealiveHistoryList2 history = new RealiveHistoryList2(option);
+                string historyFile = option.overlayOption.overlayPath + "\\dalvodex_history.xml";
+                history.loadFromFile4(historyFile);
+                if (history.FileVersion < RealiveHistoryList2.newformat_version)
+                {
+                    history.loadFromFile(historyFile);
+                }
+                control.realiveHistoryList = history;
+            }
             FavoriteInfo favorite = new FavoriteInfo((string)null, file);
             favorite.loadFromFile();
             Form dialog = args[0] == "dvd" ? (Form)new EditDvdFavorite(favorite, new FavoriteList(null))
@@ -59,16 +79,18 @@ namespace DialogsExample
         static void read2ch(string cookieFile)
         {
             Cookie2chList.getInstance().FileName = cookieFile;
+            Cookie2chList.getInstance().LoadFile();
             ConsoleLogger logger = new ConsoleLogger();
             LogFactory.addLog("2ch", logger);
             logger.start();
-            foreach (Board2chInfo category in new Lib2ch().getBoardInfoList())
+            List<Board2chInfo> menu = new Lib2ch().getBoardInfoList();
+            foreach (Board2chInfo category in menu)
             {
                 Console.WriteLine(category);
                 category.boardList.ForEach(board => Console.WriteLine("  " + board));
             }
-            Board2chInfo first = new Lib2ch().getBoardInfoList()[0].boardList[0];
-            System.Collections.Generic.List<ThreadListInfo> threads = first.getThreadList();
+            Board2chInfo first = menu[0].boardList[0];
+            List<ThreadListInfo> threads = first.getThreadList();
             threads.ForEach(thread => Console.WriteLine("thread: " + thread.threadTitle + " (" + thread.count + ")"));
             ThreadInfo threadInfo = new ThreadInfo(threads[0]);
             threadInfo.logger = LogFactory.getLog("2ch");
