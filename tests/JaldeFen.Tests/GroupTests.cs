@@ -114,8 +114,9 @@ namespace JaldeFen.Tests
             }
             finally
             {
-                Assert.Empty(PlayerTests.answer(form.Close));
+                var closing = PlayerTests.answer(form.Close);
                 Environment.CurrentDirectory = current;
+                Assert.Empty(closing);
             }
 
             ContinuousGroupInfo reloaded = new ContinuousGroupInfo { groupFileName = group };
