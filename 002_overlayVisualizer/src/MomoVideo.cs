@@ -281,7 +281,7 @@ namespace DalvoDex.player.core {
                     return false;
                 }
             }
-            string[] files = Directory.GetFiles(optionInfo.commentPath, "momo_" + videoId + "*." + saveCommentFileExt);
+            string[] files = Directory.GetFiles(optionInfo.commentPath, "momo_" + videoId + "_*." + saveCommentFileExt);
             foreach (string file in files) {
                 FileInfo fileInfo = new FileInfo(file);
                 Match fileMatch = regex_commentFile.Match(fileInfo.Name);

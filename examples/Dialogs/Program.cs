@@ -56,15 +56,23 @@ namespace DialogsExample
             OptionInfo option = control.optionInfo;
             if (ShareCodeUtils.isShareLevel5(option) && option.overlayOption.isOverlayEnabled)
             {
-                // as the player loads it (MediaPlayerForm.loadOverlayFile)
+                // as the player loads it (MediaPlayerForm.loadOverlayFile): a history that can't be read is reported
+                // and the dialog opens without it
                 RealiveHistoryList2 history = new RealiveHistoryList2(option);
                 string historyFile = option.overlayOption.overlayPath + "\\dalvodex_history.xml";
-                history.loadFromFile4(historyFile);
-                if (history.FileVersion < RealiveHistoryList2.newformat_version)
+                try
                 {
-                    history.loadFromFile(historyFile);
+                    history.loadFromFile4(historyFile);
+                    if (history.FileVersion < RealiveHistoryList2.newformat_version)
+                    {
+                        history.loadFromFile(historyFile);
+                    }
+                    control.realiveHistoryList = history;
                 }
-                control.realiveHistoryList = history;
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine("実況履歴情報のロードに失敗しました。(原因：" + ex.Message + ")");
+                }
             }
             FavoriteInfo favorite = new FavoriteInfo((string)null, file);
             favorite.loadFromFile();

@@ -61,13 +61,15 @@ def make_certificate(certdir):
     return cert, key
 
 
-def thread_packet(data, thread, res_from):
+def thread_packet(data, thread, res_from, view_counter=True):
+    """A channel's thread (asked for with thread_leaves) comes without view_counter."""
     video = data.video_of_thread(thread)
     chats = data.chats(thread)
     shown = chats[-res_from:] if res_from > 0 else chats
     out = ['<packet><thread resultcode="0" thread="%s" last_res="%d" ticket="%s" server_time="%d"/>'
-           % (thread, len(chats), ticket(thread), int(time.time())),
-           '<view_counter video="%d" id="%s" mylist="%d"/>' % (video["view"], video["id"], video["mylist"])]
+           % (thread, len(chats), ticket(thread), int(time.time()))]
+    if view_counter:
+        out.append('<view_counter video="%d" id="%s" mylist="%d"/>' % (video["view"], video["id"], video["mylist"]))
     for c in shown:
         out.append('<chat thread="%s" no="%d" vpos="%d" date="%d" mail=%s user_id=%s premium="%d" anonymity="%d">%s</chat>'
                    % (thread, c["no"], c["vpos"], c["date"], quoteattr(c.get("mail", "")), quoteattr(c["user_id"]),
@@ -140,12 +142,16 @@ def niconico(data, method, host, path, query, headers, body):
         element = root.find("thread")
         leaves = root.find("thread_leaves")
         count = int(leaves.text.split(",")[-1]) if leaves is not None else -int(element.get("res_from"))
-        return 200, "text/xml", thread_packet(data, element.get("thread"), count), []
+        return 200, "text/xml", thread_packet(data, element.get("thread"), count, leaves is None), []
     if host == "dvd.nicovideo.jp" and path == "/api/v2/session.create":
-        return 200, "text/xml", '<response status="ok"><session>%s</session></response>' % hashlib.sha1(body).hexdigest(), []
+        if headers["scheme"] != "https":
+            return 403, "text/plain", "the ticket goes over https only", []
+        session = hashlib.sha1(body).hexdigest()
+        return 200, "text/xml", '<response status="ok"><session>%s</session></response>' % session, [
+            ("Set-Cookie", "dvd_session=%s; Path=/; Secure" % session)]
     if host == "dvd.nicovideo.jp" and path == "/api/v2/video.get":
         video = data.video(query["v"][0])
-        if video is None:
+        if video is None or "dvd_session=" not in headers.get("cookie", ""):
             return 200, "text/xml", '<response status="fail"/>', []
         return 200, "text/xml", ('<response status="ok"><video><title>%s</title><thread_id>%s</thread_id><description>%s</description>'
                                  '<ms>dvdmsg.nicovideo.jp</ms><ms_port>2805</ms_port><http_port>80</http_port></video></response>'
@@ -219,7 +225,9 @@ def saymove(data, method, host, path, query, headers, body):
     if host == "say-move.org" and path == "/xmlkaki.php":
         return 200, "text/plain", "OK", []
     match = re.match(r"^/(\d+)/(\d+)\.xml$", path)
-    if host == "comment.saymove.org" and match and data.video(match.group(2), "saymove") is not None:
+    # the comments of a video are in the folder of its id rounded down to a thousand
+    if (host == "comment.saymove.org" and match and data.video(match.group(2), "saymove") is not None
+            and int(match.group(1)) == int(match.group(2)) // 1000 * 1000):
         chats = data.chats(match.group(2), "saymove/comments")
         return 200, "text/xml", '<packet><thread last_res="%d"/>%s</packet>' % (len(chats), "".join(
             '<chat no="%d" vpos="%d" date="%d" mail=%s user_id=%s>%s</chat>' % (c["no"], c["vpos"], c["date"], quoteattr(c["mail"]),
@@ -328,6 +336,8 @@ def bbs2ch(data, method, host, path, query, headers, body):
         thread = (threads or {}).get(form.get("key", ""))
         if thread is None:
             return 200, "text/html", "<html><!-- 2ch_X:error --><body>ＥＲＲＯＲ：スレッドがありません。</body></html>".encode("shift_jis"), []
+        if not headers.get("referer", "").startswith("http://%s/test/read.cgi/%s/" % (host, form["bbs"])):
+            return 200, "text/html", "<html><!-- 2ch_X:error --><body>ＥＲＲＯＲ：ブラウザ変ですよん。</body></html>".encode("shift_jis"), []
         if "HAP=" not in headers.get("cookie", "") or form.get("yuki") != "akari":
             page = ('<html><head><title>■ 書き込み確認 ■</title></head><!-- 2ch_X:cookie --><body>書き込み確認'
                     '<form><input type=hidden name="yuki" value="akari"></form></body></html>')
@@ -388,6 +398,7 @@ class Handler(socketserver.StreamRequestHandler):
     def respond(self, stream, method, target, headers, body):
         url = urlsplit(target)
         host = (url.hostname or headers.get("host", "")).split(":")[0]
+        headers["scheme"] = url.scheme
         query = parse_qs(url.query)
         reply = None
         for service in SERVICES:
@@ -399,7 +410,7 @@ class Handler(socketserver.StreamRequestHandler):
         status, content_type, text, extra = reply
         print(status, method, target, flush=True)
         payload = text.encode("utf-8") if isinstance(text, str) else text
-        reasons = {200: "OK", 206: "Partial Content", 304: "Not Modified", 404: "Not Found", 416: "Requested Range Not Satisfiable"}
+        reasons = {200: "OK", 206: "Partial Content", 304: "Not Modified", 403: "Forbidden", 404: "Not Found", 416: "Requested Range Not Satisfiable"}
         charset = "utf-8" if isinstance(text, str) else "shift_jis"
         head = "HTTP/1.1 %d %s\r\nContent-Type: %s; charset=%s\r\nContent-Length: %d\r\nConnection: close\r\n" % (
             status, reasons[status], content_type, charset, len(payload))

@@ -74,6 +74,7 @@ namespace JaldeFen.Tests
 
             string file = Path.Combine(dir, "playeroption.xml");
             option.FileSave(file);
+            Assert.DoesNotContain("secret", File.ReadAllText(file));
             OptionInfo reloaded = new OptionInfo();
             reloaded.loadFromFile(file);
             Assert.Equal("user@example.jp", reloaded.userId);
@@ -188,6 +189,31 @@ namespace JaldeFen.Tests
             control<TextBox>(edit, "txtName").Text = "改名";
             PlayerTests.click(edit, "btnOk_Click");
             Assert.Equal("改名", select.selectHistory.realiveInfo.RealiveName);
+        }
+
+        [Fact]
+        public void historyEditedInCommentUrlDialogChangesTheSourceOnlyOnOk()
+        {
+            OptionInfo option = controlOptions();
+            option.overlayOption.isOverlayEnabled = true;
+            RealiveHistoryList2 list = new RealiveHistoryList2(option);
+            list.loadFromFile(Path.Combine(HistoryTests.repositoryRoot(), "examples/data/history/dalvodex_history.xml"));
+            CommentUrlInfo url = new CommentUrlInfo { commentMediaType = CommentMediaType.realiveHistory, realiveHistory = list["H2CH"] };
+            Func<CommentUrlDlg> rename = () =>
+            {
+                CommentUrlDlg dlg = new CommentUrlDlg(url, option, new IniFileInfo(), list);
+                PlayerTests.click(dlg, "btnRealiveSet_Click", null, DialogResult.OK, edit =>
+                {
+                    control<TextBox>(edit, "txtName").Text = "改名";
+                    press(edit, "btnOk");
+                });
+                return dlg;
+            };
+
+            rename().Dispose();
+            Assert.Equal("2ch実況", url.realiveHistory.realiveInfo.RealiveName);
+            PlayerTests.click(rename(), "btnOk_Click");
+            Assert.Equal("改名", url.realiveHistory.realiveInfo.RealiveName);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace JaldeFen.Tests
         [Fact]
         public void historyListLoadsVersion35AndRefusesNewFormat()
         {
-            string file = Path.Combine(repositoryRoot(), "examples/data/history/dalvodex_history.xml");
+            string file = exampleHistory();
             RealiveHistoryList2 history = loadHistory(file);
             Assert.Equal(3.5M, history.FileVersion);
             Assert.Equal(new[] { "H2CH", "HTWITTER", "HNICOJK" }, history.historyList.Select(h => h.historyId));
@@ -49,14 +49,31 @@ namespace JaldeFen.Tests
             Assert.ThrowsAny<Exception>(() => loadHistory(newFormat));
         }
 
-        [Theory]
-        [InlineData("H2CH", null, "2chの書き込み:300,2chの二つ目:800")]
-        [InlineData("H2CH", "二つ目", "2chの書き込み:300")]
-        [InlineData("HTWITTER", null, "Twitterのつぶやき #sample:500")]
-        [InlineData("HNICOJK", null, "ニコニコ実況のコメント:700")]
-        public void realivePortalTurnsRecordedPostsIntoTimedComments(string historyId, string ngWord, string expected)
+        static string exampleHistory()
         {
-            RealiveHistory entry = loadHistory(Path.Combine(repositoryRoot(), "examples/data/history/dalvodex_history.xml"))[historyId];
+            return Path.Combine(repositoryRoot(), "examples/data/history/dalvodex_history.xml");
+        }
+
+        // 実況履歴のコメントを「本文:vpos」で並べる
+        static string loadRealive(RealiveHistory entry, out RealivePortal portal)
+        {
+            nicoComment.graphics = null;
+            portal = new RealivePortal(new OptionInfo(), new NGCommentList(), new Form());
+            portal.commentColor = "white";
+            portal.loadLocalComment(new CommentUrlInfo { commentMediaType = CommentMediaType.realiveHistory, realiveHistory = entry }, null, 1000);
+            RealivePortal loaded = portal;
+            return string.Join(",", Enumerable.Range(0, loaded.Count).Select(i => loaded.nicocomment(i).text.Trim() + ":" + loaded.nicocomment(i).vpos));
+        }
+
+        [Theory]
+        [InlineData("H2CH", null, NGInfoType.comment, false, "2chの書き込み:300,2chの二つ目:800")]
+        [InlineData("H2CH", "二つ目", NGInfoType.comment, false, "2chの書き込み:300")]
+        [InlineData("HTWITTER", null, NGInfoType.comment, false, "Twitterのつぶやき #sample:500")]
+        [InlineData("HNICOJK", null, NGInfoType.comment, false, "ニコニコ実況のコメント:700")]
+        [InlineData("HNICOJK", "^184$", NGInfoType.command, true, "ニコニコ実況のコメント:700")]
+        public void realivePortalTurnsRecordedPostsIntoTimedComments(string historyId, string ngWord, NGInfoType ngType, bool regExp, string expected)
+        {
+            RealiveHistory entry = loadHistory(exampleHistory())[historyId];
             if (historyId == "HTWITTER")
             {
                 // 例のTwitterデータは日本時間で書かれている：この環境の時刻帯で同じ時刻を書き直す
@@ -67,18 +84,52 @@ namespace JaldeFen.Tests
             }
             if (ngWord != null)
             {
-                entry.ngList.Add(new NGInfo { ngType = NGInfoType.comment, text = ngWord });
+                entry.ngList.Add(new NGInfo { ngType = ngType, text = ngWord, isRegExp = regExp });
             }
-            Form parent = new Form();
-            nicoComment.graphics = null;
-            RealivePortal portal = new RealivePortal(new OptionInfo(), new NGCommentList(), parent);
-            portal.commentColor = "white";
-
-            portal.loadLocalComment(new CommentUrlInfo { commentMediaType = CommentMediaType.realiveHistory, realiveHistory = entry }, null, 1000);
-
-            Assert.Equal(expected, string.Join(",", Enumerable.Range(0, portal.Count).Select(i => portal.nicocomment(i).text.Trim() + ":" + portal.nicocomment(i).vpos)));
+            RealivePortal portal;
+            Assert.Equal(expected, loadRealive(entry, out portal));
             Assert.Equal(-97, portal.PostComment("", "x", 0));
-            parent.Dispose();
+        }
+
+        [Fact]
+        public void twoChHistoryReadsDatesWithoutWeekdayAndStripsEachLink()
+        {
+            RealiveHistory entry = loadHistory(exampleHistory())["H2CH"];
+            entry.fileList[0] = Path.GetTempFileName();
+            File.WriteAllText(entry.fileList[0],
+                "名無しさん<><>2011/01/01 00:00:04.00 ID:abc123<> 曜日なし <>スレ\n" +
+                "名無しさん<><>2011/01/01(土) 00:00:06.00 ID:def456<> <a href=\"http://a.example/\" target=\"_blank\">http://a.example/</a> と " +
+                "<a href=\"http://b.example/\" target=\"_blank\">http://b.example/</a> <>\n", System.Text.Encoding.UTF8);
+
+            RealivePortal portal;
+            Assert.Equal("曜日なし:400,http://a.example/ と http://b.example/:600", loadRealive(entry, out portal));
+        }
+
+        [Fact]
+        public void historySavedAndReloadedKeepsItsSettings()
+        {
+            // version1のファイル（バージョンなし、dalvodexにIDなし）、ラジオのニコニコ実況
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, File.ReadAllText(exampleHistory()).Replace(" version=\"3.5\"", "")
+                .Replace("<dalvodex id=\"H2CH\"", "<dalvodex").Replace("type=\"tv\"", "type=\"radio\" radikoId=\"TBS\""));
+            RealiveHistoryList history = new RealiveHistoryList(new OptionInfo());
+            history.loadFromFile(file);
+            for (int i = 0; i < history.historyList.Count; i++)
+            {
+                history.historyList[i] = history.historyList[i].clone();
+            }
+            history["HTWITTER"].realiveInfo.realiveType = RealiveType.tcnote;
+            history["HTWITTER"].realiveInfo.tcNoteId = "NOTE1";
+            history["HNICOJK"].realiveInfo.appInfo.isEndDate = true;
+            history["HNICOJK"].realiveInfo.appInfo.endDate = new DateTime(2011, 1, 2, 3, 4, 5);
+            history.saveToFile(file);
+
+            RealiveHistoryList reloaded = new RealiveHistoryList(new OptionInfo());
+            reloaded.loadFromFile(file);
+            Assert.Equal("H2CH", reloaded["H2CH"].realiveInfo.Id);
+            Assert.Equal("NOTE1", reloaded["HTWITTER"].realiveInfo.tcNoteId);
+            Assert.Equal(new DateTime(2011, 1, 2, 3, 4, 5), reloaded["HNICOJK"].realiveInfo.appInfo.endDate);
+            Assert.Equal("TBS", ((DalvoDex.overlay.NicoLiveAPI.NicoRadioChannelListInfo)reloaded["HNICOJK"].realiveInfo.liveMedia.channelListInfo).radikoId);
         }
 
         [Fact]

@@ -18,6 +18,10 @@ namespace JaldeFen.Tests
 
             public override void logWrite(LoggerInfo loggerInfo)
             {
+                if (loggerInfo.content == "unwritable")
+                {
+                    throw new System.IO.IOException();
+                }
                 lines.Add(loggerInfo.level + ":" + loggerInfo.content);
             }
 
@@ -62,6 +66,8 @@ namespace JaldeFen.Tests
             Assert.Equal(" テストの書き込み ", posted.contents);
             Assert.Equal(3, posted.no);
             Assert.Contains("HAP", System.IO.File.ReadAllText(cookieFile));
+            ThreadInfo byUrl = new ThreadInfo("", "http://hayabusa.2ch.net/test/read.cgi/livejupiter/1293840000/");
+            Assert.Equal(HttpUtils.WRITE_OK, byUrl.write(parent, "", "", "URLからの書き込み", 1293840001));
             logger.end();
             Assert.True(logger.closed);
             Assert.Contains(logger.lines, line => line.Contains("一つ目の書き込み"));
@@ -75,8 +81,11 @@ namespace JaldeFen.Tests
             logger.info("before start");
             logger.start();
             logger.info("one");
+            logger.info("unwritable");
             logger.debug("two");
             logger.warn("three");
+            PlayerTests.pump(500);
+            Assert.Equal(new[] { "info:one", "debug:two", "warn:three" }, logger.lines);
             logger.end();
 
             Assert.Equal(new[] { "info:one", "debug:two", "warn:three" }, logger.lines);

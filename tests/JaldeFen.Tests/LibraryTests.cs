@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using DalvoDex.overlay.data;
 using DalvoDex.player.data;
 using DalvoDex.player.utils;
 using evrolin.shareware;
@@ -39,6 +40,41 @@ namespace JaldeFen.Tests
             Assert.Equal("abc123", list[0].id);
             Assert.Equal(" 二つ目 ", list[1].contents);
             Assert.Equal(new DateTime(2012, 1, 2, 3, 4, 9), list[1].date);
+        }
+
+        [Fact]
+        public void failedSaveKeepsTheOldFileAndReleasesTheLock()
+        {
+            string file = Path.Combine(PlayerTests.tempDir(), "favorite.xml");
+            File.WriteAllText(file, "old");
+            Assert.ThrowsAny<Exception>(() => SaveFileUtils.saveToFile("test", file, name => { File.WriteAllText(name, "half"); throw new IOException(); }));
+            Assert.Equal("old", File.ReadAllText(file));
+
+            SaveFileUtils.saveToFile("test", file, name => File.WriteAllText(name, "new"));
+            Assert.Equal("new", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void fixedVersionsAreReadAlikeInEveryCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                string file = Path.GetTempFileName();
+                new OptionInfo().FileSave(file);
+                OptionInfo option = new OptionInfo();
+                option.loadFromFile(file);
+                Assert.Equal(5.2M, option.FileVersion);
+
+                RealiveHistoryList history = new RealiveHistoryList(option);
+                history.loadFromFile(Path.Combine(HistoryTests.repositoryRoot(), "examples/data/history/dalvodex_history.xml"));
+                Assert.Equal(3.5M, history.FileVersion);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

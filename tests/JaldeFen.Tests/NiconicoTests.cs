@@ -84,6 +84,11 @@ namespace JaldeFen.Tests
             portal.update();
             Assert.Equal(new[] { "投稿したコメント" }, portal.updateList.Select(c => c.text));
 
+            // チャンネル動画のスレッドはview_counterなしで返る
+            MoviePortal channel = load("http://www.nicovideo.jp/watch/1300000200", account("secret"), parent);
+            Assert.Equal(new[] { "チャンネルのコメント" }, Enumerable.Range(0, channel.Count).Select(i => channel.nicocomment(i).text));
+            channel.update();
+
             MoviePortal dvd = load("http://dvd.nicovideo.jp/watch/dv100", account("secret"), parent);
             Assert.Equal(new[] { "DVDのコメント", "青いコメント" }, Enumerable.Range(0, dvd.Count).Select(i => dvd.nicocomment(i).text));
             parent.Dispose();

@@ -184,6 +184,55 @@ namespace JaldeFen.Tests
         }
 
         [Fact]
+        public void drawThreadRunsOncePerPlayAndWithoutACommentSource()
+        {
+            string dir = tempDir();
+            string favorite = writeFavorite(dir, "<chat no=\"1\" vpos=\"50\" date=\"1293840000\" user_id=\"a\">one</chat>");
+            object crash = null;
+            UnhandledExceptionEventHandler handler = (sender, e) => crash = e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += handler;
+            MediaPlayerForm form = startPlayer(PlayerMode.FAVORITE, favorite, "TCF1");
+            try
+            {
+                // 停止してすぐ再生しても、前の描画スレッドは終わる
+                System.Threading.Thread first = field<System.Threading.Thread>(form, "thread1");
+                AxWMPLib.AxWindowsMediaPlayer player = field<AxWMPLib.AxWindowsMediaPlayer>(form, "axWindowsMediaPlayer1");
+                player.Ctlcontrols.stop();
+                player.Ctlcontrols.play();
+                pump(500);
+                Assert.False(first.IsAlive);
+                form.Close();
+
+                // コメントの取得元がないお気に入りは、コメントなしで再生する
+                File.WriteAllText(favorite, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(favorite), "<comment [^>]*/>", ""));
+                form = startPlayer(PlayerMode.FAVORITE, favorite, "TCF1");
+                pump(500);
+                Assert.Null(crash);
+                Assert.True(form.currentPosition > 0.5);
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.UnhandledException -= handler;
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void tallCommentIsNotPlacedOverAShorterOne()
+        {
+            nicoComment.graphics = null;
+            Func<int, int, nicoComment> comment = (left, height) => new nicoComment("x", "1293840000", 1, 0, "", "u", null, new OptionInfo()) { left = left, width = 200, height = height };
+            CommentBackPositionList lanes = new CommentBackPositionList(640, 0, 400);
+            nicoComment shorter = comment(500, 20);
+            shorter.top = 50;
+            lanes.addCommentPosition(shorter, 10);
+
+            nicoComment tall = comment(640, 100);
+            lanes.setCommentHeightPos(tall, 10);
+            Assert.True(tall.top > 70 || tall.top + tall.height < 50, "top " + tall.top);
+        }
+
+        [Fact]
         public void favoriteGivenRelativelyIsWrittenBackOnClose()
         {
             string dir = tempDir();
@@ -209,6 +258,7 @@ namespace JaldeFen.Tests
 
         [Theory]
         [InlineData(CommentFileType.nico, "<packet><chat no=\"1\" vpos=\"250\" date=\"1293840000\" mail=\"red\" user_id=\"u1\">hello</chat></packet>")]
+        [InlineData(CommentFileType.nico, "<packet><chat no=\"1\" vpos=\"250\" date=\"1293840000\" mail=\"#f00\" user_id=\"u1\">hello</chat></packet>")]
         [InlineData(CommentFileType.himawari, "<packet><base d=\"1000\" />\n<c p=\"6y,1,0,1,0,0,'red'\">hello</c>\n<d n=\"1\" u=\"u1\" />")]
         [InlineData(CommentFileType.momo, "u1<>2011/01/01 00:00:00<>2<> hello <>red\n<>\n")]
         [InlineData(CommentFileType.nosub, "<root><data><playTime>2.5</playTime><message fontsize=\"20\" color=\"16711680\" mode=\"0\">hello</message><times>2011-01-01 00:00:00</times></data></root>")]
@@ -231,6 +281,7 @@ namespace JaldeFen.Tests
             nicoComment comment = portal.nicocomment(0);
             Assert.Equal("hello", comment.text.Trim());
             Assert.InRange(comment.vpos, 200, 250);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), comment.foreColor.ToArgb());
             parent.Dispose();
         }
     }

@@ -705,7 +705,10 @@ namespace DalvoDex.player
 			
 			if (thread1 != null && bTimer) {
 				bTimer = false;
-				thread1.Join();
+				// 描画スレッドはUIスレッドに処理を渡すので、メッセージを処理しながら終了を待つ
+				while (!thread1.Join(10)) {
+					Application.DoEvents();
+				}
 			}
 			
 			messageWorker.doEnd();
@@ -1650,9 +1653,10 @@ namespace DalvoDex.player
 			tForm1.BringToFront();
 		}
 				
+		// コメントの移動はUIスレッドで行い、画面側のコメントリスト操作と重ならないようにする
 		private void ThreadProc()
 		{
-			while (bTimer) {
+			while (bTimer && thread1 == Thread.CurrentThread) {
 				try {
 					// DVDの場合は表示中のタイトルが一致している場合のみ、
 					// 描画処理を行う
@@ -1666,11 +1670,11 @@ namespace DalvoDex.player
 								this.Invoke(new dvdLabelReviewDelegate(dvdLabelReview));
 							}
 							
-							Timer1Tick();
+							this.Invoke(new MethodInvoker(Timer1Tick));
 						}
 					} else {
 						// ローカルファイルの場合
-						Timer1Tick();
+						this.Invoke(new MethodInvoker(Timer1Tick));
 					}
 				} catch (Exception e) {
 					Console.WriteLine(e.Message);
@@ -1678,7 +1682,7 @@ namespace DalvoDex.player
 					beforetime = axWindowsMediaPlayer1.Ctlcontrols.currentPosition;
 				}
 				
-				if (nico.commentShadow) {
+				if (nico != null && nico.commentShadow) {
 					Thread.Sleep(timer_interval_shadow);
 				} else {
 					Thread.Sleep(timer_interval);
@@ -1696,6 +1700,11 @@ namespace DalvoDex.player
 			double currentPos = axWindowsMediaPlayer1.Ctlcontrols.currentPosition;
 			
 			DateTime dateTime = DateTime.Now;
+			
+			// コメントポータルが未作成の有無を確認
+			if (nico == null) {
+				return;
+			}
 			
 			if (nico.commentShadow) {
 				dInterval += 0.150 ;
@@ -1720,11 +1729,6 @@ namespace DalvoDex.player
 			}
 			if (currentPos - bottomstarttime >= (double)optionInfo.upDownViewTime || bottomPos >= backPosList.Bottom - backPosList.Top) {
 				bottomPos = 0;
-			}
-			
-			// コメントポータルが未作成の有無を確認
-			if (nico == null) {
-				return;
 			}
 			
 			int viewCount;
@@ -1784,14 +1788,14 @@ namespace DalvoDex.player
 						switch (beforeComment.viewmode) {
 							case 0:
 								newWidth = standard_width + beforeComment.width*2;
-								double baseSpeed = newWidth / view_time * (double)optionInfo.commentSpeed / 100;
+								double baseSpeed = (double)newWidth / view_time * (double)optionInfo.commentSpeed / 100;
 								newX = (int)(baseSpeed * interval);
 								newLeft = screenWidth - newX;
 								beforeComment.left = newLeft;
 								backPosList.setCommentHeightPos(beforeComment, baseSpeed);
 								backPosList.addCommentPosition(beforeComment, baseSpeed);
 								if (backPosList.MaxCommentBottom == 0) {
-									dInterval -= ((beforeComment.left - screenWidth + beforeComment.width) * view_time / newWidth * 100 / (double)optionInfo.commentSpeed);
+									dInterval -= ((double)(beforeComment.left - screenWidth + beforeComment.width) * view_time / newWidth * 100 / (double)optionInfo.commentSpeed);
 								}
 								if (beforeComment.viewtopshift == false) {
 									beforeComment.viewtopshift = true;
@@ -2605,7 +2609,9 @@ namespace DalvoDex.player
 			PostCommentResult callback = new PostCommentResult(this.PostCommentCallBack);
 			double currentPos = axWindowsMediaPlayer1.Ctlcontrols.currentPosition;
 			
-			Thread thread = new Thread(new ThreadStart(delegate() { PostComment(currentPos, txtCommand.Text, txtComment.Text, callback); } ));
+			string command = txtCommand.Text;
+			string comment = txtComment.Text;
+			Thread thread = new Thread(new ThreadStart(delegate() { PostComment(currentPos, command, comment, callback); } ));
 			thread.Start();
 		}
 		
@@ -2808,7 +2814,8 @@ namespace DalvoDex.player
 					playerMode = commandLineInfo.playerMode = PlayerMode.FAVORITE;
 					
 					this.Text = currentFavorInfo.favoriteName;
-				} catch {
+				} catch (Exception ex) {
+					MessageDlgUtil.ShowErrorMessage(this, "お気に入りの保存に失敗しました。（原因：" + ex.Message + "）");
 				}
 			}
 		}

@@ -501,9 +501,10 @@ namespace DalvoDex.player.core
 
             string saveFilename = optionInfo.commentPath + "\\" + this.getAutoCommentFileName(videoId);
 
-            StreamWriter sw = new StreamWriter(saveFilename, false, Encoding.UTF8);
-            sw.Write(comment);
-            sw.Close();
+            using (StreamWriter sw = new StreamWriter(saveFilename, false, Encoding.UTF8))
+            {
+                sw.Write(comment);
+            }
 
             if (optionInfo.commentAutoDelete)
             {
@@ -522,9 +523,10 @@ namespace DalvoDex.player.core
 
             string saveFilename = optionInfo.commentPath + "\\" + this.getAutoUpdateCommentFileName(videoId);
 
-            StreamWriter sw = new StreamWriter(saveFilename, false, Encoding.UTF8);
-            sw.Write(comment);
-            sw.Close();
+            using (StreamWriter sw = new StreamWriter(saveFilename, false, Encoding.UTF8))
+            {
+                sw.Write(comment);
+            }
         }
 
         /// <summary>
@@ -535,7 +537,7 @@ namespace DalvoDex.player.core
         {
             string[] files = System.IO.Directory.GetFiles(
                 optionInfo.commentPath,
-                videoId + "*." + saveCommentFileExt);
+                videoId + "_*." + saveCommentFileExt);
             foreach (string file in files)
             {
                 if (!file.Equals(exceptFile))

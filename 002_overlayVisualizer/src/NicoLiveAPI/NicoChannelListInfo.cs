@@ -18,15 +18,10 @@ namespace DalvoDex.overlay.NicoLiveAPI
 
 		public NicoChannelListInfo clone()
 		{
-			return new NicoChannelListInfo()
-			{
-				channelId = this.channelId,
-				channelName = this.channelName,
-				channelType = this.channelType,
-				no = this.no,
-				videoId = this.videoId,
-				threadInfo = this.threadInfo.clone()
-			};
+			// ラジオ・BSの派生クラスは型とradikoIdごと複製する
+			NicoChannelListInfo info = (NicoChannelListInfo)this.MemberwiseClone();
+			info.threadInfo = this.threadInfo.clone();
+			return info;
 		}
 	}
 	public class NicoChannelListThreadInfo

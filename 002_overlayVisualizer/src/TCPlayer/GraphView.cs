@@ -212,7 +212,7 @@ namespace DalvoDex.player
         {
             int tmpMax = maxSec;
 
-            double dMaxSec = maxSec;
+            int dMaxSec = maxSec;
             int div = 60;
             if (dMaxSec / (30 * 60) > 4)
             {
@@ -358,9 +358,11 @@ namespace DalvoDex.player
                 dp.YValues[0]++;
                 maxData = (int)dp.YValues[0];
 
-                if (sumTimeChart != null && sec < sumTimeChart.Points.Count) {
-                    dp = sumTimeChart.Points[sec];
-                    dp.YValues[0] = dp.YValues[0] + this.diffSum;
+                // 累計はその秒以降のすべてを1つ増やす
+                if (sumTimeChart != null) {
+                    for (int i = sec; i < sumTimeChart.Points.Count; i++) {
+                        sumTimeChart.Points[i].YValues[0]++;
+                    }
                 }
             }
             else if (this.changeToOADate(sec) <= xAxis.Maximum) {
@@ -371,6 +373,14 @@ namespace DalvoDex.player
                 dp = new DataPoint(this.changeToOADate(sec), 1);
                 commentTimeChart.Points.Add(dp);
                 maxData = 1;
+
+                // 累計も追加した秒まで延ばす
+                if (sumTimeChart != null) {
+                    double sum = sumTimeChart.Points.Count > 0 ? sumTimeChart.Points[sumTimeChart.Points.Count - 1].YValues[0] : 0;
+                    for (int i = sumTimeChart.Points.Count; i <= sec; i++) {
+                        sumTimeChart.Points.Add(new DataPoint(this.changeToOADate(i), i == sec ? sum + 1 : sum));
+                    }
+                }
             }
             Axis yAxis = chartArea.AxisY;
 
@@ -421,7 +431,7 @@ namespace DalvoDex.player
                     if (index >= 0)
                     {
                         DataPoint dataPoint = result.Series.Points[index];
-                        mainForm.setPlayerPosition(index);
+                        mainForm.setPlayerPosition((int)Math.Round(dataPoint.XValue * 24 * 60 * 60));
                     }
                 }
             }
@@ -622,6 +632,7 @@ namespace DalvoDex.player
                     MessageDlgUtil.ShowErrorMessage(this, "グラフイメージの保存に失敗しました。", this.Text);
                 }
             }
+            saveFileDialog.Dispose();
         }
 
         /// <summary>

@@ -34,10 +34,13 @@ namespace DalvoDex.player
             this.tssMesage.Text = "コメント送信中...";
 
             PostCommentResult callback = new PostCommentResult(this.PostCommentCallBack);
+            double currentPos = mainForm.currentPosition;
+            string command = this.txtCommand.Text;
+            string comment = this.txtComment.Text;
 
             System.Threading.Thread thbbs = new System.Threading.Thread(() =>
             {
-                mainForm.PostComment(mainForm.currentPosition, this.txtCommand.Text, this.txtComment.Text, callback);
+                mainForm.PostComment(currentPos, command, comment, callback);
             });
             thbbs.Start();
         }
@@ -48,6 +51,7 @@ namespace DalvoDex.player
             {
                 case 0:
                     this.tssMesage.Text = "コメントを送信しました。";
+                    this.txtComment.Text = "";
                     break;
                 case -1:
                     this.tssMesage.Text = "コメント送信に失敗しました。";
@@ -65,8 +69,6 @@ namespace DalvoDex.player
                     this.tssMesage.Text = "動画が選択されていません。";
                     break;
             }
-
-            this.txtComment.Text = "";
         }
 
 

@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Security.Cryptography;
+using System.Text;
 using System.Xml;
 
 using System.Windows.Forms;
@@ -175,7 +177,7 @@ namespace DalvoDex.player.data
                             versionStr = reader.GetAttribute("version");
                             if (versionStr != null && versionStr.Length > 0)
                             {
-                                 FileVersion = decimal.Parse(versionStr);
+                                 FileVersion = decimal.Parse(versionStr, System.Globalization.CultureInfo.InvariantCulture);
 
                                  if (FileVersion > current_version_decimal)
                                  {
@@ -340,6 +342,11 @@ namespace DalvoDex.player.data
 
                             userId = reader.GetAttribute("email");
                             this.password = reader.GetAttribute("password");
+                            // パスワードはユーザー単位で暗号化して保存している（旧ファイルは平文のpassword属性）
+                            if (reader.GetAttribute("protectedPassword") != null)
+                            {
+                                this.password = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(reader.GetAttribute("protectedPassword")), null, DataProtectionScope.CurrentUser));
+                            }
                             continue;
 
                         } else if (reader.LocalName.Equals("Font"))
@@ -787,7 +794,7 @@ namespace DalvoDex.player.data
                 writer.WriteStartElement("AccountInfo");
                 writer.WriteStartElement("NicoNico");
                 writer.WriteAttributeString("email", userId);
-                writer.WriteAttributeString("password", this.password);
+                writer.WriteAttributeString("protectedPassword", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(this.password ?? ""), null, DataProtectionScope.CurrentUser)));
                 writer.WriteEndElement();
                 writer.WriteEndElement();
 

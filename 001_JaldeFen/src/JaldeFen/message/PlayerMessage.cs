@@ -41,15 +41,14 @@ namespace DalvoDex.player.message
 			}
 			byte[] data = Encoding.UTF8.GetBytes(text.ToString());
 			
-			TcpClient client = new TcpClient();
-			try {
-				client.Connect(IPAddress.Loopback, port);
-			} catch (SocketException) {
-				client.Close();
-				return;
-			}
-			using (client) {
-				client.GetStream().Write(data, 0, data.Length);
+			// 受信側に届かない（待ち受けていない、途中で切断された）メッセージは捨てる
+			using (TcpClient client = new TcpClient()) {
+				try {
+					client.Connect(IPAddress.Loopback, port);
+					client.GetStream().Write(data, 0, data.Length);
+				} catch (SocketException) {
+				} catch (IOException) {
+				}
 			}
 		}
 		

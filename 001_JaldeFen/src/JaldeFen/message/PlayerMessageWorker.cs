@@ -51,6 +51,9 @@ namespace DalvoDex.player.message
 					using (StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8)) {
 						text = reader.ReadToEnd();
 					}
+				} catch (IOException) {
+					// 読み込み中に切断されたメッセージは捨てる
+					continue;
 				} catch (SocketException) {
 					return;
 				} catch (ObjectDisposedException) {

@@ -58,7 +58,7 @@ namespace DalvoDex.overlay.utils
                         break;
 
                     case NGInfoType.command:
-                        if (ngInfo.regex.IsMatch(articleInfo.mail))
+                        if (articleInfo.mail != null && ngInfo.regex.IsMatch(articleInfo.mail))
                         {
                             isNG = true;
                         }
@@ -219,7 +219,7 @@ namespace DalvoDex.overlay.utils
                         break;
 
                     case NGInfoType.command:
-                        if (ngInfo.regex.IsMatch(comment.mail))
+                        if (comment.mail != null && ngInfo.regex.IsMatch(comment.mail))
                         {
                             isNG = true;
                         }
@@ -261,6 +261,10 @@ namespace DalvoDex.overlay.utils
 
             foreach (NGInfo info in realiveHistory.ngList)
             {
+                if (info.text == null || info.text.Length == 0)
+                {
+                    continue;
+                }
                 if (info.isRegExp)
                 {
                     if (info.ngType != NGInfoType.id)

@@ -24,13 +24,18 @@ namespace DalvoDex.player.utils
             // Cookieを入れるバッファを確保する
             StringBuilder cookieData = new StringBuilder(new string(' ', 4096), 4096);
             UInt32 size = (UInt32)cookieData.Length;
-            InternetGetCookie(url, null, cookieData, ref size);
+            bool found = InternetGetCookie(url, null, cookieData, ref size);
 
             // 必要なバッファーサイズが取得される。
             if (size > 4096)
             {
                 cookieData.Capacity = (int)size;
-                InternetGetCookie(url, null, cookieData, ref size);
+                found = InternetGetCookie(url, null, cookieData, ref size);
+            }
+            if (!found)
+            {
+                // Cookieがない
+                return "";
             }
             return cookieData.ToString().Replace(";", ",");
         }

@@ -33,8 +33,8 @@ namespace DalvoDex.player.utils
 
                 if (File.Exists(stFileName))
                 {
-                    isOldFileExists = true;
                     File.Move(stFileName, stBackupFile);
+                    isOldFileExists = true;
                 }
 
                 saveDelegate(stFileName);
@@ -51,6 +51,7 @@ namespace DalvoDex.player.utils
                     //保存に失敗した場合は、バックアップファイルをオリジナルファイル名に変更
                     if (isOldFileExists)
                     {
+                        File.Delete(stFileName);
                         File.Move(stBackupFile, stFileName);
                     }
                 }

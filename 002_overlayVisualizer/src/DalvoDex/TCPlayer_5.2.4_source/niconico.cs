@@ -439,7 +439,7 @@ namespace DalvoDex.player.core
 			// コメントファイルパスより、全部のファイル情報を取得
 		    fileList = System.IO.Directory.GetFiles(
 				optionInfo.commentPath,
-				vtype + videoId + "*." + saveCommentFileExt );
+				vtype + videoId + "_*." + saveCommentFileExt );
 			
 			FileInfo fi;
 			foreach(string fileFullPath in fileList)
@@ -844,10 +844,11 @@ namespace DalvoDex.player.core
 					ticket = node.Attributes["ticket"].Value;
 				}
 
+				// チャンネルのスレッドにはview_counterがない
 				node = xmldoc.GetElementsByTagName("view_counter")[0];
-				newValue = node.Attributes["video"].Value;
                 try
                 {
+					newValue = node.Attributes["video"].Value;
 					int newCount = int.Parse(newValue);
 
 					playCount = newCount;
@@ -855,9 +856,9 @@ namespace DalvoDex.player.core
                 catch(Exception ex)
                 {
                 }
-				newValue= node.Attributes["mylist"].Value ;
                 try
                 {
+					newValue= node.Attributes["mylist"].Value ;
 					int newCount = int.Parse(newValue);
 
 					myListCount = newCount;

@@ -238,7 +238,10 @@ namespace DalvoDex.share.advertise
                     }
                 }
                 catch (System.Exception)
-                { }
+                {
+                    // 取得できなかった時間は次の周期で取り直す
+                    hour = -1;
+                }
 
                 //スリープ
                 for (int i = 0; i < 60; i++)

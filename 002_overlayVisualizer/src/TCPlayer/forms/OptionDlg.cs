@@ -780,6 +780,7 @@ namespace DalvoDex.player
                 }
                 item.Tag = ngBox.ngInfo;
             }
+            ngBox.Dispose();
         }
 
         /* --- NGフィルタの「編集」ボタンを押したときの処理 --- */

@@ -200,7 +200,7 @@ namespace DalvoDex.player
                 
                 if (this.commentUrlInfo.realiveHistory != null)
                 {
-                    this.selectHistory = this.commentUrlInfo.realiveHistory;
+                    this.selectHistory = this.commentUrlInfo.realiveHistory.clone();
                     this.txtRealiveHistory.Text = this.commentUrlInfo.realiveHistory.realiveInfo.RealiveName;
                 }
             }
@@ -674,6 +674,7 @@ namespace DalvoDex.player
                     }
                 }
             }
+            dlg.Dispose();
         }
 
         private void CommentUrlDlg_Shown(object sender, System.EventArgs e)
@@ -703,6 +704,7 @@ namespace DalvoDex.player
                 this.txtLocalCommentFile.Text = dlg.FileName;
                 this.iniFileInfo.commentDirectory = Path.GetDirectoryName(dlg.FileName);
             }
+            dlg.Dispose();
         }
 
         private void radioLocalFile_CheckedChanged(object sender, System.EventArgs e)
@@ -730,6 +732,7 @@ namespace DalvoDex.player
                 this.isRealiveModify = true;
                 this.txtRealiveHistory.Text = this.selectHistory.realiveInfo.RealiveName;
             }
+            dlg.Dispose();
         }
 
         protected override void Dispose(bool disposing)

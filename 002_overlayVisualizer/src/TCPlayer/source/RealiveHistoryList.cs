@@ -213,7 +213,7 @@ namespace DalvoDex.overlay.data
                             version = reader.GetAttribute("version");
                             if (version != null && version.Length > 0)
                             {
-                                FileVersion = decimal.Parse(version);
+                                FileVersion = decimal.Parse(version, System.Globalization.CultureInfo.InvariantCulture);
                                 if (FileVersion > this.file_version)
                                 {
                                     throw new Exception("このバージョンではサポートしていない実況履歴ファイルです。");
@@ -397,7 +397,9 @@ namespace DalvoDex.overlay.data
                                 }
                                 else
                                 {
+                                    // version1のファイルはIDを持たないので、取得履歴のIDを使う
                                     realiveInfoList.Add(realiveInfo);
+                                    value = realiveHistory.historyId;
                                 }
                             }
                             realiveInfo.Id = value;
@@ -1505,10 +1507,20 @@ namespace DalvoDex.overlay.data
             writer.WriteStartElement("dalvodex");
             writer.WriteAttributeString("id", realiveInfo.Id);
             writer.WriteAttributeString("name", realiveInfo.RealiveName);
+            if (realiveInfo.realiveType == RealiveType.tcnote)
+            {
+                writer.WriteAttributeString("type", realivetype_tcnote);
+                writer.WriteAttributeString("tcnoteid", realiveInfo.tcNoteId);
+            }
 
             writer.WriteStartElement("realive");      // 取得開始
             writer.WriteAttributeString("setdate", realiveInfo.appInfo.liveDateFlag.ToString());
             writer.WriteAttributeString("date", realiveInfo.appInfo.liveDate.ToString("yyyy/MM/dd HH:mm:ss"));
+            writer.WriteAttributeString("isEndDate", realiveInfo.appInfo.isEndDate.ToString());
+            if (realiveInfo.appInfo.isEndDate)
+            {
+                writer.WriteAttributeString("endDate", realiveInfo.appInfo.endDate.ToString("yyyy/MM/dd HH:mm:ss"));
+            }
             writer.WriteEndElement();
 
             writer.WriteStartElement("application");  // アプリケーション開始

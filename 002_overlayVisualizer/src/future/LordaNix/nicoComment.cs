@@ -251,7 +251,7 @@ namespace DalvoDex.player.core
             string comment = articleInfo.contents.Replace("\n", " ");
             comment = comment.Replace("<br>", " ");
 
-            comment = Regex.Replace(comment, @"\<a\s+href="".*""\s+target=""_blank"">", "", RegexOptions.Singleline);
+            comment = Regex.Replace(comment, @"\<a\s+href=""[^""]*""\s+target=""_blank"">", "", RegexOptions.Singleline);
 
 			comment = comment.Replace("</a>", "");
 

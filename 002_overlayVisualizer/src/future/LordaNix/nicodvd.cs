@@ -19,7 +19,7 @@ namespace DalvoDex.player.core
 		/// <summary>
 		/// Login用URL
 		/// </summary>
-        private const string URI_Login = "http://dvd.nicovideo.jp/api/v2/session.create";
+        private const string URI_Login = "https://dvd.nicovideo.jp/api/v2/session.create";
 
 		/// <summary>
 		/// movieのURLe.g. http://dvd.nicovideo.jp/watch/sm18536877
@@ -29,7 +29,7 @@ namespace DalvoDex.player.core
 		/// <summary>
         /// getDvdInfoを取得するためのURL
         /// </summary>
-        private const string URI_getDvdInfoUrl = @"http://dvd.nicovideo.jp/api/v2/video.get?v=";
+        private const string URI_getDvdInfoUrl = @"https://dvd.nicovideo.jp/api/v2/video.get?v=";
 
 
         /// <summary>

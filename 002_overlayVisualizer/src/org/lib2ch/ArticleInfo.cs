@@ -12,6 +12,13 @@ namespace Quarivex.lib.lib2ch {
             get {
                 StringBuilder buf = new StringBuilder();
                 int i = dateStr.IndexOf("(");
+                if (i == -1)
+                {
+                    // 曜日のない日付（削除された書き込みなど）はそのまま読む。読めない場合は最小値
+                    DateTime plain;
+                    DateTime.TryParse(dateStr, out plain);
+                    return plain;
+                }
                 buf.Append(dateStr.Substring(0, i)).Append(" ");
                 i = dateStr.IndexOf(")");
                 buf.Append(dateStr.Substring(i + 1));

@@ -102,6 +102,11 @@ namespace Quarivex.lib.lib2ch {
                         }
                         if (reader.IsEmptyElement) {
                             nElementCount--;
+                            if (reader.LocalName.Equals("cookie")) {
+                                cookieList.Add(cookieInfo);
+                            } else if (reader.LocalName.Equals("default")) {
+                                defaultCookie = cookieInfo;
+                            }
                         }
                     } else if (reader.NodeType == XmlNodeType.EndElement) {
                         if (reader.LocalName.Equals("cookie")) {

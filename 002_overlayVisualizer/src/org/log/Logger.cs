@@ -45,7 +45,7 @@ namespace Quarivex.lib.log
         public void error(Exception e)
         {
             if (bTerminated == true) return;
-            LoggerInfo loggerInfo = new LoggerInfo(LogLevel.error, e.StackTrace);
+            LoggerInfo loggerInfo = new LoggerInfo(LogLevel.error, e.ToString());
             logList.Add(loggerInfo);
         }
 
@@ -66,11 +66,11 @@ namespace Quarivex.lib.log
                     try
                     {
                         logWrite(logList[0]);
-                        logList.RemoveAt(0);
                     }
                     catch (Exception)
                     {
                     }
+                    logList.RemoveAt(0);
                     if (bTerminated == true) break;
                 }
                 Thread.Sleep(100);

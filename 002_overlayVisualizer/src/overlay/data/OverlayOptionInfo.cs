@@ -190,13 +190,10 @@ namespace DalvoDex.overlay.data
 			info.TimeLineInterval = this.TimeLineInterval;
 			info.TimeLineRange = this.TimeLineRange;
 			info.viewSelectBoard = this.viewSelectBoard;
-			if ( this.viewSelectBoard == true )
+			foreach ( Board2chInfo item in this.selectList )
 			{
-				foreach ( Board2chInfo item in this.selectList )
-				{
-					Board2chInfo item2 = item.clone();
-					info.selectList.Add( item2 );
-				}
+				Board2chInfo item2 = item.clone();
+				info.selectList.Add( item2 );
 			}
 			info.autoThreadSelectMode = this.autoThreadSelectMode;
 			return info;

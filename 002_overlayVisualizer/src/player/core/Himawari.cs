@@ -360,11 +360,11 @@ namespace DalvoDex.player.core
             // コメント取得
             this.onSetHttpGetHeader += new SetHttpHeaderDelegate(this.setCommentHttpGetHeader);
             string st = HttpGet(commentUrl, ref cookie_login);
+            this.onSetHttpGetHeader = null;
             if (st == null)
             {
                 return null;
             }
-            this.onSetHttpGetHeader = null;
 
             // 自動コメント保存
             if (optionInfo.commentAutoSave)
@@ -456,8 +456,8 @@ namespace DalvoDex.player.core
             }
 
 
-            // 指定のビデオIDから始まるコメントファイルを取得
-            string[] commentFileList = Directory.GetFiles(optionInfo.commentPath, "himado_" + videoId + "*." + saveCommentFileExt);
+            // 指定のビデオIDのコメントファイルを取得
+            string[] commentFileList = Directory.GetFiles(optionInfo.commentPath, "himado_" + videoId + "_*." + saveCommentFileExt);
 
             // 設定されている間隔でフィルタリング
             foreach (string f in commentFileList)
@@ -540,6 +540,7 @@ namespace DalvoDex.player.core
                 else
                 {
                     parseNewCommentInfo(buf);
+                    updateCommentInit();
                     ret = true;
                 }
             }
@@ -552,6 +553,7 @@ namespace DalvoDex.player.core
                     string fname = updateFiles[cnt];
                     string buf = loadLocalCommentFile(fname);
                     parseNewCommentInfo(buf);
+                    updateCommentInit();
                     ret = true;
                 }
             }
@@ -1464,7 +1466,7 @@ namespace DalvoDex.player.core
 
                 if (isFind)
                 {
-                    break;
+                    continue;
                 }
 
                 int nextPos = stCheck.IndexOf(' ');

@@ -241,7 +241,7 @@ namespace DalvoDex.player
 		public int getMaxSize(int maxSec)
 		{
 			int maxSize = maxSec;
-			double interval = maxSec;
+			int interval = maxSec;
 
 			// デフォルト
 			int num = 60;
@@ -412,10 +412,13 @@ namespace DalvoDex.player
 				newPoint.YValues[0]++;
 				newPointYValue = (int)newPoint.YValues[0];
 
-				if (viewSumSeries != null && newPointXValue < viewSumSeries.Points.Count)
+				// 累計はその秒以降のすべてを1つ増やす
+				if (viewSumSeries != null)
 				{
-					newPoint = viewSumSeries.Points[newPointXValue];
-					newPoint.YValues[0] = newPoint.YValues[0] + diffSum;
+					for (int i = newPointXValue; i < viewSumSeries.Points.Count; i++)
+					{
+						viewSumSeries.Points[i].YValues[0]++;
+					}
 				}
 			}
 			else if (changeToOADate(newPointXValue) <= chkXAxis.Maximum)
@@ -431,6 +434,16 @@ namespace DalvoDex.player
 				newPoint = new DataPoint(changeToOADate(newPointXValue), 1);
 				currentSeries.Points.Add(newPoint);
 				newPointYValue = 1;
+
+				// 累計も追加した秒まで延ばす
+				if (viewSumSeries != null)
+				{
+					double sumValue = viewSumSeries.Points.Count > 0 ? viewSumSeries.Points[viewSumSeries.Points.Count - 1].YValues[0] : 0;
+					for (int i = viewSumSeries.Points.Count; i <= newPointXValue; i++)
+					{
+						viewSumSeries.Points.Add(new DataPoint(changeToOADate(i), i == newPointXValue ? sumValue + 1 : sumValue));
+					}
+				}
 			}
 
 			// Y軸の大きさを再計算する
@@ -442,7 +455,7 @@ namespace DalvoDex.player
 
 				// チャートの大きさが変わった場合
 				// タイムラインも長さをチェックする
-				if (commentChart.Series.Count == 2)
+				if (commentChart.Series.IndexOf("playline") != -1)
 				{
 					Series plSeries = commentChart.Series["playline"];
 					newPoint = plSeries.Points[1];
@@ -493,7 +506,7 @@ namespace DalvoDex.player
 					if (selectedIndex >= 0)
 					{
 						DataPoint point = hIndex.Series.Points[selectedIndex];
-						mediaPlayerForm.setPlayerPosition(selectedIndex);
+						mediaPlayerForm.setPlayerPosition((int)Math.Round(point.XValue * 24 * 60 * 60));
 					}
 				}
 			}
@@ -699,6 +712,7 @@ namespace DalvoDex.player
 					MessageDlgUtil.ShowErrorMessage(this, "グラフイメージの保存に失敗しました。", this.Text);
 				}
 			}
+			saveFileDialog.Dispose();
 		}
 
 		/// <summary>

@@ -462,7 +462,7 @@ namespace Quarivex.lib.lib2ch
 
             char[] delimiter = { ';', ',' };
 
-            string[] cookies = setCookie.Split(delimiter);
+            string[] cookies = setCookie == null ? new string[0] : setCookie.Split(delimiter);
 
             bool saveflag = false;
             foreach (string cookieInfo in cookies)

@@ -191,10 +191,12 @@ namespace Quarivex.lib.lib2ch
         /// <returns></returns>
         public List<ArticleInfo> loadFile(string fileName)
         {
-            StreamReader sr = new StreamReader(fileName, Encoding.UTF8);
-            string responseText = sr.ReadToEnd();
+            using (StreamReader sr = new StreamReader(fileName, Encoding.UTF8))
+            {
+                string responseText = sr.ReadToEnd();
 
-            return createArticleInfoList(responseText);
+                return createArticleInfoList(responseText);
+            }
 
         }//end of loadFile
 
@@ -359,7 +361,7 @@ namespace Quarivex.lib.lib2ch
         public Hashtable createPostParams(String title, String mail, String content, long time, string submit)
         {
             Hashtable postData = new Hashtable();
-            if (bbsName == null)
+            if (bbsName == null || refererUrl == null)
             {
                 getBbsName();
             }

@@ -114,10 +114,10 @@ namespace DalvoDex.player.core {
             comBack.Top = Top + MaxCommentBottom + 5;
             comBack.Bottom = comBack.Top + com.height;
             int beginPoint = comBack.Top;
+            int topSetPower = 0;//前後１ずつのコメントを入れる場所を調整するために使用
             while(comBack.Bottom<Bottom) {
                 bool isHit = true;
                 double pointNum = 0;
-                int topSetPower = 0;//前後１ずつのコメントを入れる場所を調整するために使用
                 for (int j = 0;j <= BackPositions.Count - 1;j++) {
                     CommentBackPosition backPosition =(CommentBackPosition)BackPositions[j];
                     if (checkVerticalPosition(comBack, backPosition)) {
@@ -129,7 +129,7 @@ namespace DalvoDex.player.core {
                         else {
                             int now_collision = currentCollision(comBack, backPosition);
                             if (now_collision > 0) {
-                                pointNum += now_collision*100 + 10000 * collision / (double)backPosition.area()+backPosition.collision*10+backPosition.area();
+                                pointNum += now_collision*100 + 10000 * now_collision / (double)backPosition.area()+backPosition.collision*10+backPosition.area();
                             }
                         }
                     }
@@ -164,7 +164,7 @@ namespace DalvoDex.player.core {
             if (hitTop == -1) {             
                 comBack.Top = Top + 5;
                 comBack.Bottom = comBack.Top + com.height;
-                int topSetPower = 0;
+                topSetPower = 0;
                 while (comBack.Top<beginPoint&&comBack.Bottom<Bottom) {
                     bool isHit = true;
                     double pointNum = 0;
@@ -179,7 +179,7 @@ namespace DalvoDex.player.core {
                             else {
                                 int now_collision = currentCollision(comBack, backPosition);
                                 if (now_collision > 0) {
-                                    pointNum += now_collision * 100 + 10000 * collision / (double)backPosition.area()+backPosition.collision*10+ backPosition.area();
+                                    pointNum += now_collision * 100 + 10000 * now_collision / (double)backPosition.area()+backPosition.collision*10+ backPosition.area();
                                 }
                             }
                         }
@@ -344,6 +344,9 @@ namespace DalvoDex.player.core {
                 result = true;
             }
             if (comBack.Bottom >= backPosition.Top && comBack.Bottom <= backPosition.Bottom) {
+                result = true;
+            }
+            if (comBack.Top <= backPosition.Top && comBack.Bottom >= backPosition.Bottom) {
                 result = true;
             }
             return result;

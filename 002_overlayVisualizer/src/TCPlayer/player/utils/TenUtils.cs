@@ -266,7 +266,13 @@ namespace DalvoDex.player.utils
         {
             if( commentColor.StartsWith( "#" ) )
             {
-                string colorVal = "ff"+commentColor.Substring(1);
+                string colorVal = commentColor.Substring(1);
+                if (colorVal.Length == 3)
+                {
+                    // #rgbの省略形は#rrggbbにする
+                    colorVal = new string(new char[] { colorVal[0], colorVal[0], colorVal[1], colorVal[1], colorVal[2], colorVal[2] });
+                }
+                colorVal = "ff" + colorVal;
                 int colorValue = NToInt(colorVal, 16);
                 System.Drawing.Color color = Color.FromArgb( colorValue );
                 return color;

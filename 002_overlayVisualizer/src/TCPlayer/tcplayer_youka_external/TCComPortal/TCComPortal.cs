@@ -72,7 +72,7 @@ namespace DalvoDex.player.core
                 }
             }
 
-            targetPortal = portalList[0];
+            targetPortal = portalList.Count > 0 ? portalList[0] : null;
             isLogin = true;
 
             return true;
@@ -138,6 +138,7 @@ namespace DalvoDex.player.core
         /// </summary>
         public void loadComment(List<data.CommentUrlInfo> urlList, int nCnt)
         {
+            urlList = this.urlList;     // ログインできたURLだけがportalListと対応している
             for (int i = 0; i < portalList.Count; i++)
             {
                 try
@@ -178,6 +179,7 @@ namespace DalvoDex.player.core
         /// </summary>
         public void loadLocalComment(List<data.CommentUrlInfo> urlList, data.FavoriteInfo favoriteInfo, int nCnt)
         {
+            urlList = this.urlList;     // ログインできたURLだけがportalListと対応している
             for (int i = 0; i < portalList.Count; i++)
             {
                 try

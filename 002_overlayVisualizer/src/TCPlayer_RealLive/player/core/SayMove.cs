@@ -271,7 +271,7 @@ namespace DalvoDex.player.core
                 videoId = match.Groups["videoid"].ToString();
                 try
                 {
-                    int.Parse(videoId);
+                    commentUrlId = int.Parse(videoId) - int.Parse(videoId) % 1000;
                 }
                 catch (Exception ex)
                 {
@@ -283,7 +283,7 @@ namespace DalvoDex.player.core
                 return false;
             }
 
-            string[] files = System.IO.Directory.GetFiles(optionInfo.commentPath, "saymove_" + videoId + "*." + saveCommentFileExt);
+            string[] files = System.IO.Directory.GetFiles(optionInfo.commentPath, "saymove_" + videoId + "_*." + saveCommentFileExt);
 
             foreach (string filename in files)
             {
@@ -364,6 +364,7 @@ namespace DalvoDex.player.core
                 else
                 {
                     loadComment_new(reader);
+                    updateCommentInit();
                     isFound = true;
                 }
             }
@@ -381,6 +382,7 @@ namespace DalvoDex.player.core
                     XmlTextReader reader = new XmlTextReader(ms);
 
                     loadComment_new(reader);
+                    updateCommentInit();
                     isFound = true;
                 }
             }

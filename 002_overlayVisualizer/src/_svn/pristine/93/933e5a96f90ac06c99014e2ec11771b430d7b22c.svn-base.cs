@@ -253,6 +253,7 @@ namespace DalvoDex.overlay.data
                     work.childs = new List<RealiveHistory>();
                     foreach (RealiveHistory info in this.childs) {
                         RealiveHistory cloneWork = info.clone();
+                        cloneWork.category = work;
                         work.childs.Add(cloneWork);
                     }
                     break;
@@ -262,6 +263,10 @@ namespace DalvoDex.overlay.data
                     work.endDate = this.endDate;
                     work.startDate = this.startDate;
                     work.fileType = this.fileType;
+                    work.isRealive = this.isRealive;
+                    work.isPlaying = this.isPlaying;
+                    work.historyType = this.historyType;
+                    work.isGraphOption = this.isGraphOption;
                     
                     work.fileList = new List<string>();
                     foreach (string file in this.fileList) {
