@@ -197,7 +197,7 @@ namespace JaldeFen.Tests
             OptionInfo option = controlOptions();
             option.overlayOption.isOverlayEnabled = true;
             RealiveHistoryList2 list = new RealiveHistoryList2(option);
-            list.loadFromFile(Path.Combine(HistoryTests.repositoryRoot(), "examples/data/history/dalvodex_history.xml"));
+            list.loadFromFile(HistoryTests.exampleHistory());
             CommentUrlInfo url = new CommentUrlInfo { commentMediaType = CommentMediaType.realiveHistory, realiveHistory = list["H2CH"] };
             Func<CommentUrlDlg> rename = () =>
             {

@@ -49,20 +49,24 @@ namespace JaldeFen.Tests
             Assert.ThrowsAny<Exception>(() => loadHistory(newFormat));
         }
 
-        static string exampleHistory()
+        internal static string exampleHistory()
         {
             return Path.Combine(repositoryRoot(), "examples/data/history/dalvodex_history.xml");
         }
 
-        // 実況履歴のコメントを「本文:vpos」で並べる
-        static string loadRealive(RealiveHistory entry, out RealivePortal portal)
+        static RealivePortal loadRealive(RealiveHistory entry)
         {
             nicoComment.graphics = null;
-            portal = new RealivePortal(new OptionInfo(), new NGCommentList(), new Form());
+            RealivePortal portal = new RealivePortal(new OptionInfo(), new NGCommentList(), new Form());
             portal.commentColor = "white";
             portal.loadLocalComment(new CommentUrlInfo { commentMediaType = CommentMediaType.realiveHistory, realiveHistory = entry }, null, 1000);
-            RealivePortal loaded = portal;
-            return string.Join(",", Enumerable.Range(0, loaded.Count).Select(i => loaded.nicocomment(i).text.Trim() + ":" + loaded.nicocomment(i).vpos));
+            return portal;
+        }
+
+        // コメントを「本文:vpos」で並べる
+        static string timedTexts(MoviePortal portal)
+        {
+            return string.Join(",", Enumerable.Range(0, portal.Count).Select(i => portal.nicocomment(i).text.Trim() + ":" + portal.nicocomment(i).vpos));
         }
 
         [Theory]
@@ -86,8 +90,8 @@ namespace JaldeFen.Tests
             {
                 entry.ngList.Add(new NGInfo { ngType = ngType, text = ngWord, isRegExp = regExp });
             }
-            RealivePortal portal;
-            Assert.Equal(expected, loadRealive(entry, out portal));
+            RealivePortal portal = loadRealive(entry);
+            Assert.Equal(expected, timedTexts(portal));
             Assert.Equal(-97, portal.PostComment("", "x", 0));
         }
 
@@ -101,8 +105,7 @@ namespace JaldeFen.Tests
                 "名無しさん<><>2011/01/01(土) 00:00:06.00 ID:def456<> <a href=\"http://a.example/\" target=\"_blank\">http://a.example/</a> と " +
                 "<a href=\"http://b.example/\" target=\"_blank\">http://b.example/</a> <>\n", System.Text.Encoding.UTF8);
 
-            RealivePortal portal;
-            Assert.Equal("曜日なし:400,http://a.example/ と http://b.example/:600", loadRealive(entry, out portal));
+            Assert.Equal("曜日なし:400,http://a.example/ と http://b.example/:600", timedTexts(loadRealive(entry)));
         }
 
         [Fact]

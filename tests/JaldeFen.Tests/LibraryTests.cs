@@ -68,7 +68,7 @@ namespace JaldeFen.Tests
                 Assert.Equal(5.2M, option.FileVersion);
 
                 RealiveHistoryList history = new RealiveHistoryList(option);
-                history.loadFromFile(Path.Combine(HistoryTests.repositoryRoot(), "examples/data/history/dalvodex_history.xml"));
+                history.loadFromFile(HistoryTests.exampleHistory());
                 Assert.Equal(3.5M, history.FileVersion);
             }
             finally

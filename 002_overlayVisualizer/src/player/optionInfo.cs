@@ -343,9 +343,10 @@ namespace DalvoDex.player.data
                             userId = reader.GetAttribute("email");
                             this.password = reader.GetAttribute("password");
                             // パスワードはユーザー単位で暗号化して保存している（旧ファイルは平文のpassword属性）
-                            if (reader.GetAttribute("protectedPassword") != null)
+                            str = reader.GetAttribute("protectedPassword");
+                            if (str != null)
                             {
-                                this.password = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(reader.GetAttribute("protectedPassword")), null, DataProtectionScope.CurrentUser));
+                                this.password = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(str), null, DataProtectionScope.CurrentUser));
                             }
                             continue;
 

@@ -271,7 +271,8 @@ namespace DalvoDex.player.core
                 videoId = match.Groups["videoid"].ToString();
                 try
                 {
-                    commentUrlId = int.Parse(videoId) - int.Parse(videoId) % 1000;
+                    int id = int.Parse(videoId);
+                    commentUrlId = id - (id % 1000);
                 }
                 catch (Exception ex)
                 {
