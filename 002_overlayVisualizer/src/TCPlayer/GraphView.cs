@@ -30,6 +30,7 @@ namespace DalvoDex.player
     public class GraphView : System.Windows.Forms.Form
     {
 		private bool bToolTipView = false;
+        private ToolTip tooltip;        // 表示中のツールチップ
         private int viewDataCount;
         private int totalCount;
         private System.ComponentModel.IContainer components;
@@ -168,7 +169,7 @@ namespace DalvoDex.player
             }
 
             //Y軸
-            this.setXAxis(xAxis, maxSec);
+            this.setXAxis(xAxis, Math.Max(maxSec, sub));
             xAxis.Title = "再生位置（時間）";
             Axis yAxis = new Axis();
             this.setYAxis(yAxis, maxData);
@@ -702,7 +703,11 @@ namespace DalvoDex.player
                         if (index >= 0)
                         {
                             DataPoint dataPoint = result.Series.Points[index];
-                            ToolTip tooltip = new ToolTip();
+                            if (tooltip != null)
+                            {
+                                tooltip.Dispose();  // 前回のツールチップを解放
+                            }
+                            tooltip = new ToolTip();
                             tooltip.InitialDelay = 0; 	// 初めてのツールチップ表示までの時間
                             tooltip.ReshowDelay = 100; 	// ツールチップが現在の位置から表示され、まだ別のコントロールの上にない状態で、再度表示するまで待機する時間
                             tooltip.AutoPopDelay = 2000; 	// ツールチップの表示時間

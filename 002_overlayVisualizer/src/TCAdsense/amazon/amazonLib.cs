@@ -195,6 +195,7 @@ namespace Quarivex.lib.amazon
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.Load(webRes.GetResponseStream());
+                webRes.Close();
 
                 XmlNodeList messageList = doc.GetElementsByTagName("Message", NAMESPACE);
                 if (messageList != null && messageList.Count > 0)
@@ -227,6 +228,7 @@ namespace Quarivex.lib.amazon
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.Load(webRes.GetResponseStream());
+                webRes.Close();
 
                 XmlNodeList messageList = doc.GetElementsByTagName("Message");
                 if (messageList != null && messageList.Count > 0)

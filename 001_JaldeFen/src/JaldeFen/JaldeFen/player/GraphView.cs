@@ -23,6 +23,7 @@ namespace DalvoDex.player
 		}
 
 		private bool bToolTipView;
+		private ToolTip viewToolTip;				// 表示中のツールチップ
 
 		private OptionInfo optionInfo;              // オプション情報
 		private MediaPlayerControl mediaPlayerControl;
@@ -185,7 +186,7 @@ namespace DalvoDex.player
 				pointYMaxValue = (int)mediaPlayerForm.duration;
 			}
 
-			setXAxis(dAxis, maxPointXValue);
+			setXAxis(dAxis, Math.Max(maxPointXValue, pointYMaxValue));
 			dAxis.Title = "再生位置（時間）";
 
 			// Y軸を作成
@@ -790,7 +791,11 @@ namespace DalvoDex.player
 						{
 							DataPoint point = hIndex.Series.Points[selectedIndex];
 
-							ToolTip viewToolTip = new ToolTip();
+							if (viewToolTip != null)
+							{
+								viewToolTip.Dispose();	// 前回のツールチップを解放
+							}
+							viewToolTip = new ToolTip();
 							viewToolTip.InitialDelay = 0;
 							viewToolTip.ReshowDelay = 100;
 							viewToolTip.AutoPopDelay = 2000;

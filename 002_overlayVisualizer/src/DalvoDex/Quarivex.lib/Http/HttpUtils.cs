@@ -141,6 +141,7 @@ namespace Quarivex.lib.lib2ch
                     }
 
                     errorCode = hres.StatusDescription.ToString();
+                    hres.Close();
                 }
                 else 
                 {
@@ -218,6 +219,7 @@ namespace Quarivex.lib.lib2ch
                     }
 
                     errorCode = hres.StatusDescription.ToString();
+                    hres.Close();
                 }
                 else
                 {

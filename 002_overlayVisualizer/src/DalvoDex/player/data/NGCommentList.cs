@@ -114,10 +114,11 @@ namespace DalvoDex.player.data {
 
             ErrorInfo.Instance.ClearError();
             itemlist.Clear();
+            XmlTextReader xmlRead = null;
             try {
                 // NGリストを読み出し
                 String fileName = TenUtils.getStartupPath() + @"\" + ngcomment_file;
-                XmlTextReader xmlRead = new XmlTextReader(fileName);
+                xmlRead = new XmlTextReader(fileName);
                 xmlRead.XmlResolver = null;
                 xmlRead.Read();
                 while (xmlRead.Read()) {
@@ -153,6 +154,10 @@ namespace DalvoDex.player.data {
             } catch (DirectoryNotFoundException) {
             } catch (Exception ex) {
                 ErrorInfo.Instance.setErrorInfo(0xC, "NGコメントファイルの読み込みでエラーが発生しました。（原因：" + ex.Message + ")");
+            } finally {
+                if (xmlRead != null) {
+                    xmlRead.Close();
+                }
             }
         }
 

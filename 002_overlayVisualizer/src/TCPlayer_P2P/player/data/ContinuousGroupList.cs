@@ -38,10 +38,11 @@ namespace DalvoDex.player.data
 
             ErrorInfo.Instance.ClearError();
             groupList.Clear();
+            XmlTextReader reader = null;
             try
             {
                 string stFile = TenUtils.getStartupPath() + "\\" + group_file;
-                XmlTextReader reader = new XmlTextReader(stFile);
+                reader = new XmlTextReader(stFile);
                 reader.Read();
 
                 list = groupList;
@@ -115,6 +116,13 @@ namespace DalvoDex.player.data
             catch (Exception ex)
             {
                 ErrorInfo.Instance.setErrorInfo(12, "グループファイルの読み込みでエラーが発生しました。（原因：" + ex.Message + ")");
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
         }
 
