@@ -149,7 +149,6 @@ namespace DalvoDex.player.data {
                         }
                     }
                 }
-                xmlRead.Close();
             } catch (FileNotFoundException) {
             } catch (DirectoryNotFoundException) {
             } catch (Exception ex) {

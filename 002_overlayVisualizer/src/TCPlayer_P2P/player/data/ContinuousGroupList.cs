@@ -103,7 +103,6 @@ namespace DalvoDex.player.data
                     }
 
                 }
-                reader.Close();
             }
             catch (FileNotFoundException ex)
             {
