@@ -156,8 +156,8 @@ namespace DalvoDex.player
 					grpPostCommentRange.Enabled = true;
 					chkPostTimeRange.Checked    = commentUrlInfo.isPostCommentRange;
 					if (commentUrlInfo.isPostCommentRange) {
-						numStartPostTime.Value   = (decimal)commentUrlInfo.postCommentRange.startTime;
-						numEndPostTime.Value     = (decimal)commentUrlInfo.postCommentRange.endTime;
+						numStartPostTime.Value   = commentUrlInfo.postCommentRange.startTime;
+						numEndPostTime.Value     = commentUrlInfo.postCommentRange.endTime;
 					}
 				}
 				else if (commentUrlInfo.commentMediaType == CommentMediaType.realiveHistory) {

@@ -91,7 +91,7 @@ namespace DalvoDex.player
 				{
 					continue;
 				}
-				int pointXValue = (int)(nicoCom.shiftVPos/100);
+				int pointXValue = nicoCom.shiftVPos / 100;
 				if (pointValueTable.ContainsKey(pointXValue))
 				{
 					int data = (int)pointValueTable[pointXValue];
@@ -393,7 +393,7 @@ namespace DalvoDex.player
 		{
 			DataPoint newPoint;
 			int newPointYValue = 0;
-			int newPointXValue = (int)(com.shiftVPos / 100);
+			int newPointXValue = com.shiftVPos / 100;
 			ChartArea viewArea = commentChart.ChartAreas["コメントグラフ"];					// 表示対象エリア
 			Series currentSeries = commentChart.Series["commentTimeChart"];					// 表示対象チャート
 			Series viewSumSeries = null;

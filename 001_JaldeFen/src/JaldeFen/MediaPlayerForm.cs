@@ -1783,7 +1783,7 @@ namespace DalvoDex.player
 				beforeComment = nico.beforecomment(beforeCount);
 				if (beforeComment.ngFlag == false && beforeComment.viewFlag == true) {
 					interval = currentPos - beforeComment.shiftVPos / 100;
-					if (interval <= 5 && interval >= min_range) {
+					if (interval <= view_time && interval >= min_range) {
 						int screenWidth = axWindowsMediaPlayer1.Width;
 						switch (beforeComment.viewmode) {
 							case 0:
