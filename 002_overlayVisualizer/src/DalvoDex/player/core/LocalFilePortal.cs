@@ -110,7 +110,7 @@ namespace DalvoDex.player.core
                     node = nl[0];
                     try
                     {
-                        buf = (string)node.Attributes["last_res"].Value;
+                        buf = node.Attributes["last_res"].Value;
                         commentCount = Int32.Parse(buf);
                     }
                     catch (Exception ex) { commentCount = 0;}
@@ -122,13 +122,13 @@ namespace DalvoDex.player.core
                     node = nl[0];
                     try
                     {
-                        buf = (string)node.Attributes["video"].Value;
+                        buf = node.Attributes["video"].Value;
                         playCount = Int32.Parse(buf);
                     }
                     catch (Exception ex) { playCount = 0; }
                     try
                     {
-                        buf = (string)node.Attributes["mylist"].Value;
+                        buf = node.Attributes["mylist"].Value;
                         myListCount = Int32.Parse(buf);
                     }
                     catch (Exception ex) { myListCount = 0; }
